@@ -1,0 +1,39 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace ValsaVik.Common.Controls
+{
+    public partial class Keyboard : UserControl
+    {
+        private KeyboardViewModel viewModel = null;
+
+        public Keyboard()
+        {
+            InitializeComponent();
+            // In the designer no view model is created, so DataContext stays unset.
+            if (!DesignerProperties.GetIsInDesignMode(this))
+            {
+                viewModel = new KeyboardViewModel();
+                this.DataContext = viewModel;
+            }
+        }
+
+        public bool ShowKeys
+        {
+            get
+            {
+                // Reports visible when there is no view model, as in design mode.
+                return viewModel == null || viewModel.KeysVisibility == Visibility.Visible;
+            }
+            set
+            {
+                // Needs the view model, so set this only outside design mode.
+                if (value)
+                    viewModel.KeysVisibility = Visibility.Visible;
+                else
+                    viewModel.KeysVisibility = Visibility.Collapsed;
+            }
+        }
+    }
+}

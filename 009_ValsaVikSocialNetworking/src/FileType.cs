@@ -1,0 +1,19 @@
+using System.ComponentModel;
+
+namespace ValsaVik.SocialNetworking
+{
+    /// <summary>
+    /// Members have implicit values, so Image is the default.
+    /// </summary>
+    enum FileType
+    {
+        [Description("Image")]
+        Image,
+
+        [Description("Gif")]
+        Gif,
+
+        [Description("Video")]
+        Video,
+    }
+}
