@@ -521,7 +521,7 @@ namespace MailChimp {
           internal int totalCount;
           [System.Runtime.Serialization.DataMemberAttribute(Name="data")]
           [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-          internal MCDict<string, MCList<Campaign.ReportData.EmailAction>> dataByEmail;
+          internal MCDict<MCList<Campaign.ReportData.EmailAction>> dataByEmail;
           [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
           public int Total {
             get {
@@ -529,12 +529,12 @@ namespace MailChimp {
             }
           }
           [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
-          public MCDict<string, MCList<Campaign.ReportData.EmailAction>> Data {
+          public MCDict<MCList<Campaign.ReportData.EmailAction>> Data {
             get {
               return this.dataByEmail;
             }
           }
-          public EmailStatsAIMAll(int total, MCDict<string, MCList<Campaign.ReportData.EmailAction>> data) {
+          public EmailStatsAIMAll(int total, MCDict<MCList<Campaign.ReportData.EmailAction>> data) {
             this.totalCount = total;
             this.dataByEmail = data;
           }
@@ -544,7 +544,7 @@ namespace MailChimp {
                 return 0;
               } else {
                 int hashResult = 0;
-                hashResult = ((-1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<MCDict<string, MCList<Campaign.ReportData.EmailAction>>>(comp, dataByEmail)) + ((hashResult << 6) + (hashResult >> 2)));
+                hashResult = ((-1640531527 + Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<MCDict<MCList<Campaign.ReportData.EmailAction>>>(comp, dataByEmail)) + ((hashResult << 6) + (hashResult >> 2)));
                 hashResult = ((-1640531527 + totalCount) + ((hashResult << 6) + (hashResult >> 2)));
                 return hashResult;
               }
@@ -562,7 +562,7 @@ namespace MailChimp {
                 return false;
               } else {
                 if (totalCount == objTemp.totalCount) {
-                  return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<MCDict<string, MCList<Campaign.ReportData.EmailAction>>>(comp, dataByEmail, objTemp.dataByEmail);
+                  return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<MCDict<MCList<Campaign.ReportData.EmailAction>>>(comp, dataByEmail, objTemp.dataByEmail);
                 } else {
                   return false;
                 }
@@ -576,7 +576,7 @@ namespace MailChimp {
               return false;
             } else {
               if (totalCount == obj.totalCount) {
-                return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<MCDict<string, MCList<Campaign.ReportData.EmailAction>>>(dataByEmail, obj.dataByEmail);
+                return Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<MCDict<MCList<Campaign.ReportData.EmailAction>>>(dataByEmail, obj.dataByEmail);
               } else {
                 return false;
               }

@@ -292,7 +292,7 @@ namespace ValsaVik.EventCloud
                     new FileDetails
                     {
                         Name = "photo[image]",
-                        ContetType = $"image/{path.GetExtension()}",
+                        ContetType = $"image/{path.GetExtension().ToString().ToLower()}",
                         Path = path
                     },
                     token
@@ -325,7 +325,7 @@ namespace ValsaVik.EventCloud
                         new FileDetails
                         {
                             Name = "photo[sphere]",
-                            ContetType = $"image/{path.GetExtension()}",
+                            ContetType = $"image/{path.GetExtension().ToString().ToLower()}",
                             Path = path
                         },
                         new FileDetails
@@ -362,13 +362,13 @@ namespace ValsaVik.EventCloud
                     new FileDetails
                     {
                         Name = "photo[video]",
-                        ContetType = $"video/{path.GetExtension()}",
+                        ContetType = $"video/{path.GetExtension().ToString().ToLower()}",
                         Path = path
                     },
                     new FileDetails
                     {
                         Name = "photo[image]",
-                        ContetType = $"image/{preview.GetExtension()}",
+                        ContetType = $"image/{preview.GetExtension().ToString().ToLower()}",
                         Path = preview
                     }
                 },

@@ -320,7 +320,7 @@ namespace MailChimp.Types
             /// The sequence number is this property's position among the type's F# fields. The
             /// types shown number these from 0 in declaration order.
             /// </summary>
-            [CompilationMapping(SourceConstructFlags.Property, 0)]
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public int Total
             {
                 get
@@ -328,7 +328,7 @@ namespace MailChimp.Types
                     return this.TotalCount;
                 }
             }
-            [CompilationMapping(SourceConstructFlags.Property, 1)]
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public MCList<CampaignsDataItem> Data
             {
                 get
@@ -481,7 +481,7 @@ namespace MailChimp.Types
             internal string SubjectLine;
             [DataMember(Name = "send_time"), DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             internal MCDateTime ScheduledSendTime;
-            [CompilationMapping(SourceConstructFlags.Property, 0)]
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string ID
             {
                 get
@@ -489,7 +489,7 @@ namespace MailChimp.Types
                     return this.CampaignId;
                 }
             }
-            [CompilationMapping(SourceConstructFlags.Property, 1)]
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public Campaign.Type Type
             {
                 get
@@ -497,7 +497,7 @@ namespace MailChimp.Types
                     return this.CampaignType;
                 }
             }
-            [CompilationMapping(SourceConstructFlags.Property, 2)]
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public string Title
             {
                 get
@@ -505,7 +505,7 @@ namespace MailChimp.Types
                     return this.CampaignTitle;
                 }
             }
-            [CompilationMapping(SourceConstructFlags.Property, 3)]
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public string Subject
             {
                 get
@@ -513,7 +513,7 @@ namespace MailChimp.Types
                     return this.SubjectLine;
                 }
             }
-            [CompilationMapping(SourceConstructFlags.Property, 4)]
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
             public MCDateTime SendTime
             {
                 get
@@ -858,7 +858,7 @@ namespace MailChimp.Types
             internal string SecureShareUrl;
             [DataMember(Name = "password"), DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             internal string SharePassword;
-            [CompilationMapping(SourceConstructFlags.Property, 0)]
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public string Title
             {
                 get
@@ -866,7 +866,7 @@ namespace MailChimp.Types
                     return this.ShareTitle;
                 }
             }
-            [CompilationMapping(SourceConstructFlags.Property, 1)]
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public string Url
             {
                 get
@@ -874,7 +874,7 @@ namespace MailChimp.Types
                     return this.ShareUrl;
                 }
             }
-            [CompilationMapping(SourceConstructFlags.Property, 2)]
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public string SecureUrl
             {
                 get
@@ -882,7 +882,7 @@ namespace MailChimp.Types
                     return this.SecureShareUrl;
                 }
             }
-            [CompilationMapping(SourceConstructFlags.Property, 3)]
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public string Password
             {
                 get
@@ -1238,7 +1238,6 @@ namespace MailChimp.Types
                 }
             }
         }
-        [CompilationMapping(SourceConstructFlags.Module)]
         public static partial class ReportData
         {
             internal static int CompareEmailAction(Campaign.ReportData.EmailAction @this, Campaign.ReportData.EmailAction obj, Unit unitVar0)
@@ -1344,7 +1343,7 @@ namespace MailChimp.Types
                 internal string EmailAddress;
                 [DataMember(Name = "clicks"), DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
                 internal int ClickCount;
-                [CompilationMapping(SourceConstructFlags.Property, 0)]
+                [CompilationMapping(SourceConstructFlags.Field, 0)]
                 public string Email
                 {
                     get
@@ -1352,7 +1351,7 @@ namespace MailChimp.Types
                         return this.EmailAddress;
                     }
                 }
-                [CompilationMapping(SourceConstructFlags.Property, 1)]
+                [CompilationMapping(SourceConstructFlags.Field, 1)]
                 public int Clicks
                 {
                     get
