@@ -488,4 +488,63 @@ namespace MailChimp.Types
     public MCDict() { }
     public MCDict(IDictionary<string, T> xs) : base(xs) { }
   }
+  /// <summary>
+  /// One failed address in a batch reply: the address and the service's error message.
+  /// </summary>
+  [Serializable]
+  [DataContract(Namespace = "")]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
+  public sealed class EmailError : IEquatable<EmailError>, IStructuralEquatable
+  {
+    [DataMember(Name = "email")]
+    internal string EmailValue;
+    [DataMember(Name = "error")]
+    internal string ErrorValue;
+
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
+    public string Email
+    {
+      get { return EmailValue; }
+    }
+
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
+    public string Error
+    {
+      get { return ErrorValue; }
+    }
+
+    public EmailError(string email, string error)
+    {
+      EmailValue = email;
+      ErrorValue = error;
+    }
+
+    public int GetHashCode(IEqualityComparer comp)
+    {
+      int h = 0;
+      h = -1640531527 + ((ErrorValue != null ? ErrorValue.GetHashCode() : 0) + ((h << 6) + (h >> 2)));
+      h = -1640531527 + ((EmailValue != null ? EmailValue.GetHashCode() : 0) + ((h << 6) + (h >> 2)));
+      return h;
+    }
+
+    public override int GetHashCode()
+    {
+      return GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+    }
+
+    public bool Equals(object obj, IEqualityComparer comp)
+    {
+      return Equals(obj as EmailError);
+    }
+
+    public bool Equals(EmailError obj)
+    {
+      return obj != null && string.Equals(EmailValue, obj.EmailValue) && string.Equals(ErrorValue, obj.ErrorValue);
+    }
+
+    public override bool Equals(object obj)
+    {
+      return Equals(obj as EmailError);
+    }
+  }
 }
