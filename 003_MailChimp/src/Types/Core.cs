@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Microsoft.FSharp.Core;
@@ -184,12 +185,27 @@ namespace MailChimp.Types
   {
     /// <summary>
     /// Reads one element with the data contract serializer. The whole element, end tag included,
-    /// is consumed; the element's own name is not checked.
+    /// is consumed; the element's own name is not checked. The serializer only takes members in
+    /// its own (ordinal name) order and skips the rest, while replies list them in the service's
+    /// order, so child elements are put in name order first (stable, so list items keep theirs).
     /// </summary>
     public static T deserializeXml<T>(XmlReader xr)
     {
+      xr.MoveToContent();
+      var element = (XElement)XNode.ReadFrom(xr);
+      sortMembers(element);
       var serializer = new DataContractSerializer(typeof(T));
-      return (T)serializer.ReadObject(xr, false);
+      using (var reader = element.CreateReader())
+        return (T)serializer.ReadObject(reader, false);
+    }
+
+    static void sortMembers(XElement e)
+    {
+      var children = e.Elements().ToList();
+      if (children.Count == 0) return;
+      foreach (var c in children)
+        sortMembers(c);
+      e.ReplaceNodes(children.OrderBy(c => c.Name.LocalName, StringComparer.Ordinal).ToList());
     }
 
     /// <summary>
