@@ -9,7 +9,6 @@ using ValsaVik.Common;
 using Microsoft.Win32;
 using Nancy.Hosting.Self;
 using QRCoder;
-using TweetSharp;
 using Newtonsoft.Json;
 using System.ServiceModel.Channels;
 using System.ServiceModel;

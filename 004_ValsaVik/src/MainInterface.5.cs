@@ -9,7 +9,6 @@ using System.Security.Permissions;
 using System.ComponentModel;
 using System.Reflection.Emit;
 using Microsoft.Win32;
-using ValsaVik.Filter;
 using System.Security;
 
 
