@@ -1154,7 +1154,7 @@ namespace ValsaVik
                 ReloadSubscription();
                 ReloadGlobalSettings();
 
-                Track.SignIn(User.CompanyId);
+                Track.SignIn(User.CompanyId, username);
                 
                 SignedIn?.Invoke(newUser);
 

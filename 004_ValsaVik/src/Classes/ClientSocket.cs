@@ -1599,7 +1599,7 @@ namespace ValsaVik.Classes
                             var answersObj = JsonConvert.DeserializeObject<Dictionary<string, List<string>>>(answersRaw);
 
                             SurveyAnswers answers = new SurveyAnswers();
-                            answers.Answers = new List<SurveyAnswer>();
+                            answers.Answers = new List<Surveys.SurveyAnswer>();
                             answers.ID = activeSurvey.ID;
                             answers.Started = DateTime.Now;
                             answers.TimeSpent = 0;
@@ -1609,7 +1609,7 @@ namespace ValsaVik.Classes
                                 int resultId = 0;
                                 foreach(var value in result.Value)
                                 {
-                                    var surveyAnswer = new SurveyAnswer();
+                                    var surveyAnswer = new Surveys.SurveyAnswer();
                                     surveyAnswer.ID = activeSurvey.Questions[resultId].ID;
                                     if(activeSurvey.Questions[resultId].Kind == SurveyQuestonType.SingleChoice)
                                     {

@@ -20,7 +20,7 @@ namespace ValsaVik.Classes
   {
     private static VideoProcessor instance;
     private VideoProcessor()
-      : base("VideoProcessor", maxRetryCount: 1, capacity: 3, statusCheckInterval: TimeSpan.FromMinutes(1))
+      : base("VideoProcessor", maxParalellJobs: 3, repeatFailedJobCount: 1, repeatFailedJobTime: TimeSpan.FromMinutes(1))
     {
     }
 
@@ -50,7 +50,7 @@ namespace ValsaVik.Classes
     }
 
     /// <summary>
-    /// Every failure asks for a repeat, and the constructor sets maxRetryCount to 1.
+    /// Every failure asks for a repeat, and the constructor sets repeatFailedJobCount to 1.
     /// </summary>
     protected override void JobProcessingError(Exception ex, VideoProcessorJob job, out bool repeatJob)
     {
@@ -188,12 +188,12 @@ namespace ValsaVik.Classes
           }
           else
           {
-            FileHelper.Copy(path, cacheFolder, waitOnFile: false);
+            FileHelper.Copy(path, cacheFolder);
           }
           if (wasGIF)
           {
             // Without overlays the source GIF is copied unchanged, not rebuilt from the MP4.
-            FileHelper.Copy(sourceGIFPath, gifCacheFile, waitOnFile: false);
+            FileHelper.Copy(sourceGIFPath, gifCacheFile);
           }
         }
 

@@ -24,13 +24,13 @@ namespace ValsaVik.RestApi
                                                         .WithHeader("Access-Control-Allow-Methods", "POST,GET,OPTIONS")
                                                         .WithHeader("Access-Control-Allow-Headers", "Accept, Origin, Content-type"));
             
-            Options("^(.*)$",  p =>
+            Options["^(.*)$"] = p =>
             {
                 var response = new Response();
                 response.Headers["Allow"] = "POST,GET,OPTIONS";
                 response.StatusCode = HttpStatusCode.OK; 
                 return response;
-            });
+            };
         }
         
         protected Response DefaultHandler(Func<Response> func)

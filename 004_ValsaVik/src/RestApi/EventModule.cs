@@ -20,39 +20,39 @@ namespace ValsaVik.RestApi
             // ====================================
             // status
 
-            Get("/cyrivik/api/v1/event/status", _ => DefaultHandler(false, () => Get_Event_Status()));
+            Get["/cyrivik/api/v1/event/status"] = _ => DefaultHandler(false, () => Get_Event_Status());
 
             // ====================================
             // files
 
-			Get("/cyrivik/api/v1/event/files", _ => DefaultHandler(() => {
+			Get["/cyrivik/api/v1/event/files"] = _ => DefaultHandler(() => {
                 var request = this.Bind<Request_Get_Files>();
                 return Get_Files(request.From_id, request.Preffer_Gif);
-            }));
+            });
 
-            Get("/cyrivik/api/v1/event/files/{id}", parameters => DefaultHandler(() => {
+            Get["/cyrivik/api/v1/event/files/{id}"] = parameters => DefaultHandler(() => {
                 var request = this.Bind<Request_Get_File>();
                 return Get_File(parameters.id, request?.NoOverlay == "1");
-            }));
+            });
 
-            Get("/cyrivik/api/v1/event/thumbnails/{id}", parameters => DefaultHandler(() => {
+            Get["/cyrivik/api/v1/event/thumbnails/{id}"] = parameters => DefaultHandler(() => {
                 return Get_Thumbnail(parameters.id);
-            }));
+            });
 
-            Get("/cyrivik/api/v1/event/customfiles/{id}", parameters => DefaultHandler(() => {
+            Get["/cyrivik/api/v1/event/customfiles/{id}"] = parameters => DefaultHandler(() => {
                 var request = this.Bind<Request_Get_CustomFiles>();
                 return Get_CustomFile(parameters.id, request.Lang);
-            }));
+            });
 
-            Get("/cyrivik/api/v1/event/files/{id}/url", parameters => DefaultHandler(() => {
+            Get["/cyrivik/api/v1/event/files/{id}/url"] = parameters => DefaultHandler(() => {
                 var request = this.Bind<Request_Get_File_Url>();
                 return Get_FileUrl(parameters.id, request.Service);
-            }));
+            });
 
             // ====================================
             // settings
 
-            Get("/cyrivik/api/v1/event/settings", _ => DefaultHandler(() => Get_Settings()));
+            Get["/cyrivik/api/v1/event/settings"] = _ => DefaultHandler(() => Get_Settings());
         }
 
 		private Response Get_Event_Status()

@@ -18,14 +18,14 @@ namespace ValsaVik.RestApi
         public SharigModule()
             : base()
         {
-            Post<Nancy.Response>("/cyrivik/api/v1/event/share", parameters =>
+            Post["/cyrivik/api/v1/event/share"] = parameters =>
             {
                 return DefaultHandler(true, Privileges.FullTrust, () =>
                 {
                     var request = this.Bind<Request_Post_Sharing>();
                     return Post_Sharing(request);
                 });
-            });
+            };
         }
 
         /// <summary>

@@ -18,21 +18,21 @@ namespace ValsaVik.RestApi
     {
         public SurveyModule() : base()
         {
-            Get(API_V1 + "/event/survey", parameters =>
+            Get[API_V1 + "/event/survey"] = parameters =>
             {
                 return DefaultHandler(true, () =>
                 {
                     return Get_Survey();
                 });
-            });
-            Post(API_V1 + "/event/survey", parameters =>
+            };
+            Post[API_V1 + "/event/survey"] = parameters =>
             {
                 return DefaultHandler(true, () =>
                 {
                     var survey = this.Bind<Surveys.SurveyAnswers>();
                     return Post_Survey(survey);
                 });
-            });
+            };
         }
 
         private bool CanShare(string path, string shareType)
