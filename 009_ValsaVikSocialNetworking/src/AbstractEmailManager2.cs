@@ -78,7 +78,7 @@ namespace ValsaVik.SocialNetworking
                     initialize(fromEmail, fromName, subject);
 
                     string htmlBody;
-                    if (path.IsImage())
+                    if (ImagingTools.IsImage(path))
                     {
                         if (micrositeAvailable)
                         {
@@ -110,7 +110,7 @@ namespace ValsaVik.SocialNetworking
                             }
                         }
                     }
-                    else if (path.IsGif())
+                    else if (ImagingTools.IsGif(path))
                     {
                         if (micrositeAvailable)
                         {
@@ -138,7 +138,7 @@ namespace ValsaVik.SocialNetworking
                             }
                         }
                     }
-                    else if (path.IsVideo())
+                    else if (ImagingTools.IsVideo(path))
                     {
                         if (micrositeAvailable)
                         {
@@ -200,17 +200,17 @@ namespace ValsaVik.SocialNetworking
 
                 foreach (var path in files)
                 {
-                    if (path.IsImage())
+                    if (ImagingTools.IsImage(path))
                     {
                         attachFile(path);
                         attachmentsCount++;
                     }
-                    else if (path.IsGif())
+                    else if (ImagingTools.IsGif(path))
                     {
                         attachFile(path);
                         attachmentsCount++;
                     }
-                    else if (path.IsVideo())
+                    else if (ImagingTools.IsVideo(path))
                     {
                         attachFile(path);
                         attachmentsCount++;

@@ -5,7 +5,7 @@ namespace ValsaVik.SocialNetworking
     /// <summary>
     /// Members have implicit values, so Image is the default.
     /// </summary>
-    enum FileType
+    public enum FileType
     {
         [Description("Image")]
         Image,

@@ -13,7 +13,7 @@ namespace ValsaVik.SocialNetworking
     /// Static wrapper for Mixpanel usage events and Intercom onboarding milestones. Nothing reaches
     /// Mixpanel until SignIn sets a non-zero distinctId, or while Enabled is false.
     /// </summary>
-    internal static class Track
+    public static class Track
     {
         private const String FirstSignIn = "First Device Server Sign-in";
         private const String FirstSharing = "First Device Server Sharing";

@@ -69,7 +69,7 @@ namespace ValsaVik.SocialNetworking
                 {
                     // Normalised the same way as in Get, so lookups match regardless of letter
                     // case.
-                    fileName = fileName.FixFilename().ToLower();
+                    fileName = FileHelper.FixFilename(fileName).ToLower();
 
                     if (!cache.ContainsKey(eventId))
                         cache.Add(eventId, new Dictionary<string, Dictionary<string, Dictionary<FileStorage, String>>>());
@@ -113,7 +113,7 @@ namespace ValsaVik.SocialNetworking
             {
                 String url = String.Empty;
 
-                fileName = fileName.FixFilename().ToLower();
+                fileName = FileHelper.FixFilename(fileName).ToLower();
 
                 if (cache.ContainsKey(eventId))
                 {
@@ -209,7 +209,7 @@ namespace ValsaVik.SocialNetworking
                         }
                     }
 
-                    File.WriteAllText(Path.Combine(WorkingFolder, $"UrlCache.bin"), xDoc.OuterXml.EncryptStringAES());
+                    File.WriteAllText(Path.Combine(WorkingFolder, $"UrlCache.bin"), Crypto.EncryptStringAES(xDoc.OuterXml));
                 }
             }
             catch (Exception ex)
@@ -234,7 +234,7 @@ namespace ValsaVik.SocialNetworking
                     if (File.Exists(filePath))
                     {
                         XmlDocument xDoc = new XmlDocument();
-                        xDoc.LoadXml(File.ReadAllText(filePath).DecryptStringAES());
+                        xDoc.LoadXml(Crypto.DecryptStringAES(File.ReadAllText(filePath)));
 
                         // Cleared only after the file has decrypted and parsed, so a file that
                         // cannot be read leaves the current entries in place.

@@ -58,6 +58,18 @@ namespace ValsaVik.SocialNetworking.AmazonWebServices
         }
 
         /// <summary>
+        /// An S3 client for the region, at the S3 address from the settings.
+        /// </summary>
+        private static AmazonS3Client CreateClient(RegionEndpoint region)
+        {
+            return new AmazonS3Client(accessKey, secret, new AmazonS3Config
+            {
+                ServiceURL = string.Format(Settings.Default.S3ServiceUrl, region.SystemName),
+                AuthenticationRegion = region.SystemName
+            });
+        }
+
+        /// <summary>
         /// The file is opened read-only and closed after the upload. Only the name without its
         /// directory is used for the key and cache.
         /// </summary>
@@ -84,7 +96,7 @@ namespace ValsaVik.SocialNetworking.AmazonWebServices
             // If the URL is not available.
             if (string.IsNullOrEmpty(fileUrl))
             {
-                using (var transferUtility = new TransferUtility(accessKey, secret, awsEndpoint))
+                using (var transferUtility = new TransferUtility(CreateClient(awsEndpoint)))
                 {
                     // The key is year/month/eventId/fixed name. The month is not zero-padded, so
                     // month 3 gives "3", not "03".
@@ -138,7 +150,7 @@ namespace ValsaVik.SocialNetworking.AmazonWebServices
 
             try
             {
-                using (var transferUtility = new TransferUtility(accessKey, secret, awsEndpoint))
+                using (var transferUtility = new TransferUtility(CreateClient(awsEndpoint)))
                 {
 
                     // 5 passes 
@@ -173,7 +185,7 @@ namespace ValsaVik.SocialNetworking.AmazonWebServices
             finally
             {
                 // Runs even when an upload fails, removing whatever test objects were written.
-                using (var client = new AmazonS3Client(accessKey, secret, awsEndpoint))
+                using (var client = CreateClient(awsEndpoint))
                 {
                     var multiObjectDeleteRequest = new DeleteObjectsRequest { BucketName = bucketName };
                     var listObjectsRequest = new ListObjectsRequest() { BucketName = bucketName, Prefix = "speedtest/" + uniqueId };
@@ -243,7 +255,7 @@ namespace ValsaVik.SocialNetworking.AmazonWebServices
 
             if (string.IsNullOrEmpty(url))
             {
-                using (var transferUtility = new TransferUtility(accessKey, secret, RegionEndpoint.USEast1))
+                using (var transferUtility = new TransferUtility(CreateClient(RegionEndpoint.USEast1)))
                 {
                     using (var s = new MemoryStream())
                     {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.IO;
 using Facebook;
 using ValsaVik.SocialNetworking.FFMPEG;
-using ValsaVik.Common.Utils;
 using System.Dynamic;
 
 namespace ValsaVik.SocialNetworking.Facebook
@@ -15,6 +14,14 @@ namespace ValsaVik.SocialNetworking.Facebook
     /// </summary>
     public class FacebookManager
     {
+        /// <summary>
+        /// Points every Facebook client at the Graph API address from the settings.
+        /// </summary>
+        static FacebookManager()
+        {
+            FacebookClient.DefaultGraphUrl = Properties.Settings.Default.FacebookGraphUrl;
+        }
+
         /// <summary>
         /// Constructor
         /// </summary>

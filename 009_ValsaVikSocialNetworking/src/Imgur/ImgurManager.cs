@@ -40,7 +40,7 @@ namespace ValsaVik.SocialNetworking.Imgur
                 var postData = new NameValueCollection();
                 postData.Add("image", Convert.ToBase64String(data));
 
-                var response = request.UploadValues("https://api.imgur.com/3/image", postData);
+                var response = request.UploadValues(Properties.Settings.Default.ImgurApiUrl + "image", postData);
                 var responseString = System.Text.Encoding.ASCII.GetString(response);
 
                 // The link is taken by pattern from the raw text rather than by parsing JSON, so

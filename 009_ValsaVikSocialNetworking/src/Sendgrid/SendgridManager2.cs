@@ -44,7 +44,7 @@ namespace ValsaVik.SocialNetworking.Sendgrid
             string emailText,
             Dictionary<string, object> aditionalTrackedData)
         {
-            var client = new SendGridClient(this.apiKey);
+            var client = new SendGridClient(this.apiKey, Properties.Settings.Default.SendGridApiUrl);
             SendGridMessage emailMessage = null;
             EmailAddress from = null;
             List<EmailAddress> to = null;

@@ -1396,7 +1396,7 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                     try
                     {
                         WebClient wc = new WebClient();
-                        string html = wc.DownloadString("https://www.instagram.com/" + job.Username);
+                        string html = wc.DownloadString(Properties.Settings.Default.InstagramUrl + job.Username);
                         string begin= "<script type=\"text/javascript\">window._sharedData =";
                         int beginStart = html.IndexOf(begin);
                         int beginEnd = html.IndexOf("</script>", beginStart);

@@ -15,7 +15,7 @@ namespace ValsaVik.SocialNetworking.Weibo
 {
     public class WeiboManager
     {
-        public const string baseUrl = "https://api.weibo.com/2/";
+        public static readonly string baseUrl = Properties.Settings.Default.WeiboApiUrl;
 
         private string _token = string.Empty;
 
@@ -72,7 +72,7 @@ namespace ValsaVik.SocialNetworking.Weibo
             // so an emoji at position 140 can be split in half.
             message = message.Length > 140 ? message.Substring(0, 140) : message;
 
-            RestClient client = new RestClient("https://api.weibo.com/2/statuses/update.json");
+            RestClient client = new RestClient(baseUrl + "statuses/update.json");
             RestRequest request = new RestRequest(Method.POST);
             request.AddParameter("access_token", _token);
             request.AddParameter("status", message);
@@ -108,7 +108,7 @@ namespace ValsaVik.SocialNetworking.Weibo
             // been replaced by the default text.
             message = message.Length > 140 ? message.Substring(0, 140) : message;
 
-            RestClient client = new RestClient("https://api.weibo.com/2/statuses/upload.json");
+            RestClient client = new RestClient(baseUrl + "statuses/upload.json");
             RestRequest request = new RestRequest(Method.POST);
             request.AddParameter("access_token", _token);
             // In this method the status is percent-escaped before it is added. PostMessage sends
@@ -146,7 +146,7 @@ namespace ValsaVik.SocialNetworking.Weibo
 
                 try
                 {
-                    RestClient client = new RestClient("https://api.weibo.com/2/users/show.json");
+                    RestClient client = new RestClient(baseUrl + "users/show.json");
                     RestRequest request = new RestRequest(Method.GET);
                     request.AddParameter("access_token", _token);
                     request.AddParameter("uid", Uri.EscapeDataString(userId));
