@@ -529,7 +529,7 @@ namespace ValsaVik.Shared
         /// </summary>
         /// <param name="path">Le chemin.</param>
         /// <returns>L'extension, ou Unknown si elle n'est pas reconnue.</returns>
-        public static MediaExtensions GetExtension(this string path)
+        public static MediaExtensions GetExtension(string path)
         {
             MediaExtensions extension;
             // Matching ignores case, and a path without an extension gives Unknown.

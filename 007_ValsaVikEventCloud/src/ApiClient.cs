@@ -292,7 +292,7 @@ namespace ValsaVik.EventCloud
                     new FileDetails
                     {
                         Name = "photo[image]",
-                        ContetType = $"image/{path.GetExtension().ToString().ToLower()}",
+                        ContetType = $"image/{path.GetExtension()}",
                         Path = path
                     },
                     token
@@ -325,7 +325,7 @@ namespace ValsaVik.EventCloud
                         new FileDetails
                         {
                             Name = "photo[sphere]",
-                            ContetType = $"image/{path.GetExtension().ToString().ToLower()}",
+                            ContetType = $"image/{path.GetExtension()}",
                             Path = path
                         },
                         new FileDetails
@@ -362,13 +362,13 @@ namespace ValsaVik.EventCloud
                     new FileDetails
                     {
                         Name = "photo[video]",
-                        ContetType = $"video/{path.GetExtension().ToString().ToLower()}",
+                        ContetType = $"video/{path.GetExtension()}",
                         Path = path
                     },
                     new FileDetails
                     {
                         Name = "photo[image]",
-                        ContetType = $"image/{preview.GetExtension().ToString().ToLower()}",
+                        ContetType = $"image/{preview.GetExtension()}",
                         Path = preview
                     }
                 },

@@ -1,5 +1,7 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 
 namespace ValsaVik.EventCloud
@@ -27,9 +29,10 @@ namespace ValsaVik.EventCloud
 
     /// <summary>
     /// The kind of a survey question, by its wire names. Radio is the single-choice and Checkbox the
-    /// multiple-choice kind; the other names that callers use for them are aliases of the same values.
+    /// multiple-choice kind; the other names that callers use for them are aliases of the same values,
+    /// written under the wire name of the kind they stand for.
     /// </summary>
-    [JsonConverter(typeof(StringEnumConverter))]
+    [JsonConverter(typeof(SurveyQuestonTypeConverter))]
     public enum SurveyQuestonType
     {
         [EnumMember(Value = "string")]
@@ -47,6 +50,20 @@ namespace ValsaVik.EventCloud
         Select1 = Radio,
         MultipleChoice = Checkbox,
         SelectMany = Checkbox,
+    }
+
+    /// <summary>
+    /// Reads a <see cref="SurveyQuestonType"/> as <see cref="StringEnumConverter"/> does, and writes it
+    /// by the wire name of the member that carries one: Json.NET alone may pick an alias's name.
+    /// </summary>
+    public class SurveyQuestonTypeConverter : StringEnumConverter
+    {
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            var member = typeof(SurveyQuestonType).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .First(f => f.IsDefined(typeof(EnumMemberAttribute)) && f.GetValue(null).Equals(value));
+            writer.WriteValue(member.GetCustomAttribute<EnumMemberAttribute>().Value);
+        }
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ namespace ValsaVik.Common.Helpers
                     isOnline = false;
                     try
                     {
-                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://cloud.valsavik.com/api/v2/device_server");
+                        HttpWebRequest request = (HttpWebRequest)WebRequest.Create(Properties.Settings.Default.OnlineCheckUrl);
                         request.Timeout = 10000;
                         request.ReadWriteTimeout = 10000;
                         HttpWebResponse response = (HttpWebResponse)request.GetResponse();
