@@ -10,6 +10,7 @@ using System.Windows.Threading;
 using Facebook;
 using ValsaVik.Common;
 using ValsaVik.Common.Helpers;
+using Imaging = ValsaVik.Common.Imaging;
 using ValsaVik.Common.Logging;
 using ValsaVik.PCKiosk.Model;
 using ValsaVik.PCKiosk.ViewModel;

@@ -34,5 +34,32 @@ namespace ValsaVik.PCKiosk.Properties {
                 this["InstallPreReleases"] = value;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.facebook.com/dialog/oauth")]
+        public string FacebookOAuthUrl {
+            get {
+                return ((string)(this["FacebookOAuthUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.facebook.com/connect/login_success.html")]
+        public string FacebookRedirectUrl {
+            get {
+                return ((string)(this["FacebookRedirectUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://api.twitter.com")]
+        public string TwitterApiUrl {
+            get {
+                return ((string)(this["TwitterApiUrl"]));
+            }
+        }
     }
 }

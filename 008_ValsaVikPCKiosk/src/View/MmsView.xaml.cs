@@ -1,6 +1,3 @@
-using ValsaVik.PCKiosk.Util;
-using ValsaVik.PCKiosk.Util.Enums;
-using ValsaVik.PCKiosk.View.Interactions;
 using ValsaVik.PCKiosk.ViewModel;
 using System.Windows;
 using System.Windows.Media;

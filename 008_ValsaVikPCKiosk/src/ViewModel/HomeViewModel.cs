@@ -16,7 +16,6 @@ using ValsaVik.Common.Logging;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using PictureAlbum.Model;
-using ValsaVik.SocialNetworking.FFMPEG;
 using ValsaVik.Client;
 
 namespace ValsaVik.PCKiosk.ViewModel

@@ -5,7 +5,6 @@ using ValsaVik.PCKiosk.Model;
 using ValsaVik.Client;
 using ValsaVik.Common.Logging;
 using ValsaVik.Common.Helpers;
-using ValsaVik.Common.Models;
 using System.Net.Sockets;
 using System.Windows;
 
@@ -34,7 +33,7 @@ namespace ValsaVik.PCKiosk.ViewModel
             // Stopped while searching so a slow search cannot overlap the next tick.
             timer.Stop();
             ServiceProvider.DeviceServer.SearchServer(true);
-            if (ServiceProvider.DeviceServer.ServerSearchState == Client.DeviceServerProxy.ServerSearchStates.Succeeded)
+            if (ServiceProvider.DeviceServer.ServerSearchState == Client.DeviceServerProxy.ServerSearchStates.Found)
             {
                 try
                 {

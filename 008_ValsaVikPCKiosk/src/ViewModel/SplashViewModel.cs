@@ -4,7 +4,6 @@ using ValsaVik.PCKiosk.Model;
 using ValsaVik.Client;
 using ValsaVik.Common.Logging;
 using ValsaVik.Common.Helpers;
-using ValsaVik.Common.Models;
 using System.Net.Sockets;
 
 namespace ValsaVik.PCKiosk.ViewModel
