@@ -8,8 +8,8 @@ using ValsaVik.SocialNetworking;
 namespace ValsaVik.Classes
 {
     /// <summary>
-    /// Follows the command file (ConfigManager.CommandFile) that another program appends lines
-    /// to. Every new line naming a photo file hands that photo to ImageProcessor; CurrentLine
+    /// Follows the command file that another program appends lines to. Every new line naming a
+    /// photo file hands that photo to ImageProcessor; CurrentLine
     /// counts the lines handled and is kept in the registry, so a restart goes on where it
     /// stopped.
     /// </summary>
@@ -21,6 +21,7 @@ namespace ValsaVik.Classes
         private readonly object syncRoot = new object();
         private Timer timer;
         private int currentLine;
+        private string file;
 
         private CommandFileWatcher()
         {
@@ -55,12 +56,16 @@ namespace ValsaVik.Classes
         }
 
         /// <summary>
-        /// Checks the file for new lines every second.
+        /// Checks commandFile for new lines every second. Another file than before is read from
+        /// its first line.
         /// </summary>
-        public void Start()
+        public void Start(string commandFile)
         {
             lock (syncRoot)
             {
+                if (file != null && !string.Equals(file, commandFile, StringComparison.OrdinalIgnoreCase))
+                    CurrentLine = 0;
+                file = commandFile;
                 if (timer == null)
                     timer = new Timer(p => CheckFile(), null, 0, 1000);
             }
@@ -84,7 +89,6 @@ namespace ValsaVik.Classes
             if (!Monitor.TryEnter(syncRoot)) return;
             try
             {
-                string file = ConfigManager.CommandFile;
                 if (string.IsNullOrEmpty(file) || !File.Exists(file)) return;
 
                 string[] lines;

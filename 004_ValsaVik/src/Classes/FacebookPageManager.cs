@@ -1,19 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using ValsaVik.Common.Logging;
 using ValsaVik.SocialNetworking.Facebook;
 
 namespace ValsaVik.Classes
 {
-    public delegate void FacebookPagesLoadedEventHandler(List<FacebookPage> pages);
+    public delegate void FacebookPagesLoadedEventHandler(List<string> pages);
 
-    public delegate void FacebookPagesNotLoadedEventHandler(Exception error);
+    public delegate void FacebookPagesNotLoadedEventHandler(string reason);
 
     /// <summary>
-    /// Loads the Facebook pages the client's account manages, for the fan page uploads. The
-    /// client's access token is kept in the registry; the pages are loaded on a worker thread and
-    /// the result is reported through PagesLoaded or PagesNotLoaded.
+    /// Loads the names of the Facebook pages the client's account manages, for the fan page
+    /// uploads. The client's access token is kept in the registry; the pages are loaded on a worker
+    /// thread and the result is reported through PagesLoaded or PagesNotLoaded.
     /// </summary>
     public class FacebookPageManager
     {
@@ -53,6 +55,30 @@ namespace ValsaVik.Classes
         }
 
         /// <summary>
+        /// Asks for the access token of the client's Facebook account (one allowed to manage its
+        /// pages) and stores it; false when the dialog is cancelled or left empty.
+        /// </summary>
+        public bool Login(IWin32Window owner)
+        {
+            using (var form = new Form { Text = "Facebook sign-in", Width = 460, Height = 150, FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false, StartPosition = FormStartPosition.CenterParent })
+            {
+                var label = new Label { Text = "Access token of the Facebook account that manages the pages:", Left = 10, Top = 10, Width = 420 };
+                var textBox = new TextBox { Left = 10, Top = 35, Width = 420 };
+                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Left = 270, Top = 70 };
+                var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 355, Top = 70 };
+                form.Controls.AddRange(new Control[] { label, textBox, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+
+                if (form.ShowDialog(owner) != DialogResult.OK || string.IsNullOrWhiteSpace(textBox.Text))
+                    return false;
+
+                AccessToken = textBox.Text.Trim();
+                return true;
+            }
+        }
+
+        /// <summary>
         /// Without a stored access token the pages are reported as not loaded.
         /// </summary>
         public void LoadClientPages()
@@ -66,12 +92,12 @@ namespace ValsaVik.Classes
                         throw new InvalidOperationException("No Facebook account is signed in.");
 
                     var pages = new FacebookManager(accessToken).GetPages();
-                    PagesLoaded?.Invoke(pages);
+                    PagesLoaded?.Invoke(pages.Select(page => page.PageName).ToList());
                 }
                 catch (Exception ex)
                 {
                     Logger.Error(ex, "FacebookPageManager: Loading the client's pages has failed");
-                    PagesNotLoaded?.Invoke(ex);
+                    PagesNotLoaded?.Invoke(ex.Message);
                 }
             });
         }

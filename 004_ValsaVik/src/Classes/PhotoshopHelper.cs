@@ -9,7 +9,7 @@ namespace ValsaVik.Classes
     /// <summary>
     /// Runs each new photo through Photoshop before it is processed further: either an action of
     /// an action set (through Photoshop's automation interface) or a droplet. Settings are kept in
-    /// the registry and saved as soon as they change.
+    /// the registry; SaveSettings stores them.
     /// </summary>
     public class PhotoshopHelper
     {
@@ -65,7 +65,7 @@ namespace ValsaVik.Classes
         public bool Enabled
         {
             get { return enabled; }
-            set { enabled = value; RegistryHelper.SaveToRegistry(EnabledKey, value); }
+            set { enabled = value; }
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace ValsaVik.Classes
         public string Action
         {
             get { return action; }
-            set { action = value; RegistryHelper.SaveToRegistry(ActionKey, value); }
+            set { action = value; }
         }
 
         /// <summary>
@@ -83,19 +83,28 @@ namespace ValsaVik.Classes
         public string Set
         {
             get { return set; }
-            set { set = value; RegistryHelper.SaveToRegistry(SetKey, value); }
+            set { set = value; }
         }
 
         public string DropletPath
         {
             get { return dropletPath; }
-            set { dropletPath = value; RegistryHelper.SaveToRegistry(DropletPathKey, value); }
+            set { dropletPath = value; }
         }
 
         public PsMode Mode
         {
             get { return mode; }
-            set { mode = value; RegistryHelper.SaveToRegistry(ModeKey, (int)value); }
+            set { mode = value; }
+        }
+
+        public void SaveSettings()
+        {
+            RegistryHelper.SaveToRegistry(EnabledKey, Enabled);
+            RegistryHelper.SaveToRegistry(ActionKey, Action);
+            RegistryHelper.SaveToRegistry(SetKey, Set);
+            RegistryHelper.SaveToRegistry(DropletPathKey, DropletPath);
+            RegistryHelper.SaveToRegistry(ModeKey, (int)Mode);
         }
 
         /// <summary>

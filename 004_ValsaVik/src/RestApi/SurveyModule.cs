@@ -4,7 +4,6 @@ namespace ValsaVik.RestApi
     using Nancy.ModelBinding;
     using Newtonsoft.Json.Linq;
     using ValsaVik.Classes;
-    using ValsaVik.Common.DataHelpers;
     using ValsaVik.Common.Helpers;
     using ValsaVik.EventCloud;
     using ValsaVik.Properties;
