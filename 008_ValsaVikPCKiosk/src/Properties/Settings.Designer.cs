@@ -46,6 +46,15 @@ namespace ValsaVik.PCKiosk.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.facebook.com/logout.php")]
+        public string FacebookLogoutUrl {
+            get {
+                return ((string)(this["FacebookLogoutUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("https://www.facebook.com/connect/login_success.html")]
         public string FacebookRedirectUrl {
             get {

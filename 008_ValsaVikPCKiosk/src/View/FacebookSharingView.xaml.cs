@@ -37,7 +37,7 @@ namespace ValsaVik.PCKiosk.View
         {
             try
             {
-                extendedWebBrowser.Navigate(new Uri("https://www.facebook.com/logout.php?next=http://www.facebook.com&access_token=" + ViewModel.OAuth.AccessToken));
+                extendedWebBrowser.Navigate(new Uri(Properties.Settings.Default.FacebookLogoutUrl + "?next=http://www.facebook.com&access_token=" + ViewModel.OAuth.AccessToken));
             }
             catch (Exception)
             {               
