@@ -3,10 +3,7 @@ namespace ValsaVik
     #region
 
     using Classes;
-    using Common.Interfaces;
     using EventCloud;
-    using EventCloud.Model;
-    using ValsaVik.Classes.Properties;
     using ValsaVik.Surveys;
     using System;
     using System.Collections.Generic;
@@ -84,11 +81,11 @@ namespace ValsaVik
             // Read after Checked and Enabled are set above. The animation numbers can be edited
             // only in device-server mode with animation turned on.
             numNumPhotosPerAnimation.Enabled = chkCreateAnimation.Checked && chkCreateAnimation.Enabled;
-            numAnimationImageLength.Value = ConfigManager.AnimationImageLength;
+            numAnimationImageLength.Value = (decimal)ConfigManager.AnimationImageLength;
             numAnimationImageLength.Enabled = chkCreateAnimation.Checked && chkCreateAnimation.Enabled;
             numAnimationSize.Value = ConfigManager.AnimationSize;
             numAnimationSize.Enabled = chkCreateAnimation.Checked && chkCreateAnimation.Enabled;
-            numAnimationOverlLength.Value = ConfigManager.AnimationOverlayLength;
+            numAnimationOverlLength.Value = (decimal)ConfigManager.AnimationOverlayLength;
             numAnimationOverlLength.Enabled = chkCreateAnimation.Checked;
             txtAnimationOverlayPath.Text = ConfigManager.AnimationOverlayPath;
             txtAnimationOverlayPath.Enabled = chkCreateAnimation.Checked;
