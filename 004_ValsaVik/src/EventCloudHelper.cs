@@ -38,8 +38,8 @@ namespace ValsaVik
 
         private static object syncRoot = new Object();
 
-        public const string STAGING_URL = "https://staging.valsavik.com/api/v2/";
-        public const string CLOUDURL = "https://cloud.valsavik.com/api/v2/";
+        public static readonly string STAGING_URL = Properties.Settings.Default.EventCloudStagingUrl;
+        public static readonly string CLOUDURL = Properties.Settings.Default.EventCloudUrl;
 
         private static bool online = false;
         private static DateTime lastOnlineCheck = DateTime.MinValue;
@@ -428,12 +428,12 @@ namespace ValsaVik
                         }
                     }
 
-                    var data = RegistryHelper.GetFromRegistry("Cache","Events");
+                    var data = RegistryHelper.GetFromRegistry("Cache", "Events", string.Empty);
                     if (!string.IsNullOrEmpty(data)) {
                         DateTime now = DateTime.Now;
                         var eventIds = JsonConvert.DeserializeObject<List<int>>(data);
                         foreach (int eventId in eventIds) {
-                            var evntData = RegistryHelper.GetFromRegistry("Cache", eventId.ToString());
+                            var evntData = RegistryHelper.GetFromRegistry("Cache", eventId.ToString(), string.Empty);
                             // The list and each event are read back from the registry even right
                             // after a refresh, so the online and offline paths build the lists the
                             // same way.
@@ -880,7 +880,7 @@ namespace ValsaVik
             try {
                 // The probe always targets the production host, even when CLOUD_URL points at
                 // staging.
-                HttpWebRequest req = (HttpWebRequest)WebRequest.Create( "https://cloud.valsavik.com/api/v2/device_server" );
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create( CLOUDURL + "device_server" );
                 req.Timeout = 10000;
                 HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
                 if (resp.StatusCode == HttpStatusCode.OK) online = true;

@@ -662,15 +662,15 @@ namespace ValsaVik
 				{
 					if (originalLayoutSettings is TwitterLayoutSettings)
 					{
-						RegistryHelper.SaveToRegistry("Overlays\\" + ValsaVik.Classes.ConfigManager.SelectedEvent, "Twitter", RegistryHelper.XmlSerializeToString(originalLayoutSettings));
+						RegistryHelper.SaveToRegistry("Overlays\\" + ValsaVik.Classes.ConfigManager.SelectedEvent, "Twitter", RegistryHelper.XmlSerializeToString(originalLayoutSettings), true);
 						var insaLayout = new InstagramLayoutSettings(originalLayoutSettings);
-						RegistryHelper.SaveToRegistry("Overlays\\" + ValsaVik.Classes.ConfigManager.SelectedEvent, "Instagram", RegistryHelper.XmlSerializeToString(insaLayout));
+						RegistryHelper.SaveToRegistry("Overlays\\" + ValsaVik.Classes.ConfigManager.SelectedEvent, "Instagram", RegistryHelper.XmlSerializeToString(insaLayout), true);
 					}
 					else if (originalLayoutSettings is InstagramLayoutSettings)
 					{
-						RegistryHelper.SaveToRegistry("Overlays\\" + ValsaVik.Classes.ConfigManager.SelectedEvent, "Instagram", RegistryHelper.XmlSerializeToString(originalLayoutSettings));
+						RegistryHelper.SaveToRegistry("Overlays\\" + ValsaVik.Classes.ConfigManager.SelectedEvent, "Instagram", RegistryHelper.XmlSerializeToString(originalLayoutSettings), true);
 						var twitterLayout = new TwitterLayoutSettings(originalLayoutSettings);
-						RegistryHelper.SaveToRegistry("Overlays\\" + ValsaVik.Classes.ConfigManager.SelectedEvent, "Twitter", RegistryHelper.XmlSerializeToString(twitterLayout));
+						RegistryHelper.SaveToRegistry("Overlays\\" + ValsaVik.Classes.ConfigManager.SelectedEvent, "Twitter", RegistryHelper.XmlSerializeToString(twitterLayout), true);
 					}
 				}
 

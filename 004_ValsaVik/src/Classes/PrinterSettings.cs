@@ -9,7 +9,7 @@ namespace ValsaVik.Classes
 
         public string Printer { get; set; }
         public string PaperSize { get; set; }
-        public Print.PrintModes Mode { get; set; }
+        public SocialNetworking.Print.PrintModes Mode { get; set; }
         public bool Enabled {get;set;}
         #endregion
         

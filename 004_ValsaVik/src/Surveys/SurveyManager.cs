@@ -79,7 +79,7 @@ namespace ValsaVik.Surveys
 
                     if (eventSettings.SurveyId!=null)
                     {
-                        var surveyJson = RegistryHelper.GetFromRegistry(SurveysKey, eventSettings.SurveyId?.ToString());
+                        var surveyJson = RegistryHelper.GetFromRegistry(SurveysKey, eventSettings.SurveyId?.ToString(), string.Empty);
                         Survey survey = JsonConvert.DeserializeObject<Survey>(surveyJson);
                         ActiveSurvey = survey.ID;
                         Surveys.Add(survey);
