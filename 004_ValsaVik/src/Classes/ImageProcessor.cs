@@ -10,7 +10,6 @@ using ValsaVik.Common.Logging;
 using static ValsaVik.EventCloudHelper;
 using ValsaVik.Common.Imaging;
 using ValsaVik.SocialNetworking.FFMPEG;
-using ValsaVik.ImageHosting;
 
 namespace ValsaVik.Classes
 {

@@ -5,7 +5,6 @@ using System.ServiceModel;
 using System.Threading;
 using ValsaVik.Classes;
 using ValsaVik.Common;
-using ValsaVik.Common.Exceptions;
 using ValsaVik.Common.Helpers;
 using ValsaVik.Common.Logging;
 using System.IO;
