@@ -191,7 +191,7 @@ namespace ValsaVik.SocialNetworking.SharingQueue
 		/// Lists are appended to, not cleared. GetElementsByTagName matches at any depth, while the
 		/// indexer reads direct children only.
 		/// </summary>
-		public virtual void ApplySettings(XmlElement xmlElement)
+		public override void ApplySettings(XmlElement xmlElement)
 		{
 			base.ApplySettings(xmlElement);
 			this.ID = Guid.Parse(xmlElement["ID"].InnerText);
