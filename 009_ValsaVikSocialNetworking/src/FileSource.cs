@@ -21,5 +21,13 @@ namespace ValsaVik.SocialNetworking
 
         [Description("Twitter Hashtag Printer")]
         TwitterHashtagPrinter,
+
+        [Description("Standard")]
+        Standard,
+
+        [Description("Unknown")]
+        Unknown,
+
+        Twitter = TwitterHashtagPrinter,
     }
 }

@@ -7,6 +7,11 @@ namespace ValsaVik.SocialNetworking
     {
         EC = 1,
         AWS = 2,
-        AWS_APSoutheast1 = 3
+        AWS_APSoutheast1 = 3,
+        Device = 4,
+
+        EventCloud = EC,
+        EventCloudThumbnails = EC,
+        S3 = AWS,
     }
 }
