@@ -2,6 +2,7 @@ namespace ValsaVik.RestApi
 {
     using Nancy;
     using Nancy.Hosting.Self;
+    using Nancy.TinyIoc;
     using ValsaVik.Classes;
     using ValsaVik.Common.Logging;
     using System;
@@ -82,7 +83,7 @@ namespace ValsaVik.RestApi
                 configuration.UrlReservations.CreateAutomatically = false;
                 configuration.UnhandledExceptionCallback = ex => Logger.Error(ex, "REST Service: Host error");
 
-                var newHost = new NancyHost(new DefaultNancyBootstrapper(), configuration, new Uri(string.Format("http://{0}:{1}/", hostName, port)));
+                var newHost = new NancyHost(new Bootstrapper(), configuration, new Uri(string.Format("http://{0}:{1}/", hostName, port)));
                 newHost.Start();
 
                 host = newHost;
@@ -122,6 +123,18 @@ namespace ValsaVik.RestApi
             lock (syncRoot)
             {
                 tokens[tokenString] = token;
+            }
+        }
+    
+        /// <summary>
+        /// Nancy's default auto-registration loads every type of every assembly in the process,
+        /// WPF ones included, which fails where WPF is missing (Mono); the modules need nothing
+        /// from the container, so it is left out.
+        /// </summary>
+        private class Bootstrapper : DefaultNancyBootstrapper
+        {
+            protected override void ConfigureApplicationContainer(TinyIoCContainer container)
+            {
             }
         }
     }
