@@ -445,6 +445,25 @@ namespace ValsaVik.Common.Helpers
             }
         }
 
+        /// <summary>
+        /// Drops every pending and failed job; each goes through JobRemoved, as a finished job does.
+        /// Jobs being processed finish as usual.
+        /// </summary>
+        public void Clear()
+        {
+            List<T> jobs;
+            lock (syncRoot)
+            {
+                jobs = pendingJobs.Concat(pendingFailedJobs).ToList();
+                pendingJobs.Clear();
+                pendingFailedJobs.Clear();
+            }
+
+            foreach (var job in jobs)
+                JobRemovedInternal(job);
+            OnPendingJobsChanged();
+        }
+
         public void ResetFailed()
         {
             lock (syncRoot)
