@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json;
+using ValsaVik.Classes;
+using ValsaVik.Client;
+using ValsaVik.Client.Data;
+using ValsaVik.Common.Helpers;
+using ValsaVik.RestApi;
+using ValsaVik.SocialNetworking.SharingQueue;
+using EmailInfo = ValsaVik.Client.Data.EmailInfo;
+using Token = ValsaVik.RestApi.Token;
+using Xunit;
+
+namespace ValsaVik.Tests
+{
+    /// <summary>
+    /// Drives 005's kiosk client (DeviceServerProxy and its RestApiClient) against the real
+    /// RestApiServer on a free 127.0.0.1 port, with a Classic event holding one photo.
+    /// </summary>
+    [Collection("ConfigManager")]
+    public class RestApiServerTests : IClassFixture<RestApiServerTests.Server>
+    {
+        const string Password = "kiosk-pass";
+
+        readonly Server server;
+
+        public RestApiServerTests(Server server)
+        {
+            this.server = server;
+        }
+
+        public class Server : IDisposable
+        {
+            public int Port { get; } = FreePort();
+            public string PhotoPath { get; }
+            public string PhotoID { get; }
+
+            public Server()
+            {
+                Crypto.Salt = Encoding.ASCII.GetBytes("YOUR_CRYPTO_SALT");
+                Crypto.Secret = "YOUR_CRYPTO_SECRET";
+                ConfigManager.AppMode = AppModes.DeviceServer;
+                ConfigManager.password = ConfigManager.EncodeToMD5(Password);
+                ConfigManager.EventName = "Rest test event";
+
+                Directory.CreateDirectory(ImageHelper.EventPath);
+                PhotoPath = Path.Combine(ImageHelper.EventPath, "rest_test_photo.jpg");
+                using (var bitmap = new Bitmap(8, 8))
+                    bitmap.Save(PhotoPath, ImageFormat.Jpeg);
+                PhotoID = ConfigManager.EventStatus.AddFile(PhotoPath, false).ID;
+
+                RestApiServer.Instance.Start(Port);
+            }
+
+            public void Dispose()
+            {
+                RestApiServer.Instance.Stop();
+                ConfigManager.EventStatus.ClearFiles();
+                File.Delete(PhotoPath);
+            }
+        }
+
+        [Fact]
+        public void KioskLogsInThroughDeviceServerProxy()
+        {
+            var proxy = new DeviceServerProxy(Path.Combine(Path.GetTempPath(), "vv_kiosk_" + Guid.NewGuid()), false);
+            typeof(DeviceServerProxy).GetProperty("ServerAddress").SetValue(proxy, new SearchServerResult { Ip = "127.0.0.1", Port = server.Port });
+            try
+            {
+                proxy.ConnectToServer();
+                for (int i = 0; i < 150 && !proxy.ConnectedToServer; i++) Thread.Sleep(100);
+                Assert.True(proxy.ConnectedToServer);
+
+                proxy.Login(Password);
+
+                Assert.True(proxy.LoggedIn);
+                Assert.Equal("Rest test event", proxy.Settings.EventName);
+            }
+            finally
+            {
+                proxy.DisconnectFromServer();
+            }
+        }
+
+        [Fact]
+        public void LoginWithWrongPasswordIsRefused()
+        {
+            var client = NewClient();
+
+            Assert.ThrowsAny<Exception>(() => Call(client, "RequestToken", ConfigManager.EncodeToMD5("wrong")));
+        }
+
+        [Fact]
+        public void KioskListsAndDownloadsTheEventsPhotos()
+        {
+            var client = LoggedInClient();
+
+            var files = (EventFile[])Call(client, "GetEventFiles", new object[] { null });
+            var bytes = (byte[])Call(client, "GetEventFile", server.PhotoID);
+
+            Assert.Contains(files, f => f.ID == server.PhotoID);
+            Assert.Equal(File.ReadAllBytes(server.PhotoPath), bytes);
+        }
+
+        [Fact]
+        public void KioskShareRequestQueuesAnEmailJob()
+        {
+            SharingQueue.Instance.WorkingFolder = Path.Combine(Path.GetTempPath(), "vv_rest_" + Guid.NewGuid(), "SharingQueue");
+            SharingQueue.Instance.EventName = ConfigManager.EventName;
+            SharingQueue.Instance.EmailService = EmailServices.Sendgrid;
+            var added = new ManualResetEventSlim();
+            AbstractJobRunner<AbstractSharingQueueJob>.JobProcessedHandler handler = job => { if (job.Files.Any(f => Path.GetFileName(f) == "rest_test_photo.jpg")) added.Set(); };
+            SharingQueue.Instance.JobAddedForProcessing += handler;
+            try
+            {
+                var client = LoggedInClient();
+
+                Call(client, "ShareRequest", new EmailShareRequest
+                {
+                    Files = new[] { server.PhotoID },
+                    Emails = new[] { new EmailInfo { Email = "guest@example.com", Full_Name = "Guest" } }
+                });
+
+                Assert.True(added.Wait(10000));
+            }
+            finally
+            {
+                SharingQueue.Instance.JobAddedForProcessing -= handler;
+            }
+        }
+
+        /// <summary>
+        /// Sharing needs a token; a missing one, and one issued for another machine, are refused.
+        /// </summary>
+        [Fact]
+        public void ShareRequestWithoutValidTokenIsRefused()
+        {
+            var request = new EmailShareRequest { Files = new[] { server.PhotoID }, Emails = new[] { new EmailInfo { Email = "guest@example.com" } } };
+            var client = NewClient();
+            Assert.ThrowsAny<Exception>(() => Call(client, "ShareRequest", request));
+
+            var foreign = new Token { ExpiresAt = DateTime.UtcNow.AddDays(1), MachineID = "another machine", Privileges = Privileges.FullTrust };
+            var foreignToken = Crypto.EncryptStringAES(JsonConvert.SerializeObject(foreign)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            client.GetType().GetField("_token", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(client, foreignToken);
+            Assert.ThrowsAny<Exception>(() => Call(client, "ShareRequest", request));
+        }
+
+        [Fact]
+        public void BroadcastSearchIsAnsweredWithTheRestPort()
+        {
+            int udpPort = FreePort();
+            ReceiveBroadcast.Start(IPAddress.Loopback, udpPort);
+            try
+            {
+                using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                {
+                    udp.Client.ReceiveTimeout = 5000;
+                    var query = Encoding.UTF8.GetBytes("qya2342tzt1yl");
+                    udp.Send(query, query.Length, new IPEndPoint(IPAddress.Loopback, udpPort));
+                    var endpoint = new IPEndPoint(IPAddress.Any, 0);
+                    var answer = JsonConvert.DeserializeObject<SearchServerResult>(Encoding.ASCII.GetString(udp.Receive(ref endpoint)));
+
+                    Assert.Equal(server.Port, answer.Port);
+                    Assert.Equal(ReceiveBroadcast.ServerID, answer.ServerID);
+                }
+            }
+            finally
+            {
+                ReceiveBroadcast.StopRunning = true;
+            }
+        }
+
+        object LoggedInClient()
+        {
+            var client = NewClient();
+            Call(client, "Login", ConfigManager.EncodeToMD5(Password));
+            return client;
+        }
+
+        /// <summary>
+        /// 005's RestApiClient is internal to the client assembly, so it is reached by reflection.
+        /// </summary>
+        object NewClient()
+        {
+            var type = typeof(DeviceServerProxy).Assembly.GetType("ValsaVik.Client.RestApiClient");
+            return Activator.CreateInstance(type, "127.0.0.1", server.Port);
+        }
+
+        static object Call(object client, string method, params object[] args)
+        {
+            try
+            {
+                return client.GetType().GetMethod(method).Invoke(client, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
+            }
+        }
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
