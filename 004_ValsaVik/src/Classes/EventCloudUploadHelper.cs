@@ -80,20 +80,6 @@ namespace ValsaVik.Classes
             }
         }
 
-        /// <summary>
-        /// Drops every job not being uploaded right now.
-        /// </summary>
-        public void Clear()
-        {
-            lock (syncRoot)
-            {
-                pendingJobs.Clear();
-                pendingFailedJobs.Clear();
-                UploadQueue.Clear();
-                SaveSettings();
-            }
-        }
-
         protected override void JobAdded(EventCloudFileUploadJob job)
         {
             UploadQueue.Add(job);
