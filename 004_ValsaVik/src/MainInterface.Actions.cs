@@ -189,10 +189,13 @@ namespace ValsaVik
         private void StartServers()
         {
             var settings = Properties.Settings.Default;
-            TryStart("REST server", () => RestApiServer.Instance.Start(settings.RestApiPort));
-            TryStart("socket listener", () => ListenSocket.Start(settings.SocketPort));
-            TryStart("event socket listener", () => ListenSocket.StartEvents(settings.EventSocketPort));
-            TryStart("broadcast answer", () => ReceiveBroadcast.Start());
+            var address = System.Net.IPAddress.Parse(settings.ListenAddress);
+            // Nancy turns the host "localhost" into a listener on every address.
+            var restHost = address.Equals(System.Net.IPAddress.Any) ? "localhost" : settings.ListenAddress;
+            TryStart("REST server", () => RestApiServer.Instance.Start(settings.RestApiPort, restHost));
+            TryStart("socket listener", () => ListenSocket.Start(settings.SocketPort, address));
+            TryStart("event socket listener", () => ListenSocket.StartEvents(settings.EventSocketPort, address));
+            TryStart("broadcast answer", () => ReceiveBroadcast.Start(address));
             if (!deviceServiceStarted)
                 TryStart("device service", () => { ServiceManager.StartDeviceService(); deviceServiceStarted = true; });
         }

@@ -2,7 +2,8 @@ namespace ValsaVik.Properties {
     
     
     /// <summary>
-    /// The Mailchimp address the e-mail tab's list refresh uses; it defaults to the real one.
+    /// The Mailchimp address the e-mail tab's list refresh uses, defaulting to the real one, and the
+    /// address the kiosk servers listen on.
     /// </summary>
     internal sealed partial class Settings {
         
@@ -15,6 +16,19 @@ namespace ValsaVik.Properties {
         public string MailchimpApiUrl {
             get {
                 return ((string)(this["MailchimpApiUrl"]));
+            }
+        }
+    
+        /// <summary>
+        /// The address the REST, socket and broadcast servers listen on; 0.0.0.0 is every address of
+        /// the machine, so kiosks on the event's network reach them.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.0.0.0")]
+        public string ListenAddress {
+            get {
+                return ((string)(this["ListenAddress"]));
             }
         }
     }
