@@ -169,38 +169,39 @@ namespace ValsaVik.Tests
         /// </summary>
         private class OnlineCheckServer : IDisposable
         {
-            private readonly HttpListener listener = new HttpListener();
+            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             private readonly SettingsBase settings = (SettingsBase)typeof(Utils).Assembly
                 .GetType("ValsaVik.Common.Properties.Settings").GetProperty("Default").GetValue(null);
             private readonly object previous;
 
             public OnlineCheckServer()
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                var url = string.Format("http://127.0.0.1:{0}/", ((IPEndPoint)probe.LocalEndpoint).Port);
-                probe.Stop();
-
-                listener.Prefixes.Add(url);
                 listener.Start();
-                Task.Run(() =>
+                new Thread(() =>
                 {
-                    while (listener.IsListening)
+                    try
                     {
-                        try
+                        while (true)
                         {
-                            var context = listener.GetContext();
-                            context.Response.StatusCode = 200;
-                            context.Response.Close();
-                        }
-                        catch (Exception)
-                        {
+                            using (var client = listener.AcceptTcpClient())
+                            using (var stream = client.GetStream())
+                            {
+                                var request = new byte[4096];
+                                stream.ReadTimeout = 5000;
+                                stream.Read(request, 0, request.Length);
+                                var answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                                stream.Write(answer, 0, answer.Length);
+                            }
                         }
                     }
-                });
+                    catch (Exception)
+                    {
+                        // The listener has stopped.
+                    }
+                }) { IsBackground = true }.Start();
 
                 previous = settings["OnlineCheckUrl"];
-                settings["OnlineCheckUrl"] = url;
+                settings["OnlineCheckUrl"] = string.Format("http://127.0.0.1:{0}/", ((IPEndPoint)listener.LocalEndpoint).Port);
             }
 
             public void Dispose()
