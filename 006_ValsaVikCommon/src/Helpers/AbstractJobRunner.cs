@@ -505,7 +505,9 @@ namespace ValsaVik.Common.Helpers
 
         void StartProcessing()
         {
-            Thread.CurrentThread.Name = jobRunnerName;
+            // A pool thread keeps the name it was given first: naming it again throws.
+            if (Thread.CurrentThread.Name == null)
+                Thread.CurrentThread.Name = jobRunnerName;
 
             int currentJobs = 0;
             while (!stop)
@@ -521,7 +523,8 @@ namespace ValsaVik.Common.Helpers
                     {
                         try
                         {
-                            Thread.CurrentThread.Name = jobRunnerName;
+                            if (Thread.CurrentThread.Name == null)
+                                Thread.CurrentThread.Name = jobRunnerName;
                             ProcessJobInternal();
                         }
                         catch(Exception ex)
