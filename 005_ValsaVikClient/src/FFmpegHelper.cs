@@ -8,14 +8,14 @@ using System.IO;
 namespace ValsaVik.Client
 {
     /// <summary>
-    /// Runs ffmpeg.exe as a child process, found through the working directory or PATH, and parses
-    /// its text output.
+    /// Runs ffmpeg as a child process, found through the working directory or PATH (Windows adds
+    /// the .exe), and parses its text output.
     /// </summary>
     public static class FFMPEGHelper
     {        
         static private void RunFFmpegCommand(string parameters, out string output, out string error, string workingDirectory = "")
         {
-            RunCommand("ffmpeg.exe", parameters, out output, out error, workingDirectory);
+            RunCommand("ffmpeg", parameters, out output, out error, workingDirectory);
         }
 
         /// <summary>
