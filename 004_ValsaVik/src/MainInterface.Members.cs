@@ -117,18 +117,16 @@ namespace ValsaVik
         {
             try
             {
-                var policyType = System.Type.GetTypeFromProgID("HNetCfg.FwPolicy2");
-                var ruleType = System.Type.GetTypeFromProgID("HNetCfg.FWRule");
-                if (policyType == null || ruleType == null)
+                var policy = (NetFwTypeLib.INetFwPolicy2)ComObjects.Create("HNetCfg.FwPolicy2");
+                if (policy == null)
                     return;
 
-                var policy = (NetFwTypeLib.INetFwPolicy2)Activator.CreateInstance(policyType);
                 var settings = Properties.Settings.Default;
                 var ports = new[] { settings.RestApiPort, settings.SocketPort, settings.EventSocketPort, settings.ServicePort };
                 var open = policy.Rules.Cast<NetFwTypeLib.INetFwRule>().Where(r => r.Enabled).Select(r => r.LocalPorts).ToList();
                 foreach (int port in ports.Where(p => !open.Contains(p.ToString())))
                 {
-                    var rule = (NetFwTypeLib.INetFwRule)Activator.CreateInstance(ruleType);
+                    var rule = (NetFwTypeLib.INetFwRule)ComObjects.Create("HNetCfg.FWRule");
                     rule.Name = ApplicationAttributes.AssemblyProduct + " " + port;
                     rule.Protocol = 6; // TCP
                     rule.LocalPorts = port.ToString();

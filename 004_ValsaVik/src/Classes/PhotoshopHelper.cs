@@ -128,18 +128,17 @@ namespace ValsaVik.Classes
             if (string.IsNullOrEmpty(Action) || string.IsNullOrEmpty(Set))
                 throw new InvalidOperationException("No Photoshop action is set.");
 
-            Type applicationType = Type.GetTypeFromProgID("Photoshop.Application");
-            if (applicationType == null)
+            dynamic application = ComObjects.Create("Photoshop.Application");
+            if (application == null)
                 throw new InvalidOperationException("Photoshop is not installed.");
 
-            dynamic application = Activator.CreateInstance(applicationType);
             application.DisplayDialogs = (int)PsDialogModes.psDisplayNoDialogs;
             dynamic document = application.Open(sourcePath);
             try
             {
                 application.DoAction(Action, Set);
 
-                dynamic options = Activator.CreateInstance(Type.GetTypeFromProgID("Photoshop.JPEGSaveOptions"));
+                dynamic options = ComObjects.Create("Photoshop.JPEGSaveOptions");
                 options.Quality = 12;
                 options.FormatOptions = (int)PsFormatOptionsType.psStandardBaseline;
                 document.SaveAs(destinationPath, options, true, (int)PsExtensionType.psLowercase);
