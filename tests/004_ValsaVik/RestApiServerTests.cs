@@ -140,6 +140,40 @@ namespace ValsaVik.Tests
         }
 
         /// <summary>
+        /// The kiosk reads the active survey's kinds and show_on by its own names.
+        /// </summary>
+        [Fact]
+        public void KioskReadsTheActiveSurvey()
+        {
+            var manager = Surveys.SurveyManager.Instance;
+            manager.Surveys.Add(new EventCloud.Survey
+            {
+                ID = 4711,
+                ShowOn = EventCloud.SuveyShowOn.AfterSharing,
+                Questions = new List<EventCloud.SurveyQuestion>
+                {
+                    new EventCloud.SurveyQuestion { ID = 1, Kind = EventCloud.SurveyQuestonType.Radio, Options = { new EventCloud.SurveyQuestionOption { ID = 7, Value = "Yes" } } },
+                    new EventCloud.SurveyQuestion { ID = 2, Kind = EventCloud.SurveyQuestonType.Checkbox },
+                    new EventCloud.SurveyQuestion { ID = 3, Kind = EventCloud.SurveyQuestonType.Text },
+                }
+            });
+            manager.ActiveSurvey = 4711;
+            try
+            {
+                var survey = (Survey)Call(LoggedInClient(), "GetSurvey");
+
+                Assert.Equal("after_sharing", survey.ShowOn);
+                Assert.Equal(new[] { SurveyQuestonType.Radio, SurveyQuestonType.Multiselect, SurveyQuestonType.Text }, survey.Questions.Select(q => q.Kind).ToArray());
+                Assert.Equal("Yes", survey.Questions[0].Options.Single().Text);
+            }
+            finally
+            {
+                manager.Surveys.RemoveAll(s => s.ID == 4711);
+                manager.ActiveSurvey = -1;
+            }
+        }
+
+        /// <summary>
         /// Sharing needs a token; a missing one, and one issued for another machine, are refused.
         /// </summary>
         [Fact]

@@ -65,6 +65,20 @@ namespace ValsaVik.RestApi
             return canShare;
         }
 
+        /// <summary>
+        /// The question's kind by the name the kiosk reads: the enum's aliases make ToString unreliable.
+        /// </summary>
+        private static string KioskKind(EventCloud.SurveyQuestonType kind)
+        {
+            switch (kind)
+            {
+                case EventCloud.SurveyQuestonType.Select1: return "radio";
+                case EventCloud.SurveyQuestonType.SelectMany: return "multiselect";
+                case EventCloud.SurveyQuestonType.Text: return "text";
+                default: return "string";
+            }
+        }
+
         private Response Get_Survey()
         {
             JObject doc = null;
@@ -76,7 +90,7 @@ namespace ValsaVik.RestApi
                         new JProperty("title", activeSurvey.Title),
                         new JProperty("description", activeSurvey.Description),
                         new JProperty("mandatory", activeSurvey.Mandatory),
-                        new JProperty("show_on", activeSurvey.ShowOn),
+                        new JProperty("show_on", JToken.FromObject(activeSurvey.ShowOn)),
                         new JProperty("welcome_screen", !string.IsNullOrEmpty(activeSurvey.WelcomeScreenUrl)));
                 var questions = new JArray();
                 doc.Add("questions", questions);
@@ -85,7 +99,7 @@ namespace ValsaVik.RestApi
                     var q = new JObject();
                     questions.Add(q);
                     q.Add(new JProperty("id", question.ID));
-                    q.Add(new JProperty("kind", question.Kind.ToString()));
+                    q.Add(new JProperty("kind", KioskKind(question.Kind)));
                     q.Add(new JProperty("description", question.Description));
                     q.Add(new JProperty("question_screen", !string.IsNullOrEmpty(question.QuestionScreenUrl)));
                     if (question.Kind == EventCloud.SurveyQuestonType.Select1 || question.Kind == EventCloud.SurveyQuestonType.SelectMany)
