@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using MetadataExtractor;
 using MetadataExtractor.Formats.Exif;
 
@@ -22,6 +23,11 @@ namespace ExifLib
     public sealed class ExifReader : IDisposable
     {
         private readonly IReadOnlyList<Directory> directories;
+
+        static ExifReader()
+        {
+            Encoding.RegisterProvider(new DefaultCodePageProvider());
+        }
 
         public ExifReader(string fileName)
         {
@@ -46,6 +52,25 @@ namespace ExifLib
 
         public void Dispose()
         {
+        }
+    }
+
+    /// <summary>
+    /// MetadataExtractor registers the code-pages encoding provider, whose answer for code page 0
+    /// (the system default) calls Windows (GetCPInfoExW) and throws elsewhere; under Mono that breaks
+    /// whatever asks for it, HttpListener included. Registered ahead of it, this keeps code page 0 at
+    /// the platform's own default encoding, as it is with no provider at all.
+    /// </summary>
+    internal sealed class DefaultCodePageProvider : EncodingProvider
+    {
+        public override Encoding GetEncoding(int codepage)
+        {
+            return codepage == 0 ? Encoding.Default : null;
+        }
+
+        public override Encoding GetEncoding(string name)
+        {
+            return null;
         }
     }
 }
