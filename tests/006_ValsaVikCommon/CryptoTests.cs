@@ -20,8 +20,8 @@ namespace ValsaVik.Tests
             Assert.Equal(text, Crypto.DecryptStringAES(first));
             Assert.NotEqual(first, Crypto.EncryptStringAES(text));
             Assert.False(Crypto.TryDecryptStringAES("not base64!", out _));
-            string other = null;
-            Assert.True(Record.Exception(() => other = Crypto.DecryptStringAES(first, "another secret")) != null || other != text);
+            Crypto.Secret = "another secret";
+            Assert.False(Crypto.TryDecryptStringAES(first, out var wrong) && wrong == text);
         }
 
         [Fact]
