@@ -15,14 +15,6 @@ namespace ValsaVik.SocialNetworking.Facebook
     public class FacebookManager
     {
         /// <summary>
-        /// Points every Facebook client at the Graph API address from the settings.
-        /// </summary>
-        static FacebookManager()
-        {
-            FacebookClient.DefaultGraphUrl = Properties.Settings.Default.FacebookGraphUrl;
-        }
-
-        /// <summary>
         /// Constructor
         /// </summary>
         /// <param name="oAuth">Facebook OAuth result</param>
@@ -42,6 +34,8 @@ namespace ValsaVik.SocialNetworking.Facebook
         /// <param name="accessToken">Access token</param>
         public FacebookManager(string accessToken)
         {
+            // Every Facebook client goes to the Graph API address from the settings.
+            FacebookClient.DefaultGraphUrl = Properties.Settings.Default.FacebookGraphUrl;
             fb = new FacebookClient(accessToken);
         }
 

@@ -91,7 +91,7 @@ namespace ValsaVik.SocialNetworking.Twilio
 
             protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
             {
-                request.RequestUri = new Uri(new Uri(Settings.Default.TwilioApiUrl), request.RequestUri.PathAndQuery);
+                request.RequestUri = new Uri(Settings.Default.TwilioApiUrl.TrimEnd('/') + request.RequestUri.PathAndQuery);
                 return base.SendAsync(request, cancellationToken);
             }
         }
