@@ -1,8 +1,8 @@
-using PictureAlbum.Media;
 using PictureAlbum.Model;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Media;
+using ValsaVik.Common.Imaging;
 
 namespace PictureAlbum.ViewModel
 {
@@ -23,7 +23,13 @@ namespace PictureAlbum.ViewModel
         {
             i = settings;
             if (image != null)
-                Source = BitmapLoader.FromStream(image);
+            {
+                using (var data = new MemoryStream())
+                {
+                    image.CopyTo(data);
+                    Source = ImagingTools.GetBimapImage(data.ToArray());
+                }
+            }
         }
 
         [Browsable(false)]

@@ -13,7 +13,6 @@ using System.Security;
 using System.Windows.Media;
 using System.Windows.Threading;
 using System.Security.Policy;
-using PictureAlbum.Media;
 using System.Drawing.Printing;
 using System.Timers;
 
