@@ -118,6 +118,8 @@ namespace ValsaVik
 
             if (ConfigManager.AppMode == AppModes.DeviceServer)
                 StartServers();
+            if (ConfigManager.CommandFileEnabled && !string.IsNullOrEmpty(ConfigManager.CommandFile))
+                CommandFileWatcher.Instance.Start(ConfigManager.CommandFile);
 
             startInterrupped = false;
             imageSources.Clear();
@@ -165,6 +167,7 @@ namespace ValsaVik
 
             ImageProcessor.Instance.Stop();
             VideoCreator.Instance.Stop();
+            CommandFileWatcher.Instance.Stop();
             StopServers();
 
             Track.EventStopped(ConfigManager.SelectedEvent, ConfigManager.EventPublished, ConfigManager.GetSessionLength());
@@ -268,14 +271,12 @@ namespace ValsaVik
         }
 
         /// <summary>
-        /// Every second: the address kiosks connect to, the pending animation photos and the
-        /// barcode wait.
+        /// Every second: the address kiosks connect to.
         /// </summary>
         private void tmrGeneralTimer_Tick(object sender, EventArgs e)
         {
             var address = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork);
             tssIpAddress.Text = address == null ? string.Empty : "IP: " + address;
-            lblAnimPending.Text = string.Format("{0} photo(s) waiting for the next animation", flpAnimation.Controls.Count);
         }
 
         private void EventCloudHelper_EventPublished(string eventId)
@@ -330,9 +331,12 @@ namespace ValsaVik
                 SharingQueue.Instance.Start();
         }
 
+        /// <summary>
+        /// The link is the label's "Test Again": it measures the upload speed once more.
+        /// </summary>
         private void lblSharingQueueStatus_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Properties.Settings.Default.SpeedTestHelpUrl);
+            MeasureUploadSpeed();
         }
 
         private void btnUploadQueueStart_Click(object sender, EventArgs e)
@@ -1068,7 +1072,7 @@ namespace ValsaVik
 
         private void VideoCreator_PendingJobsChanged(int count)
         {
-            BeginInvoke(new MethodInvoker(() => lblAnimPending.Text = string.Format("{0} animation(s) waiting", count)));
+            BeginInvoke(new MethodInvoker(() => lblAnimPending.Text = count.ToString()));
         }
 
         private void VideoCreator_TotalProcessedJobsChanged(int count)

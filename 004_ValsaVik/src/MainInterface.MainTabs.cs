@@ -326,6 +326,7 @@ namespace ValsaVik
             nudFishWaitingTime.Value = ConfigManager.FishWaitingTime;
             nudBarcodeOffset.Value = ConfigManager.FishIDOffset;
             nudBarcodeLength.Value = ConfigManager.FishIDLength;
+            chkBarcodeShowPopup.Checked = RegistryHelper.GetFromRegistryBool("BarcodeShowPopup", false);
 
             if (!ConfigManager.BarcodeScanningEnabled)
             {

@@ -162,8 +162,10 @@ namespace ValsaVik
                     Logger.Info("Upload speed: {0:0} KB/s", speed);
                     BeginInvoke(new MethodInvoker(() =>
                     {
+                        const string testAgain = "Test Again";
+                        lblSharingQueueStatus.Text = string.Format("Your upload speed of {0:0} KB/s is below the recommended speeds. Your uploads may be slow or may not process at all. {1}", speed, testAgain);
+                        lblSharingQueueStatus.LinkArea = new LinkArea(lblSharingQueueStatus.Text.Length - testAgain.Length, testAgain.Length);
                         lblSharingQueueStatus.Visible = speed < RecommendedUploadSpeed;
-                        lblSharingQueueStatus.Tag = speed;
                     }));
                 }
                 catch (Exception ex)
@@ -316,10 +318,8 @@ namespace ValsaVik
                 if (!response.IsSuccessful)
                     throw new InvalidOperationException("Loading microsite events has failed: " + response.StatusCode + " " + response.ErrorMessage);
 
-                var serializer = new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(List<CyriVikImageHostingEvent>));
-                List<CyriVikImageHostingEvent> events;
-                using (var stream = new MemoryStream(response.RawBytes))
-                    events = (List<CyriVikImageHostingEvent>)serializer.ReadObject(stream);
+                // The event's DataMember names (eventcode, eventtitle, eventdate) are the reply's.
+                var events = Newtonsoft.Json.JsonConvert.DeserializeObject<List<CyriVikImageHostingEvent>>(response.Content);
 
                 string selected = RegistryHelper.GetFromRegistry("MicrositesEvent", string.Empty);
                 foreach (var ev in events)

@@ -858,47 +858,57 @@ namespace ValsaVik
             gbPsSettings.Enabled = chkPsAutomation.Checked;
             if (isRefreshing) return;
             PhotoshopHelper.Instance.Enabled = chkPsAutomation.Checked;
+            PhotoshopHelper.Instance.SaveSettings();
         }
 
         private void txtPsAction_TextChanged(object sender, EventArgs e)
         {
             if (isRefreshing) return;
             PhotoshopHelper.Instance.Action = txtPsAction.Text;
+            PhotoshopHelper.Instance.SaveSettings();
         }
 
         private void txtPsSet_TextChanged(object sender, EventArgs e)
         {
             if (isRefreshing) return;
             PhotoshopHelper.Instance.Set = txtPsSet.Text;
+            PhotoshopHelper.Instance.SaveSettings();
         }
 
         private void txtDropletPath_TextChanged(object sender, EventArgs e)
         {
             if (isRefreshing) return;
             PhotoshopHelper.Instance.DropletPath = txtPsDropletPath.Text;
+            PhotoshopHelper.Instance.SaveSettings();
         }
 
         private void rbPsPerformAction_CheckedChanged(object sender, EventArgs e)
         {
             if (isRefreshing || !rbPsPerformAction.Checked) return;
             PhotoshopHelper.Instance.Mode = PhotoshopHelper.PsMode.Action;
+            PhotoshopHelper.Instance.SaveSettings();
         }
 
         private void rbPsStartDroplet_CheckedChanged(object sender, EventArgs e)
         {
             if (isRefreshing || !rbPsStartDroplet.Checked) return;
             PhotoshopHelper.Instance.Mode = PhotoshopHelper.PsMode.Droplet;
+            PhotoshopHelper.Instance.SaveSettings();
         }
 
         /// <summary>
-        /// A new command file starts being read from its first line.
+        /// A new command file starts being read from its first line; while an event runs it is
+        /// followed at once, otherwise from the next Start.
         /// </summary>
         private void txtCommandsFile_TextChanged(object sender, EventArgs e)
         {
             if (isRefreshing) return;
             ConfigManager.CommandFile = txtCommandsFile.Text;
             SaveSettings();
-            CommandFileWatcher.Instance.Start(ConfigManager.CommandFile);
+            if (ConfigManager.EventStatus.IsStarted)
+                CommandFileWatcher.Instance.Start(ConfigManager.CommandFile);
+            else
+                CommandFileWatcher.Instance.CurrentLine = 0;
         }
 
         #endregion

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 
 namespace ValsaVik.Classes
 {
+	[DataContract]
 	public class CyriVikImageHostingEvent
 	{
         [DataMember(Name = "eventcode")]

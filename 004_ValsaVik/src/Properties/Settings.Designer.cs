@@ -158,18 +158,6 @@ namespace ValsaVik.Properties {
         }
         
         /// <summary>
-        /// The help page about a slow upload.
-        /// </summary>
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://vendor.example/help/upload-speed")]
-        public string SpeedTestHelpUrl {
-            get {
-                return ((string)(this["SpeedTestHelpUrl"]));
-            }
-        }
-        
-        /// <summary>
         /// Where a Twitter app is created.
         /// </summary>
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
