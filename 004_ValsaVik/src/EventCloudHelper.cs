@@ -351,11 +351,16 @@ namespace ValsaVik
         /// <summary>
         /// Rebuilds Events and VirtualEvents. When refreshCache is true and the service is
         /// reachable, the registry cache is replaced first; otherwise the last cached data is used.
-        /// Returns false when no cached event list exists.
+        /// Returns false when no cached event list exists. An event listed unpublished before that
+        /// comes back published raises EventPublished.
         /// </summary>
         internal static bool ReloadEvents(bool refreshCache = true) {
             lock (syncRoot) {
                 bool refreshed = false;
+
+                // Events listed as unpublished until now: those that come back published raise
+                // EventPublished.
+                var unpublished = Events.Where(e => !e.Published).Select(e => e.Id).ToList();
 
                 // The lists are cleared up front, so a failure below leaves them empty rather than
                 // stale.
@@ -457,6 +462,8 @@ namespace ValsaVik
 
                         Events.Sort((x, y) => { return x.Date.CompareTo(y.Date); });
                         VirtualEvents.Sort((x, y) => { return x.Date.CompareTo(y.Date); });
+                        foreach (var evnt in Events.Where(e => e.Published && unpublished.Contains(e.Id)).ToList())
+                            EventPublished?.Invoke(evnt.Id.ToString());
 
                         //Cleanup overlay keys for removed events
                         foreach (var eventId in RegistryHelper.GetKeyNames("Overlays")) {

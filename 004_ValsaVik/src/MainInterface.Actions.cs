@@ -44,7 +44,8 @@ namespace ValsaVik
 
         /// <summary>
         /// Starts the event: checks and starts every enabled image source, the image and
-        /// animation processing and, in DeviceServer mode, the servers the kiosks use.
+        /// animation processing and the servers the kiosks use. In EventCloudServer mode the
+        /// selected event's settings are taken in first.
         /// </summary>
         private void buttonStart_Click(object sender, EventArgs e)
         {
@@ -66,10 +67,7 @@ namespace ValsaVik
                     return;
                 }
 
-                ConfigManager.SelectedEvent = selectedEvent.Id.ToString();
-                ConfigManager.EventName = selectedEvent.Name;
-                ConfigManager.EventDate = selectedEvent.Date;
-                ConfigManager.EventPublished = selectedEvent.Published;
+                ConfigManager.ApplyEventSettings(selectedEvent);
             }
             else if (string.IsNullOrWhiteSpace(ConfigManager.EventName))
             {
@@ -116,8 +114,7 @@ namespace ValsaVik
             if (ConfigManager.AnimationCreate)
                 VideoCreator.Instance.Start();
 
-            if (ConfigManager.AppMode == AppModes.DeviceServer)
-                StartServers();
+            StartServers();
             if (ConfigManager.CommandFileEnabled && !string.IsNullOrEmpty(ConfigManager.CommandFile))
                 CommandFileWatcher.Instance.Start(ConfigManager.CommandFile);
 
@@ -251,12 +248,12 @@ namespace ValsaVik
             if (selectedEvent == null || ConfigManager.EventStatus.IsStarted)
                 return;
 
-            ConfigManager.SelectedEvent = selectedEvent.Id.ToString();
-            ConfigManager.EventName = selectedEvent.Name;
-            ConfigManager.EventDate = selectedEvent.Date;
-            ConfigManager.EventPublished = selectedEvent.Published;
+            ConfigManager.ApplyEventSettings(selectedEvent);
             ConfigManager.SaveToRegistry();
             SurveyManager.Instance.LoadSurvey(selectedEvent);
+            pnlSourcesEC.Controls.Clear();
+            foreach (var source in ConfigManager.ImageSourceSettings)
+                AddImageSource(source);
             RefreshOverlayStatus();
         }
 

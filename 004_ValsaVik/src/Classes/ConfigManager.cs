@@ -9,6 +9,7 @@ using System.Xml;
 using LogicNP.CryptoLicensing;
 using Newtonsoft.Json.Linq;
 using ValsaVik.Common.Logging;
+using ValsaVik.EventCloud;
 
 namespace ValsaVik.Classes
 {
@@ -278,6 +279,104 @@ namespace ValsaVik.Classes
                 return 0;
 
             return (DateTime.UtcNow - EventStatus.LastStatusChange).TotalMinutes;
+        }
+
+        /// <summary>
+        /// Takes a selected Event Cloud event into the values the window, the kiosk servers and the
+        /// processors read: its sharing station's disclaimer, title, colours, sharing and add-on
+        /// switches, the screens and overlays EventCloudHelper.LoadEventsFiles keeps in the event's
+        /// customization folder (a file is named only when the event has its address), the event's
+        /// Twitter and Instagram hashtag sources and its microsite. Then SettingsLoaded is true.
+        /// </summary>
+        public static void ApplyEventSettings(EventSettings evnt)
+        {
+            SelectedEvent = evnt.Id.ToString();
+            EventName = evnt.Name;
+            EventDate = evnt.Date;
+            EventPublished = evnt.Published;
+            EventStatus.MicrositeBaseUrl = evnt.Microsite?.MicrositeUrl;
+
+            var station = evnt.Settings ?? new SharingStation();
+            string folder = Path.Combine(@"c:\cyrivik social", "Customization", SelectedEvent);
+            Func<string, string, string> file = (url, name) => !string.IsNullOrEmpty(url) && url.StartsWith("http") ? Path.Combine(folder, name) : string.Empty;
+
+            var disclaimer = station.DisclaimerAddon ?? new DisclaimerAddon();
+            DisclaimerEnabled = disclaimer.Enabled;
+            DisclaimerTitle = disclaimer.Title ?? string.Empty;
+            Disclaimer = disclaimer.Text ?? string.Empty;
+            DisclaimerUserMustAgree = disclaimer.Required;
+            DisclaimerAgreeButtonText = disclaimer.AgreeButtonText ?? string.Empty;
+            DisclaimerDisagreeButtonText = disclaimer.DisagreeButtonText ?? string.Empty;
+            DisclaimerUserMustAgreeError = disclaimer.DisagreeError ?? string.Empty;
+
+            CustomAppTitle = station.Title ?? string.Empty;
+            CustomColorPrimary = station.ColorPrimary ?? string.Empty;
+            CustomColorSecondary = station.ColorSecondary ?? string.Empty;
+            CustomColorTertiary = station.ColorTertiary ?? string.Empty;
+            CustomColorText = station.ColorText ?? string.Empty;
+            ModeManager.IpadBackgroundImage = file(station.SelectScreenBgUrl, "custombackground.png");
+            ModeManager.SharingScreenBackground = file(station.ShareScreenBgUrl, "SharingScreen.jpg");
+            CustomIdleScreenEnabled = station.IdleScreen;
+            CustomIdleScreen = station.IdleScreen ? file(station.IdleScreenBgUrl, "IdleScreen.jpg") : string.Empty;
+            CustomThankYouScreen = file(station.ThankYouScreenBgUrl, "ThankYouScreen.jpg");
+            LandOverlayPath = file(station.WatermarkingAddon?.LandscapeOverlayUrl, "landscape_overlay.png");
+            PortOverlayPath = file(station.WatermarkingAddon?.PortraitOverlayUrl, "portrait_overlay.png");
+            EnableOverlay = LandOverlayPath.Length > 0 || PortOverlayPath.Length > 0;
+            VideoWatermark = file(station.WatermarkingAddon?.VideoOverlayUrl, "video_overlay.png");
+            ShareOriginalFile = station.ShareOriginal;
+            if (station.ImageQuality > 0)
+                IPadImageQuality = station.ImageQuality;
+
+            facebookUserManager.postsEnabled = station.FacebookSharing?.Enabled == true;
+            facebookUserManager.micrositeUpload = station.FacebookSharing?.Microsite == true;
+            facebookUserManager.UseDefaultfbApp = station.FacebookSharing?.CustomApp != true;
+            facebookUserManager.fbAppID = station.FacebookSharing?.CustomApp == true ? station.FacebookSharing.CustomAppId : string.Empty;
+            twitterManager.postsEnabled = station.TwitterSharing?.Enabled == true;
+            twitterManager.wallMessage = station.TwitterSharing?.Message ?? string.Empty;
+            twitterManager.consumerKey = station.TwitterSharing?.CustomApp == true ? station.TwitterSharing.CustomAppId : TwitterManager.DefaultClientID;
+            twitterManager.secret = station.TwitterSharing?.CustomApp == true ? station.TwitterSharing.CustomAppSecret : TwitterManager.DefaultSecret;
+            InstagramManager.InstagramEnabled = station.InstagramSharing?.Enabled == true;
+            InstagramManager.WallMessage = station.InstagramSharing?.Message ?? string.Empty;
+            emailManager.emailEnabled = station.EmailSharing?.Enabled == true;
+            MmsEnabled = station.TextSharing?.Enabled == true;
+            TwilioManager.TwilioEnabled = station.TextSharing?.CustomApp == true;
+            TwilioManager.AccountSid = station.TextSharing?.CustomAppId ?? string.Empty;
+            TwilioManager.AuthToken = station.TextSharing?.CustomAppSecret ?? string.Empty;
+            TwilioManager.FromNumber = station.TextSharing?.CustomAppFrom ?? string.Empty;
+            TwilioManager.Message = station.TextSharing?.Message ?? string.Empty;
+            printManager.printEnabled = station.PrintSharing?.Enabled == true;
+            printManager.DataCaptureEnabled = station.PrintSharing?.DataCapture == true;
+            Print.DataCaptureModes captureMode;
+            if (Enum.TryParse(station.PrintSharing?.DataCaptureKind, true, out captureMode))
+                printManager.DataCaptureMode = captureMode;
+            if (station.PrintSharing?.MaxPrints > 0)
+                printManager.MaxPrints = station.PrintSharing.MaxPrints;
+            dataCaptureSettingsManager.ForceUserPrivacy = station.PrivacyAddon?.Enabled == true;
+            dataCaptureSettingsManager.NoCloudStorage = station.PrivacyAddon?.NoCloudStorage == true;
+            dataCaptureSettingsManager.LocalDataCapture = station.PrivacyAddon?.SaveLocally == true;
+
+            var animation = station.AnimationAddon ?? new AnimationAddon();
+            AnimationCreate = animation.Enabled;
+            AnimationAutoReverse = animation.Reverse;
+            AnimationShowGifOnly = animation.GifOnly;
+            AnimationUploadToGallery = animation.Upload;
+            if (animation.PhotosCount > 0)
+                AnimationNumPhotos = animation.PhotosCount;
+
+            var hashtags = station.HashtagPrintingAddon;
+            if (hashtags != null)
+            {
+                if (hashtags.TwitterEnabled && !ImageSourceSettings.OfType<TwitterImageSourceSettings>().Any())
+                    ImageSourceSettings.Add(new TwitterImageSourceSettings());
+                if (hashtags.InstagramEnabled && !ImageSourceSettings.OfType<InstagramImageSourceSettings>().Any())
+                    ImageSourceSettings.Add(new InstagramImageSourceSettings());
+                hashtags.TwitterHashtag = hashtags.TwitterHashtag ?? string.Empty;
+                hashtags.InstagramHashtag = hashtags.InstagramHashtag ?? string.Empty;
+                foreach (var source in ImageSourceSettings)
+                    source.ApplySettings(hashtags, evnt.Id);
+            }
+
+            SettingsLoaded = true;
         }
 
         #endregion

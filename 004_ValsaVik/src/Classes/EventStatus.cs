@@ -280,6 +280,11 @@ namespace ValsaVik.Classes
                 }
             }
 
+            // In EventCloudServer mode a file meant for the gallery goes to the upload queue of the
+            // selected event.
+            if (uploadedToGallery && ConfigManager.AppMode == AppModes.EventCloudServer)
+                EventCloudUploadHelper.Instance.AddJob(new EventCloudFileUploadJob { Path = path, EventID = ConfigManager.SelectedEvent, EventDate = ConfigManager.EventDate, EventStart = ConfigManager.EventStart });
+
             return file;
         }
 
