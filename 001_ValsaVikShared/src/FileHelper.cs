@@ -33,11 +33,13 @@ namespace ValsaVik.Shared
 
         /// <summary>
         /// TempPath sits on the system drive root, e.g. "C:\CyriVik3\Temp" when the system
-        /// directory is "C:\Windows\System32".
+        /// directory is "C:\Windows\System32". Mono has no system directory: the root of the
+        /// temporary folder's drive stands in.
         /// </summary>
         static FileHelper()
         {
-            TempPath = Path.Combine(Path.GetPathRoot(Environment.SystemDirectory), "CyriVik3", "Temp");
+            var systemDirectory = string.IsNullOrEmpty(Environment.SystemDirectory) ? Path.GetTempPath() : Environment.SystemDirectory;
+            TempPath = Path.Combine(Path.GetPathRoot(systemDirectory), "CyriVik3", "Temp");
         }
 
         /// <summary>

@@ -60,8 +60,25 @@ namespace ValsaVik
 
         #region Methods
 
+        /// <summary>
+        /// The singletons outlive the window: their events are let go here, so none of them calls
+        /// into a closed window.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                FacebookPageManager.Instance.PagesLoaded -= FacebookPageManager_PagesLoaded;
+                FacebookPageManager.Instance.PagesNotLoaded -= FacebookPageManager_PagesNotLoaded;
+                DataCaptureManager.Instance.PendingJobsChanged -= Instance_PendingJobsChanged;
+                DataCaptureManager.Instance.TotalProcessedJobsChanged -= Instance_TotalProcessedJobsChanged;
+                VideoCreator.Instance.ImageAdded -= VideoCreator_ImageAdded;
+                VideoCreator.Instance.NewJob -= VideoCreator_NewJob;
+                VideoCreator.Instance.PendingJobsChanged -= VideoCreator_PendingJobsChanged;
+                VideoCreator.Instance.TotalProcessedJobsChanged -= VideoCreator_TotalProcessedJobsChanged;
+                CommandFileWatcher.Instance.CurrentLineChanged -= Instance_CurrentLineChanged;
+                MosaicProcessor.Instance.ResultUpdated -= Instance_ResultUpdated;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -90,6 +107,13 @@ namespace ValsaVik
             control.SelectionChanged += imageSourceControl_SelectionChanged;
             ActualImageSourcesPanel.Controls.Add(control);
             RefreshAnimationsSources();
+
+            // An enabled source makes a stopped event startable (removing the last one disables Start).
+            if (settings.Enabled && !ConfigManager.EventStatus.IsStarted)
+            {
+                buttonStart.Enabled = true;
+                buttonStartEC.Enabled = EventCloudHelper.IsLoggedIn || EventCloudHelper.CacheMode;
+            }
         }
 
         /// <summary>

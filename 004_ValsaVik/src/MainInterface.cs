@@ -580,7 +580,7 @@ namespace ValsaVik
         /// </summary>
         private void MainInterface_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Control && System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.L) && System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.U))
+            if (e.Control && LicenceKeysDown())
             {
                 e.Handled = true;
                 SerialDialog dialog = new SerialDialog();
@@ -592,6 +592,15 @@ namespace ValsaVik
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// L and U held (with Ctrl): the licence dialog's keys. Kept apart so that WPF's keyboard, which
+        /// Mono lacks, is loaded only when Ctrl is down rather than on every key.
+        /// </summary>
+        private static bool LicenceKeysDown()
+        {
+            return System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.L) && System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.U);
         }
 
 
