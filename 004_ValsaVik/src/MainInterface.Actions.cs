@@ -132,6 +132,9 @@ namespace ValsaVik
 
             buttonStop.Enabled = true;
             buttonStopEC.Enabled = true;
+            // Stop stands where Start stood.
+            buttonStart.Visible = buttonStartEC.Visible = false;
+            buttonStop.Visible = buttonStopEC.Visible = true;
             comboBoxEventName.Enabled = false;
             textBoxEventName.Enabled = false;
             buttonUpdate.Enabled = false;
@@ -173,6 +176,8 @@ namespace ValsaVik
 
             buttonStop.Enabled = false;
             buttonStopEC.Enabled = false;
+            buttonStop.Visible = buttonStopEC.Visible = false;
+            buttonStart.Visible = buttonStartEC.Visible = true;
             buttonStart.Enabled = ConfigManager.ImageSourceSettings.Any(p => p.Enabled);
             buttonStartEC.Enabled = buttonStart.Enabled && (EventCloudHelper.IsLoggedIn || EventCloudHelper.CacheMode);
             comboBoxEventName.Enabled = true;
