@@ -184,19 +184,26 @@ namespace ValsaVik
 
                     double speed = (data.Length / 1024d) / Math.Max(watch.Elapsed.TotalSeconds, 0.001);
                     Logger.Info("Upload speed: {0:0} KB/s", speed);
-                    BeginInvoke(new MethodInvoker(() =>
-                    {
-                        const string testAgain = "Test Again";
-                        lblSharingQueueStatus.Text = string.Format("Your upload speed of {0:0} KB/s is below the recommended speeds. Your uploads may be slow or may not process at all. {1}", speed, testAgain);
-                        lblSharingQueueStatus.LinkArea = new LinkArea(lblSharingQueueStatus.Text.Length - testAgain.Length, testAgain.Length);
-                        lblSharingQueueStatus.Visible = speed < RecommendedUploadSpeed;
-                    }));
+                    BeginInvoke(new MethodInvoker(() => ShowUploadSpeed(string.Format("Your upload speed of {0:0} KB/s is below the recommended speeds.", speed), speed < RecommendedUploadSpeed)));
                 }
                 catch (Exception ex)
                 {
                     Logger.Error(ex, "Measuring upload speed has failed.");
+                    if (IsHandleCreated && !IsDisposed)
+                        BeginInvoke(new MethodInvoker(() => ShowUploadSpeed("Your upload speed could not be measured.", true)));
                 }
             });
+        }
+
+        /// <summary>
+        /// The warning ends with its link, "Test Again".
+        /// </summary>
+        private void ShowUploadSpeed(string result, bool warn)
+        {
+            const string testAgain = "Test Again";
+            lblSharingQueueStatus.Text = result + " Your uploads may be slow or may not process at all. " + testAgain;
+            lblSharingQueueStatus.LinkArea = new LinkArea(lblSharingQueueStatus.Text.Length - testAgain.Length, testAgain.Length);
+            lblSharingQueueStatus.Visible = warn;
         }
 
         /// <summary>
