@@ -146,7 +146,7 @@ namespace ValsaVik
             ThreadPool.QueueUserWorkItem(p =>
             {
                 if (settings.ProcessingDelay > 0)
-                    Thread.Sleep(settings.ProcessingDelay);
+                    Thread.Sleep(TimeSpan.FromSeconds(settings.ProcessingDelay));
                 if (!IsStopped)
                     Add(path, false);
             });

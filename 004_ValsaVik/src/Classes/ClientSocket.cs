@@ -154,7 +154,7 @@ namespace ValsaVik.Classes
                 {
                     if (socket.Poll(PollTimeout, SelectMode.SelectRead))
                     {
-                        received += socket.Receive(buffer, (length - received), SocketFlags.None);
+                        received += socket.Receive(buffer, received, (length - received), SocketFlags.None);
                         Thread.Sleep(10);
                     }
                 }
@@ -714,7 +714,7 @@ namespace ValsaVik.Classes
                 {
                     path = ImageHelper.EventPath;
                 }
-                if (!IsInsideFolder(path, path + "\\" + printImageName))
+                if (!IsInsideFolder(path, path + System.IO.Path.DirectorySeparatorChar + printImageName))
                 {
                     Logger.Error(new UnauthorizedAccessException(printImageName), "ClientSocket.PrinterImage(): requested file is outside of the photo folder");
                     return true;
@@ -722,7 +722,7 @@ namespace ValsaVik.Classes
                 ThreadPool.QueueUserWorkItem(delegate(object p)
                 {
                     Track.Sharing(ConfigManager.SelectedEvent, ConfigManager.EventPublished, "Print", false);
-                    PrintHelper.IPadPrint(path + "\\" + printImageName, System.Convert.ToInt16(print_count));
+                    PrintHelper.IPadPrint(path + System.IO.Path.DirectorySeparatorChar + printImageName, System.Convert.ToInt16(print_count));
                 });
 
                 return true;

@@ -40,9 +40,10 @@ namespace ValsaVik.Classes
         public static string WorkingFolder => Path.Combine(@"c:\cyrivik social", "DataCapture");
 
         /// <summary>
-        /// The workbook that local captures of the current event are appended to.
+        /// The workbook that local captures of the current event are appended to, in the folder
+        /// chosen for local data capture.
         /// </summary>
-        public static string LocalWorkbook => Path.Combine(WorkingFolder, ImageHelper.SafeEventName, "DataCapture" + ConfigManager.EventStart.ToString("_yyyy_MM_dd_HH_mm_ss") + ".xlsx");
+        public static string LocalWorkbook => Path.Combine(ConfigManager.LocalDataCapturePath, ImageHelper.SafeEventName, "DataCapture" + ConfigManager.EventStart.ToString("_yyyy_MM_dd_HH_mm_ss") + ".xlsx");
 
         public void AddJob(CaptureType type, List<string> files, Dictionary<CaptureData, string> data, string eventId, AppModes mode,
             bool forceUserPrivacy = false, bool noCloudStorage = false, bool localDataCapture = false)

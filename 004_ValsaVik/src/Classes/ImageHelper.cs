@@ -87,11 +87,13 @@ namespace ValsaVik.Classes
         }
 
         /// <summary>
-        /// Combines the two and creates the folder when missing.
+        /// Combines the two and creates the folder when missing. The path is full, so that ffmpeg
+        /// does not take the "c:" of a relative path (as it is where there are no drives) for a
+        /// protocol.
         /// </summary>
         public static string ConstructPath(string basePath, string folder)
         {
-            string path = Path.Combine(basePath, folder);
+            string path = Path.GetFullPath(Path.Combine(basePath, folder));
             CheckDirectory(path);
             return path;
         }

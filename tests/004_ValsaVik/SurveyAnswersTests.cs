@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using OfficeOpenXml;
+using ValsaVik.Classes;
+using ValsaVik.EventCloud;
+using ValsaVik.Surveys;
+using Xunit;
+
+namespace ValsaVik.Tests
+{
+    /// <summary>
+    /// A Classic server keeps the answers a kiosk sends for the active survey in the event's
+    /// workbook (SurveyManager to SurveyDbHelper).
+    /// </summary>
+    [Collection("ConfigManager")]
+    public class SurveyAnswersTests : IDisposable
+    {
+        readonly string eventName = ConfigManager.EventName;
+        readonly CountdownEvent processed = new CountdownEvent(2);
+
+        public SurveyAnswersTests()
+        {
+            ConfigManager.EventName = "vv survey test " + Guid.NewGuid().ToString("N");
+        }
+
+        public void Dispose()
+        {
+            SurveyManager.Instance.JobProcessed -= Processed;
+            SurveyManager.Instance.StopAndWait();
+            SurveyManager.Instance.Surveys.RemoveAll(s => s.ID == 4712);
+            SurveyManager.Instance.ActiveSurvey = -1;
+            if (Directory.Exists(SurveyManager.EventSurveyLocation))
+                Directory.Delete(SurveyManager.EventSurveyLocation, true);
+            ConfigManager.EventName = eventName;
+        }
+
+        void Processed(SurveyManagerJob job)
+        {
+            processed.Signal();
+        }
+
+        [Fact]
+        public void AnswersOfTheActiveSurveyAreAddedToTheEventsWorkbook()
+        {
+            var manager = SurveyManager.Instance;
+            manager.Surveys.Add(new Survey
+            {
+                ID = 4712,
+                Title = "Guests",
+                Questions = new List<SurveyQuestion>
+                {
+                    new SurveyQuestion { ID = 1, Kind = SurveyQuestonType.Radio, Description = "Again?", Options = { new SurveyQuestionOption { ID = 7, Value = "Yes" }, new SurveyQuestionOption { ID = 8, Value = "No" } } },
+                    new SurveyQuestion { ID = 2, Kind = SurveyQuestonType.Text, Description = "Comments" },
+                }
+            });
+            manager.ActiveSurvey = 4712;
+            manager.JobProcessed += Processed;
+            manager.Start();
+
+            manager.AddSurveyAnswers("{\"id\":4712,\"answers\":[{\"id\":1,\"value\":\"8\"},{\"id\":2,\"value\":\"Great party\"}]}");
+            manager.AddSurveyAnswers("{\"id\":4712,\"answers\":[{\"id\":2,\"value\":\"More music\"}]}");
+            Assert.True(processed.Wait(30000));
+
+            var workbook = Assert.Single(Directory.GetFiles(SurveyManager.EventSurveyLocation, "*.xlsx"));
+            using (var package = new ExcelPackage(new FileInfo(workbook)))
+            {
+                Assert.Equal("1. Again?", package.Workbook.Worksheets["Survey"].Cells[5, 2].Value);
+                var answers = package.Workbook.Worksheets["Answers"].Cells;
+                Assert.Equal(new object[] { 1d, "No", "Great party" }, new[] { answers[5, 2].Value, answers[5, 3].Value, answers[5, 4].Value });
+                Assert.Equal(new object[] { 2d, null, "More music" }, new[] { answers[6, 2].Value, answers[6, 3].Value, answers[6, 4].Value });
+            }
+        }
+    }
+}
