@@ -105,6 +105,8 @@ namespace ValsaVik
 
 			if (!ConfigManager.CommandFileEnabled)
 				mainTabControl.TabPages.Remove(tabPageCommandFile);
+			else
+				CommandFileWatcher.Instance.Start(ConfigManager.CommandFile);
 
 			// Check license
 			try
