@@ -258,7 +258,8 @@ namespace ValsaVik.Client
             return value?.Replace("\"", string.Empty);
         }
 
-        private static string WorkingFolder = @"C:\cyrivik social\Cache";
+        // Full, so that ffmpeg does not take the "C:" of a relative path (where there are no drives) for a protocol.
+        private static string WorkingFolder = Path.GetFullPath(@"C:\cyrivik social\Cache");
 
         
     }

@@ -65,7 +65,8 @@ namespace ValsaVik.Tests
             Assert.Equal("a.gif", video.AlternativeFile.Name);
             Assert.Equal(new[] { "a.jpg", "b.jpg", "a.gif" }, ConfigManager.EventStatus.GetFiles().Select(f => f.Name).ToArray());
             var info = SocialNetworking.FFMPEG.FFMPEGHelper.GetVideoInfo(Path.Combine(ImageHelper.IPadCache, "a.mp4"));
-            Assert.True(info.Duration > TimeSpan.Zero);
+            // Each photo is shown for its image length, the last one too.
+            Assert.True(info.Duration >= TimeSpan.FromSeconds(0.95), info.Duration.ToString());
         }
     }
 }

@@ -312,7 +312,7 @@ namespace ValsaVik.SocialNetworking.FFMPEG
         public static void GenerateVideoFromJpgImages2(string framesFolder, string targetPath, double imageLength, int size, int loops, string animationOverlayPath, double animationOverlayLength, string[] overlays)
         {
             int frames = Directory.GetFiles(framesFolder, "*.jpg").Length;
-            var loop = string.Format("loop=loop={0}:size={1}:start=0,setpts=N/({2}*TB),", Math.Max(loops, 1) - 1, frames, FormatNumber(1 / imageLength));
+            var loop = string.Format("loop=loop={0}:size={1}:start=0,setpts=N/({2}*TB),fps=30,", Math.Max(loops, 1) - 1, frames, FormatNumber(1 / imageLength));
             Run("{0} -filter_complex \"{1}[out]\" -map [out] -r 30 {2} {3}",
                 FramesInputs(framesFolder, imageLength, animationOverlayPath, overlays), FramesFilter(size, loop, animationOverlayPath, animationOverlayLength, overlays), MP4_OUTPUT, Quote(targetPath));
         }
