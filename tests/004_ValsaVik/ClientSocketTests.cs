@@ -71,6 +71,26 @@ namespace ValsaVik.Tests
         }
 
         /// <summary>
+        /// Start right after Stop (the two buttons stand in one place) listens on the same port again.
+        /// </summary>
+        [Fact]
+        public void ListeningResumesRightAfterAStop()
+        {
+            int port;
+            using (var first = Connect())
+                port = ((IPEndPoint)first.Client.RemoteEndPoint).Port;
+
+            ListenSocket.StopRunning = true;
+            ListenSocket.Start(port, IPAddress.Loopback);
+
+            using (var client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, port);
+                Assert.True(client.Connected);
+            }
+        }
+
+        /// <summary>
         /// Each print request of an iPad goes to PrintHelper with its copies, on the enabled
         /// printers in turn (none is attached here, so nothing comes out).
         /// </summary>

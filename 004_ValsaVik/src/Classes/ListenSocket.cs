@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -27,15 +28,29 @@ namespace ValsaVik.Classes
             StartListener(port, bindAddress, EventClientSocket.AddNewSocket);
         }
 
+        private static readonly List<Thread> running = new List<Thread>();
+
+        /// <summary>
+        /// After a stop, waits for the stopped loops to close their ports before listening again.
+        /// </summary>
         private static void StartListener(int port, IPAddress bindAddress, Action<Socket> accepted)
         {
-            StopRunning = false;
-            var listener = new TcpListener(bindAddress ?? IPAddress.Loopback, port);
-            listener.Start();
-            var thread = new Thread(() => Run(listener, accepted));
-            thread.IsBackground = true;
-            thread.Name = "ListenSocket:" + port;
-            thread.Start();
+            lock (running)
+            {
+                if (StopRunning)
+                {
+                    running.ForEach(t => t.Join());
+                    running.Clear();
+                }
+                StopRunning = false;
+                var listener = new TcpListener(bindAddress ?? IPAddress.Loopback, port);
+                listener.Start();
+                var thread = new Thread(() => Run(listener, accepted));
+                thread.IsBackground = true;
+                thread.Name = "ListenSocket:" + port;
+                thread.Start();
+                running.Add(thread);
+            }
         }
 
         private static void Run(TcpListener listener, Action<Socket> accepted)

@@ -34,6 +34,9 @@ namespace ValsaVik.Classes
         /// </summary>
         public static void Start(IPAddress bindAddress = null, int port = BroadcastPort)
         {
+            // After a stop, the stopped loop closes its port before this one opens it.
+            if (StopRunning && running != null)
+                running.Join();
             StopRunning = false;
             var client = new UdpClient(new IPEndPoint(bindAddress ?? IPAddress.Loopback, port));
             client.Client.ReceiveTimeout = 500;
@@ -41,7 +44,10 @@ namespace ValsaVik.Classes
             thread.IsBackground = true;
             thread.Name = "ReceiveBroadcast";
             thread.Start();
+            running = thread;
         }
+
+        private static Thread running;
 
         private static void Run(UdpClient client)
         {
