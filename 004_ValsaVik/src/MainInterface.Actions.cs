@@ -326,11 +326,8 @@ namespace ValsaVik
             if (MessageBox.Show("Do you really want to remove every job from the sharing queue?", ApplicationAttributes.AssemblyProduct, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
 
-            bool running = SharingQueue.Instance.IsRunning;
-            SharingQueue.Instance.PauseAndWait();
+            // Jobs being processed finish; the queue itself keeps running.
             SharingQueue.Instance.Clear();
-            if (running)
-                SharingQueue.Instance.Start();
         }
 
         /// <summary>
@@ -366,11 +363,8 @@ namespace ValsaVik
             if (MessageBox.Show("Do you really want to remove every file from the upload queue?", ApplicationAttributes.AssemblyProduct, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
 
-            bool running = EventCloudUploadHelper.Instance.IsRunning;
-            EventCloudUploadHelper.Instance.PauseAndWait();
+            // Jobs being processed finish; the queue itself keeps running.
             EventCloudUploadHelper.Instance.Clear();
-            if (running)
-                EventCloudUploadHelper.Instance.Start();
         }
 
         #endregion
