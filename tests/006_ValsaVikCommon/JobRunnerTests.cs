@@ -138,5 +138,26 @@ namespace ValsaVik.Tests
             Assert.Equal(2, b.JobStatus.ProcessingFailedCount);
             Assert.Equal(failedAt, b.JobStatus.LastProcessing);
         }
+
+        /// <summary>
+        /// The queue tabs' Clear: pending and failed jobs leave through JobRemoved.
+        /// </summary>
+        [Fact]
+        public void ClearDropsPendingAndFailedJobs()
+        {
+            var runner = new CountingRunner(retries: 3);
+            var saved = new CountingRunner(retries: 3);
+            saved.AddJob(new CountingJob { Name = "a" });
+            var failed = new CountingJob { Name = "b" };
+            saved.AddJob(failed);
+            failed.JobStatus.ProcessingFailed = true;
+            runner.ApplySettings(saved.GetSettings().OuterXml);
+
+            runner.Clear();
+
+            Assert.Empty(runner.Pending);
+            Assert.Empty(runner.PendingFailed);
+            Assert.Equal(new[] { "a", "b" }, runner.Removed.Select(j => j.Name).OrderBy(n => n));
+        }
     }
 }
