@@ -94,19 +94,7 @@ namespace ValsaVik
 				// Ignore any error
 			}
 
-			if (!ConfigManager.IsMicrositeEnabled)
-				mainTabControl.TabPages.Remove(tabPageMicrosites);
-			if (!ConfigManager.IsPhotoshopEnabled)
-				mainTabControl.TabPages.Remove(tabPagePhotoshop);
-			if (!ConfigManager.IsMosaicEnabled)
-				mainTabControl.TabPages.Remove(tabPageMosaic);
-
 			mainTabControl.TabPages.Remove(tabPrivacy);
-
-			if (!ConfigManager.CommandFileEnabled)
-				mainTabControl.TabPages.Remove(tabPageCommandFile);
-			else
-				CommandFileWatcher.Instance.Start(ConfigManager.CommandFile);
 
 			// Check license
 			try
@@ -151,6 +139,14 @@ namespace ValsaVik
 						ConfigManager.NoSharingRestrictions = true;
 					}
 
+					// The feature switches come from the licence alone, never from stored settings.
+					ConfigManager.IsMicrositeEnabled = license.IsFeaturePresent(LogicNP.CryptoLicensing.LicenseFeatures.Feature5, true);
+					ConfigManager.IsPhotoshopEnabled = license.IsFeaturePresent(LogicNP.CryptoLicensing.LicenseFeatures.Feature6, true);
+					ConfigManager.IsMosaicEnabled = license.IsFeaturePresent(LogicNP.CryptoLicensing.LicenseFeatures.Feature7, true);
+					ConfigManager.CommandFileEnabled = license.IsFeaturePresent(LogicNP.CryptoLicensing.LicenseFeatures.Feature8, true);
+					ConfigManager.BarcodeScanningEnabled = license.IsFeaturePresent(LogicNP.CryptoLicensing.LicenseFeatures.Feature9, true);
+					ConfigManager.IsPhotoModeEnabled = license.IsFeaturePresent(LogicNP.CryptoLicensing.LicenseFeatures.Feature10, true);
+
 					try
 					{
 						if (ValsaVik.Classes.ConfigManager.AppMode == ValsaVik.Classes.AppModes.DeviceServer)
@@ -175,6 +171,17 @@ namespace ValsaVik
 			{
 				MessageBox.Show("Feature activation failed: " + exc.Message, "Feature activation Failed", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
+
+			if (!ConfigManager.IsMicrositeEnabled)
+				mainTabControl.TabPages.Remove(tabPageMicrosites);
+			if (!ConfigManager.IsPhotoshopEnabled)
+				mainTabControl.TabPages.Remove(tabPagePhotoshop);
+			if (!ConfigManager.IsMosaicEnabled)
+				mainTabControl.TabPages.Remove(tabPageMosaic);
+			if (!ConfigManager.CommandFileEnabled)
+				mainTabControl.TabPages.Remove(tabPageCommandFile);
+			else
+				CommandFileWatcher.Instance.Start(ConfigManager.CommandFile);
 		}
 
 		private void ShowStatus(string message)

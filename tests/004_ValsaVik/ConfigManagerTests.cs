@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using System.Xml;
 using LogicNP.CryptoLicensing;
 using Microsoft.Win32;
@@ -141,6 +143,29 @@ namespace ValsaVik.Tests
             Assert.False(ConfigManager.EnableFeature("AAAA-BBBB-CCCC-DDDD"));
             Assert.False(ConfigManager.IsMosaicEnabled);
             Assert.False(ConfigManager.IsPhotoshopEnabled);
+        }
+
+        [Fact]
+        public void ImportedOrStoredFeatureSwitchesOpenNothingWhileTheLicenceRefuses()
+        {
+            string[] switches = { "IsMicrositeEnabled", "IsPhotoshopEnabled", "IsMosaicEnabled", "CommandFileEnabled", "BarcodeScanningEnabled", "IsPhotoModeEnabled" };
+            var doc = new XmlDocument();
+            doc.LoadXml("<Settings>" + string.Concat(switches.Select(n => "<Value name=\"" + n + "\" kind=\"String\">True</Value>")) + "</Settings>");
+            ConfigManager.ApplySettings(doc);
+            foreach (string name in switches)
+                RegistryHelper.SaveToRegistry(name, "True");
+            ConfigManager.LoadFromRegistry();
+
+            Assert.All(switches, n => Assert.False((bool)typeof(ConfigManager).GetProperty(n).GetValue(null, null), n));
+            var exported = ConfigManager.GetSettings().DocumentElement.SelectNodes("Value").Cast<XmlElement>().Select(v => v.GetAttribute("name"));
+            Assert.Empty(exported.Intersect(switches));
+
+            using (var window = new MainInterface())
+            {
+                typeof(MainInterface).GetMethod("MainInterface_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { window, EventArgs.Empty });
+                var tabs = ((TabControl)window.Controls.Find("mainTabControl", true).Single()).TabPages.Cast<TabPage>().Select(t => t.Name);
+                Assert.Empty(tabs.Intersect(new[] { "tabPageMicrosites", "tabPagePhotoshop", "tabPageMosaic", "tabPageCommandFile" }));
+            }
         }
     }
 }

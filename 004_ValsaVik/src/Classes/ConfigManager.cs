@@ -50,8 +50,7 @@ namespace ValsaVik.Classes
             "AnimationCreate", "AnimationNumPhotos", "AnimationImageLength", "AnimationSize", "AnimationOverlayLength",
             "AnimationOverlayPath", "AnimationAutoReverse", "AnimationShowGifOnly", "AnimationLoops", "AnimationSoundFile",
             "AnimationUploadToGallery", "VideoWatermark", "VideoResize", "MaxVideoSize", "PreRollVideo", "PostRollVideo",
-            "StagingMode", "IsPhotoshopEnabled", "IsPhotoModeEnabled", "IsMosaicEnabled", "IsMicrositeEnabled",
-            "CommandFileEnabled", "CommandFile", "BarcodeScanningEnabled",
+            "StagingMode", "CommandFile",
             "AutoStartEnabled", "AutoStartGalleryUpload", "AutoStartIgnoreValidationErrors", "LocalDataCapturePath",
             "FishFilesCount", "FishWaitingTime", "FishIDOffset", "FishIDLength"
         };
@@ -532,11 +531,13 @@ namespace ValsaVik.Classes
         }
 
         /// <summary>
-        /// Account data cached from the Event Cloud is not part of an export.
+        /// Account data cached from the Event Cloud is not part of an export, nor are the switches
+        /// that only the licence sets.
         /// </summary>
         private static bool IsExported(string name)
         {
-            return !string.IsNullOrEmpty(name) && !new[] { "RefreshToken", "User", "Company", "Balance", "Subscription", "KeepMeSigned", "RememberCredentials", "LastUserName", "LastPassword" }.Contains(name);
+            return !string.IsNullOrEmpty(name) && !new[] { "RefreshToken", "User", "Company", "Balance", "Subscription", "KeepMeSigned", "RememberCredentials", "LastUserName", "LastPassword",
+                "IsMicrositeEnabled", "IsPhotoshopEnabled", "IsMosaicEnabled", "CommandFileEnabled", "BarcodeScanningEnabled", "IsPhotoModeEnabled" }.Contains(name);
         }
 
         #endregion
@@ -606,7 +607,6 @@ namespace ValsaVik.Classes
             BarcodeScanningEnabled |= license.IsFeaturePresent(LicenseFeatures.Feature9, true);
             IsPhotoModeEnabled |= license.IsFeaturePresent(LicenseFeatures.Feature10, true);
             license.Save();
-            SaveToRegistry();
             return true;
         }
 
