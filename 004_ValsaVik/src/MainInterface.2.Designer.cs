@@ -247,6 +247,7 @@ namespace ValsaVik {
             this.Load += new System.EventHandler(this.MainInterface_Load);
             this.Shown += new System.EventHandler(this.MainInterface_Shown);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.MainInterface_KeyDown);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.MainInterface_KeyUp);
             this.mainTabControl.ResumeLayout(false);
             this.tabPageGeneral.ResumeLayout(false);
             this.tabPageGeneral.PerformLayout();

@@ -574,15 +574,18 @@ namespace ValsaVik
         }
 
         /// <summary>
-        /// Ctrl held with both L and U down opens the serial dialog. The letters are read through
-        /// the WPF Keyboard class because KeyDown reports only one key. Controls refresh only when
-        /// the serial enables a feature.
+        /// Ctrl held with both L and U down opens the serial dialog. KeyDown reports only one key, so
+        /// the letters held are tracked through KeyDown and KeyUp (KeyPreview is on). Controls refresh
+        /// only when the serial enables a feature.
         /// </summary>
         private void MainInterface_KeyDown(object sender, KeyEventArgs e)
         {
+            keysHeld.Add(e.KeyCode);
             if (e.Control && LicenceKeysDown())
             {
                 e.Handled = true;
+                // The keys are let go while the dialog has the focus.
+                keysHeld.Clear();
                 SerialDialog dialog = new SerialDialog();
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
@@ -594,13 +597,19 @@ namespace ValsaVik
             }
         }
 
-        /// <summary>
-        /// L and U held (with Ctrl): the licence dialog's keys. Kept apart so that WPF's keyboard, which
-        /// Mono lacks, is loaded only when Ctrl is down rather than on every key.
-        /// </summary>
-        private static bool LicenceKeysDown()
+        private void MainInterface_KeyUp(object sender, KeyEventArgs e)
         {
-            return System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.L) && System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.U);
+            keysHeld.Remove(e.KeyCode);
+        }
+
+        private readonly HashSet<Keys> keysHeld = new HashSet<Keys>();
+
+        /// <summary>
+        /// L and U held (with Ctrl): the licence dialog's keys.
+        /// </summary>
+        private bool LicenceKeysDown()
+        {
+            return keysHeld.Contains(Keys.L) && keysHeld.Contains(Keys.U);
         }
 
 
