@@ -55,11 +55,15 @@ namespace ValsaVik
 						{
 							pipeServer.WaitForConnection();
 
-							trayIcon.BalloonTipIcon = ToolTipIcon.Info;
-							trayIcon.BalloonTipTitle = "CyriVik Social";
-							trayIcon.BalloonTipText = "CyriVik Social is already running.";
-							trayIcon.ShowBalloonTip(5000);
-							ShowInterface();
+							// The window is shown from the UI thread; from this one it hangs under Mono.
+							Invoke(new MethodInvoker(delegate()
+							{
+								trayIcon.BalloonTipIcon = ToolTipIcon.Info;
+								trayIcon.BalloonTipTitle = "CyriVik Social";
+								trayIcon.BalloonTipText = "CyriVik Social is already running.";
+								trayIcon.ShowBalloonTip(5000);
+								ShowInterface();
+							}));
 						}
 
 						Thread.Sleep(500);
