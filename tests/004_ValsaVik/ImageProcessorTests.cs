@@ -92,5 +92,36 @@ namespace ValsaVik.Tests
                 Assert.Equal(100, iPad.Height);
             Assert.Equal(EventFileType.Image, ConfigManager.EventStatus.GetFileByName("photo.jpg").Type);
         }
+
+        /// <summary>
+        /// A 2x6 source keeps the left strip of a two-strip print; the iPad copy and the thumbnail
+        /// keep the strip's 1:3 proportions.
+        /// </summary>
+        [Fact]
+        public void StripFromA2x6SourceKeepsItsProportionsInTheIPadCopyAndThumbnail()
+        {
+            ConfigManager.IPadImageQuality = 300;
+            var done = new ManualResetEventSlim();
+            var source = new FolderImageSource(new FolderImageSourceSettings { Path = folder, Filter = "*.jpg", Create2x6 = true }, p => done.Set());
+            ImageProcessor.Instance.Start();
+            source.Start();
+            try
+            {
+                using (var print = new Bitmap(600, 900))
+                    print.Save(Path.Combine(folder, "strip.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                Assert.True(done.Wait(60000));
+            }
+            finally
+            {
+                source.Stop();
+            }
+
+            using (var strip = new Bitmap(Path.Combine(ImageHelper.EventPath, "strip.jpg")))
+                Assert.Equal(new Size(300, 900), strip.Size);
+            using (var iPad = new Bitmap(Path.Combine(ImageHelper.IPadCache, "strip.jpg")))
+                Assert.Equal(new Size(100, 300), iPad.Size);
+            using (var thumbnail = new Bitmap(Path.Combine(ImageHelper.Thumbnails, "strip.jpg")))
+                Assert.Equal(new Size(200, 600), thumbnail.Size);
+        }
     }
 }

@@ -433,14 +433,11 @@ namespace ValsaVik.Classes
                 try
                 {
                     // Scales from the iPad dimensions so the longer side is always 600, e.g.
-                    // 1024x768 gives 600x450. Smaller images are scaled up.
+                    // 1024x768 gives 600x450. Smaller images are scaled up. A strip's iPad size is
+                    // already halved, so its thumbnail keeps the strip's proportions.
                     double n = width < height ? height : width;
                     width = (int)((double)width / n * 600);
                     height = (int)((double)height / n * 600);
-                    if (job.Create2x6)
-                    {
-                        width /= 2;
-                    }
                     ImageHelper.CheckDirectory(ImageHelper.Thumbnails);
                     var tn = new Bitmap(fullImage, width, height);
                     ImageHelper.SaveImage(tn, Path.Combine(ImageHelper.Thumbnails, Path.GetFileName(targetIPadPath)), 80);
