@@ -123,7 +123,11 @@ namespace ValsaVik.Classes
 
                 document.PrintPage += (sender, e) =>
                 {
-                    e.Graphics.DrawImage(image, GetTarget(image.Size, e.PageBounds, job.Printer.Mode));
+                    // Mono leaves PageBounds portrait on a landscape page: the page's landscape size is used.
+                    var page = e.PageBounds;
+                    if (e.PageSettings.Landscape && page.Width < page.Height)
+                        page = new Rectangle(page.X, page.Y, page.Height, page.Width);
+                    e.Graphics.DrawImage(image, GetTarget(image.Size, page, job.Printer.Mode));
                     e.HasMorePages = false;
                 };
                 document.Print();
