@@ -44,9 +44,10 @@ namespace ValsaVik.Tests
         [Fact]
         public void PhotoNamedInTheCommandFileIsProcessedIntoTheEvent()
         {
-            string photo = Path.Combine(folder, "shot.jpg");
+            // A PNG, which ImageProcessor converts to the event's JPEG.
+            string photo = Path.Combine(folder, "shot.png");
             using (var bitmap = new Bitmap(40, 30))
-                bitmap.Save(photo, ImageFormat.Jpeg);
+                bitmap.Save(photo, ImageFormat.Png);
             string commands = Path.Combine(folder, "commands.txt");
             File.WriteAllText(commands, "");
 

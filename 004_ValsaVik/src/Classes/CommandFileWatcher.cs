@@ -118,7 +118,7 @@ namespace ValsaVik.Classes
         {
             if (line.Length == 0) return;
 
-            if (File.Exists(line) && (ImageHelper.IsImage(line) || ImageHelper.IsVideo(line) || ImageHelper.IsGif(line)))
+            if (File.Exists(line) && (ImageHelper.IsImage(line) || ImageHelper.CanConvert(line) || ImageHelper.IsGif(line)))
                 ImageProcessor.Instance.AddFile(FileSource.Standard, line);
             else
                 Logger.Info("CommandFileWatcher: Unknown command '{0}'", line);
