@@ -1113,6 +1113,7 @@ namespace ValsaVik
 
         private void chkMosaicCreate_CheckedChanged(object sender, EventArgs e)
         {
+            tabControlMosaicSettings.Enabled = chkMosaicCreate.Checked;
             if (mosaicControlsRefreshing) return;
             MosaicProcessor.Instance.Enabled = chkMosaicCreate.Checked;
         }

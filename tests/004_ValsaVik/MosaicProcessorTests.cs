@@ -2,6 +2,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using ValsaVik.Classes;
 using Xunit;
@@ -43,6 +46,32 @@ namespace ValsaVik.Tests
                 bitmap.Save(path, ImageFormat.Png);
             }
             return path;
+        }
+
+        [Fact]
+        public void TickingCreateMosaicOpensItsSettings()
+        {
+            bool mosaic = ConfigManager.IsMosaicEnabled;
+            try
+            {
+                using (var window = new MainInterface())
+                {
+                    ConfigManager.IsMosaicEnabled = true; // the switch a valid licence sets
+                    typeof(MainInterface).GetMethod("MainInterface_Load", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(window, new object[] { window, EventArgs.Empty });
+                    var settings = window.Controls.Find("tabControlMosaicSettings", true).Single();
+                    Assert.False(settings.Enabled);
+
+                    ((CheckBox)window.Controls.Find("chkMosaicCreate", true).Single()).Checked = true;
+
+                    Assert.True(settings.Enabled);
+                    Assert.True(MosaicProcessor.Instance.Enabled);
+                }
+            }
+            finally
+            {
+                ConfigManager.IsMosaicEnabled = mosaic;
+            }
         }
 
         [Fact]
