@@ -1571,8 +1571,9 @@ namespace ValsaVik
         {
             txtBarcode.Text = string.Empty;
             txtBarcode.Enabled = true;
-            btnIDOk.Enabled = true;
-            btnIdCancel.Enabled = true;
+            btnIDOk.Visible = true;
+            btnIdCancel.Visible = true;
+            btnManualIDEntry.Visible = false;
             txtBarcode.Focus();
         }
 
@@ -1586,8 +1587,9 @@ namespace ValsaVik
         {
             txtBarcode.Text = string.Empty;
             txtBarcode.Enabled = false;
-            btnIDOk.Enabled = false;
-            btnIdCancel.Enabled = false;
+            btnIDOk.Visible = false;
+            btnIdCancel.Visible = false;
+            btnManualIDEntry.Visible = true;
         }
 
         #endregion
