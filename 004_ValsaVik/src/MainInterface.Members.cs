@@ -236,6 +236,9 @@ namespace ValsaVik
 
             queue.LinkedInApiKey = ConfigManager.LinkedInSettings.ApiKey;
             queue.LinkedInSecretKey = ConfigManager.LinkedInSettings.SecretKey;
+            queue.FishApiURL = Properties.Settings.Default.FishApiUrl;
+            queue.FishAuthID = Properties.Settings.Default.FishAuthID;
+            queue.FishClientID = Properties.Settings.Default.FishClientID;
 
             queue.EmailService = ConfigManager.emailManager.EmailService == EmailManager.EmailServices.Sendgrid ? EmailServices.Sendgrid : EmailServices.SMTP;
             queue.SendgridApiKey = ConfigManager.emailManager.SendgridApiKey;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -13,6 +15,7 @@ using ValsaVik.Common.Helpers;
 using ValsaVik.SocialNetworking;
 using ValsaVik.SocialNetworking.Bitly;
 using ValsaVik.SocialNetworking.Facebook;
+using ValsaVik.SocialNetworking.Fish;
 using ValsaVik.SocialNetworking.SharingQueue;
 using Xunit;
 
@@ -212,10 +215,50 @@ namespace ValsaVik.Tests
             Assert.Equal("https://example.com/p?id=42", (string)JObject.Parse(request.Body)["long_url"]);
         }
 
+        [Fact]
+        public void FishJobReportsThePhotoAndGuestsAtTheAddressOfTheProgramsSettings()
+        {
+            var program = ValsaVik.Properties.Settings.Default;
+            var names = new[] { "FishApiUrl", "FishAuthID", "FishClientID" };
+            var before = names.Select(n => program[n]).ToList();
+            program["FishApiUrl"] = service.Url + "fish/";
+            program["FishAuthID"] = "auth-1";
+            program["FishClientID"] = "client-7";
+            var queue = SharingQueue.Instance;
+            var workingFolder = queue.WorkingFolder;
+            try
+            {
+                // The main window hands its settings to the queue.
+                using (var window = new MainInterface())
+                    typeof(MainInterface).GetMethod("SyncSharingQueueSettings", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null);
+                NewQueue(); // for its encryption keys, with which the queue saves its jobs
+                queue.WorkingFolder = Path.Combine(folder, "SharingQueue");
+                queue.Clear(); // jobs other tests left in the program's queue
+                var photo = Path.Combine(folder, "photo.jpg");
+                using (var bitmap = new Bitmap(40, 30))
+                    bitmap.Save(photo, ImageFormat.Jpeg);
+
+                queue.AddFishUploadDataJob(new List<string> { photo }, new List<Guest> { new Guest { IdType = GuestIdType.BadgeId, Id = "12345" } });
+                Run(queue);
+            }
+            finally
+            {
+                for (int i = 0; i < names.Length; i++)
+                    program[names[i]] = before[i];
+                queue.WorkingFolder = workingFolder;
+            }
+
+            var report = JObject.Parse(service.Requests.Single(r => r.Path == "/fish/").Body);
+            Assert.Equal("auth-1", (string)report["auth_id"]);
+            Assert.Equal("client-7", (string)report["media_list"][0]["client_id"]);
+            Assert.Equal("12345", (string)report["media_list"][0]["guests"][0]["guest_id_value"]);
+            Assert.EndsWith("/photo.jpg", (string)report["media_list"][0]["media_url"]);
+        }
+
         /// <summary>
         /// One request as the stand-in read it.
         /// </summary>
-        private class Request
+        internal class Request
         {
             public string Method;
             public string Path;
@@ -231,7 +274,7 @@ namespace ValsaVik.Tests
         /// Answers HTTP on 127.0.0.1 from a plain TCP listener (Mono's HttpListener stalls in the
         /// full run): each request is recorded and answered with the JSON set for its path, or {}.
         /// </summary>
-        private class ServiceStandIn : IDisposable
+        internal class ServiceStandIn : IDisposable
         {
             private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             private readonly List<Request> requests = new List<Request>();

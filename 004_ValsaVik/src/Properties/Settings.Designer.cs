@@ -134,6 +134,37 @@ namespace ValsaVik.Properties {
         }
         
         /// <summary>
+        /// The Fish service the barcode tab's guests and photos are reported to, and the
+        /// account's ids there.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://api.fish.example/")]
+        public string FishApiUrl {
+            get {
+                return ((string)(this["FishApiUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string FishAuthID {
+            get {
+                return ((string)(this["FishAuthID"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string FishClientID {
+            get {
+                return ((string)(this["FishClientID"]));
+            }
+        }
+        
+        /// <summary>
         /// The product's home page.
         /// </summary>
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
