@@ -87,6 +87,7 @@ namespace ValsaVik
 
 				var autoUpdater = new AutoUpdater("CyriVik Social - Device Server", updateConfigUrl);
 				autoUpdater.UpdateDownloaded += autoUpdater1_UpdateDownloaded;
+				autoUpdater.StopApplication += (s, args) => exitToolStripMenuItem.PerformClick();
 				autoUpdater.TryUpdate();
 			}
 			catch
