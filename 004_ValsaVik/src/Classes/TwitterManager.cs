@@ -30,6 +30,10 @@ namespace ValsaVik.Classes
         public bool disableUserWallMessage { get; set; }
         public string consumerKey { get; set; } = DefaultClientID;
         public string secret { get; set; } = DefaultSecret;
+        /// <summary>
+        /// The address the Twitter app is registered to send the kiosk's web sign-in back to.
+        /// </summary>
+        public string RedirectUrl { get; set; } = string.Empty;
 
         public string StringToSend()
         {

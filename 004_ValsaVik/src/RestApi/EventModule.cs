@@ -268,7 +268,7 @@ namespace ValsaVik.RestApi
 				new JProperty("user_must_agree", ConfigManager.DisclaimerUserMustAgree),
 				new JProperty("agree_button_text", ConfigManager.DisclaimerAgreeButtonText),
 				new JProperty("disagree_button_text", ConfigManager.DisclaimerDisagreeButtonText),
-				new JProperty("user_must_agree_error", ConfigManager.DisclaimerUserMustAgreeError)
+				new JProperty("disagree_error", ConfigManager.DisclaimerUserMustAgreeError)
             ));
 
 			json.Add("customization", new JObject(
@@ -299,7 +299,8 @@ namespace ValsaVik.RestApi
 				new JProperty("app_key", ConfigManager.twitterManager.consumerKey),
 				new JProperty("app_secret", ConfigManager.twitterManager.secret),
 				new JProperty("message", ConfigManager.twitterManager.wallMessage),
-				new JProperty("message_editable", !ConfigManager.twitterManager.disableUserWallMessage)
+				new JProperty("message_editable", !ConfigManager.twitterManager.disableUserWallMessage),
+				new JProperty("redirect_url", ConfigManager.twitterManager.RedirectUrl)
             ));
 
 			json.Add("linkedin_sharing", new JObject(
