@@ -128,6 +128,7 @@ namespace ValsaVik
             }
 
             ConfigManager.EventStatus.IsStarted = true;
+            ServiceManager.DeviceService?.InvokeServiceStarted();
             Track.EventStarted(ConfigManager.SelectedEvent, ConfigManager.EventPublished);
 
             buttonStop.Enabled = true;
@@ -172,6 +173,7 @@ namespace ValsaVik
 
             Track.EventStopped(ConfigManager.SelectedEvent, ConfigManager.EventPublished, ConfigManager.GetSessionLength());
             ConfigManager.EventStatus.IsStarted = false;
+            ServiceManager.DeviceService?.InvokeServiceStopped();
             ConfigManager.SaveToRegistry();
 
             buttonStop.Enabled = false;

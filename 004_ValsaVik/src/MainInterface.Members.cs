@@ -208,10 +208,13 @@ namespace ValsaVik
 
         /// <summary>
         /// Pushes the event and the sharing settings kept by ConfigManager into the sharing queue,
-        /// which reads only its own properties when it builds jobs.
+        /// which reads only its own properties when it builds jobs, and tells the kiosks that the
+        /// settings have changed.
         /// </summary>
         private void SyncSharingQueueSettings()
         {
+            ConfigManager.EventStatus.LastSettingsChange = DateTime.UtcNow;
+            Service.ServiceManager.DeviceService?.InvokeSettingsUpdated();
             var queue = SharingQueue.Instance;
             queue.Mode = ConfigManager.AppMode == AppModes.EventCloudServer ? Modes.EventCloudServer : Modes.DeviceServer;
             queue.EventName = ConfigManager.EventName;

@@ -551,6 +551,7 @@ namespace ValsaVik.Classes
                     bool is360 = ImagingTools.Is360Image(fi.FullName);
 
                     ConfigManager.EventStatus.AddFile(job.Path, job.UploadToEC, is360, job.MicrositeUrl);
+                    Service.ServiceManager.DeviceService?.InvokeImageAdded(fi, job.IsInitImage);
                 }
                 catch (Exception ex)
                 {
