@@ -603,6 +603,7 @@ namespace ValsaVik
 					}
 
 					settingsControl.RefreshControl();
+					(settingsControl as FolderImageSourceControl)?.OnFolderPathChanged();
 					ConfigManager.SaveToRegistry();
 					RefreshAnimationsSources();
 					RefreshRefreshOverlayTargets();
