@@ -154,7 +154,11 @@ namespace ValsaVik.Classes
                 {
                     if (socket.Poll(PollTimeout, SelectMode.SelectRead))
                     {
-                        received += socket.Receive(buffer, received, (length - received), SocketFlags.None);
+                        int count = socket.Receive(buffer, received, (length - received), SocketFlags.None);
+                        // Readable with nothing to read: the peer has closed the connection.
+                        if (count == 0)
+                            return false;
+                        received += count;
                         Thread.Sleep(10);
                     }
                 }
