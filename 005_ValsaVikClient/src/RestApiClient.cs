@@ -76,8 +76,12 @@ namespace ValsaVik.Client {
 			return PerformRequest<Settings>(Method.GET, "event/settings");
 		}
 
+		/// <summary>
+		/// The server answers an empty object when no survey is active: that is no survey.
+		/// </summary>
 		public Survey GetSurvey() {
-			return PerformRequest<Survey>(Method.GET, "event/survey");
+			var survey = PerformRequest<JObject>(Method.GET, "event/survey");
+			return survey.HasValues ? survey.ToObject<Survey>() : null;
 		}
 
 		public EventFile[] GetEventFiles(string fromId = null) {
