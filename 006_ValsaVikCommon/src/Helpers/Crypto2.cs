@@ -10,7 +10,7 @@ namespace ValsaVik.Common.Helpers
         {
             byte[] keyArray = new byte[32];
             byte[] secrectKeyBytes = Encoding.UTF8.GetBytes(key);
-            Array.Copy(secrectKeyBytes, keyArray, secrectKeyBytes.Length);
+            Array.Copy(secrectKeyBytes, keyArray, Math.Min(secrectKeyBytes.Length, keyArray.Length));
             AesCryptoServiceProvider aes = new AesCryptoServiceProvider();
             aes.BlockSize = 128;
             aes.KeySize = 256;
@@ -30,7 +30,7 @@ namespace ValsaVik.Common.Helpers
         {
             byte[] keyArray = new byte[32];
             byte[] secrectKeyBytes = Encoding.UTF8.GetBytes(key);
-            Array.Copy(secrectKeyBytes, keyArray, secrectKeyBytes.Length);
+            Array.Copy(secrectKeyBytes, keyArray, Math.Min(secrectKeyBytes.Length, keyArray.Length));
             AesCryptoServiceProvider aes = new AesCryptoServiceProvider();
             aes.BlockSize = 128;
             aes.KeySize = 256;
