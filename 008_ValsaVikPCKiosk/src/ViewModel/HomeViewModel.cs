@@ -283,9 +283,9 @@ namespace ValsaVik.PCKiosk.ViewModel
 				else
 				{
 					// A checkmark is offered for an unmarked item only while a slot within
-					// MaxSelectionCount is still free. With a count of 1 none of these conditions
-					// match, so no checkmark is shown.
-					if ((Picture2 == null && ServiceProvider.MaxSelectionCount == 2) ||
+					// MaxSelectionCount is still free.
+					if ((Picture1 == null && ServiceProvider.MaxSelectionCount == 1) ||
+						(Picture2 == null && ServiceProvider.MaxSelectionCount == 2) ||
 						(Picture3 == null && ServiceProvider.MaxSelectionCount == 3) ||
 						(Picture4 == null && ServiceProvider.MaxSelectionCount == 4))
 					{
