@@ -71,6 +71,26 @@ namespace ValsaVik.Tests
         }
 
         /// <summary>
+        /// When the client closes its end, the server's thread for it ends and closes the socket.
+        /// </summary>
+        [Fact]
+        public void ServerClosesTheSocketWhenTheClientDisconnects()
+        {
+            using (var client = Connect())
+            {
+                var stream = client.GetStream();
+                byte[] login = Encoding.UTF8.GetBytes(ConfigManager.EncodeToMD5("ipad-pass"));
+                stream.WriteByte(0);
+                Write(stream, BitConverter.GetBytes(login.Length), login, BitConverter.GetBytes(4), Encoding.UTF8.GetBytes("iPad"));
+                Assert.Equal((byte)'1', Read(stream, 6)[5]);
+
+                client.Client.Shutdown(SocketShutdown.Send);
+
+                Assert.Equal(0, stream.Read(new byte[1], 0, 1));
+            }
+        }
+
+        /// <summary>
         /// Start right after Stop (the two buttons stand in one place) listens on the same port again.
         /// </summary>
         [Fact]

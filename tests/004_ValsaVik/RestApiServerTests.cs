@@ -92,6 +92,49 @@ namespace ValsaVik.Tests
             }
         }
 
+        /// <summary>
+        /// A logged-in kiosk is told of settings changed in the window (surveys switched on) and
+        /// reads the disclaimer's error text by its own name.
+        /// </summary>
+        [Fact]
+        public void LoggedInKioskGetsTheChangedSettings()
+        {
+            ConfigManager.EventStatus.IsStarted = true;
+            string error = ConfigManager.DisclaimerUserMustAgreeError;
+            ConfigManager.DisclaimerUserMustAgreeError = "Please agree first.";
+            var proxy = new DeviceServerProxy(Path.Combine(Path.GetTempPath(), "vv_kiosk_" + Guid.NewGuid()), true);
+            typeof(DeviceServerProxy).GetProperty("ServerAddress").SetValue(proxy, new SearchServerResult { Ip = "127.0.0.1", Port = server.Port });
+            var started = new ManualResetEventSlim();
+            var changed = new ManualResetEventSlim();
+            proxy.Started += (s, e) => started.Set();
+            proxy.NewSettings += (s, e) => changed.Set();
+            using (var window = new MainInterface())
+            {
+                var surveys = (System.Windows.Forms.CheckBox)window.Controls.Find("chkEnableSurveys", true).Single();
+                bool enabled = Surveys.SurveyManager.Instance.Enabled;
+                try
+                {
+                    proxy.ConnectToServer();
+                    Assert.True(started.Wait(15000));
+                    proxy.Login(Password);
+                    Assert.Equal("Please agree first.", proxy.Settings.Disclaimer.DisagreeError);
+                    Assert.False(proxy.Settings.SurveyEnabled);
+
+                    surveys.Checked = true;
+
+                    Assert.True(changed.Wait(15000));
+                    Assert.True(proxy.Settings.SurveyEnabled);
+                }
+                finally
+                {
+                    proxy.DisconnectFromServer();
+                    surveys.Checked = enabled;
+                    ConfigManager.DisclaimerUserMustAgreeError = error;
+                    ConfigManager.EventStatus.IsStarted = false;
+                }
+            }
+        }
+
         [Fact]
         public void LoginWithWrongPasswordIsRefused()
         {
@@ -140,6 +183,37 @@ namespace ValsaVik.Tests
         }
 
         /// <summary>
+        /// The kiosk's Instagram password, encrypted with the key text both sides hold, is read
+        /// back and the share is queued.
+        /// </summary>
+        [Fact]
+        public void KioskInstagramShareIsQueued()
+        {
+            SharingQueue.Instance.WorkingFolder = Path.Combine(Path.GetTempPath(), "vv_rest_" + Guid.NewGuid(), "SharingQueue");
+            SharingQueue.Instance.EventName = ConfigManager.EventName;
+            AbstractSharingQueueJob queued = null;
+            var added = new ManualResetEventSlim();
+            AbstractJobRunner<AbstractSharingQueueJob>.JobProcessedHandler handler = job => { if (job.GetType().Name == "InstagramSharingQueueJob") { queued = job; added.Set(); } };
+            SharingQueue.Instance.JobAddedForProcessing += handler;
+            try
+            {
+                Call(LoggedInClient(), "ShareRequest", new InstagramShareRequest
+                {
+                    Files = new[] { server.PhotoID },
+                    Username = "guest",
+                    Password = Crypto2.Encrypt("guest pass", "PASSWORD_DECRYPTION_KEY_PLACEHOLDER")
+                });
+
+                Assert.True(added.Wait(10000));
+                Assert.Equal("guest pass", queued.GetType().GetProperty("Password").GetValue(queued));
+            }
+            finally
+            {
+                SharingQueue.Instance.JobAddedForProcessing -= handler;
+            }
+        }
+
+        /// <summary>
         /// The kiosk reads the active survey's kinds and show_on by its own names.
         /// </summary>
         [Fact]
@@ -171,6 +245,9 @@ namespace ValsaVik.Tests
                 manager.Surveys.RemoveAll(s => s.ID == 4711);
                 manager.ActiveSurvey = -1;
             }
+
+            // With no active survey there is none for the kiosk to show.
+            Assert.Null(Call(LoggedInClient(), "GetSurvey"));
         }
 
         /// <summary>
