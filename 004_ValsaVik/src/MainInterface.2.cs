@@ -615,6 +615,7 @@ namespace ValsaVik
 					}
 
 					settingsControl.RefreshControl();
+					(settingsControl as FolderImageSourceControl)?.OnFolderPathChanged();
 					ConfigManager.SaveToRegistry();
 					RefreshAnimationsSources();
 					RefreshRefreshOverlayTargets();
