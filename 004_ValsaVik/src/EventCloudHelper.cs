@@ -166,10 +166,10 @@ namespace ValsaVik
                         string[] eventFolders = Directory.GetDirectories(settingsFolder);
                         for (int i = 0; i < eventFolders.Length; i++) {
                             var item = eventFolders[i];
-                            // Folders are matched by their trailing "\\<id>", so only folders of
-                            // events currently in Events survive; run ReloadEvents first or all
+                            // Folders are matched by their name, the event's id, so only folders
+                            // of events currently in Events survive; run ReloadEvents first or all
                             // downloads are wiped.
-                            if (!Events.Any(e => { return item.EndsWith("\\" + e.Id); })) {
+                            if (!Events.Any(e => { return System.IO.Path.GetFileName(item) == e.Id.ToString(); })) {
                                 Directory.Delete(item, true);
                             }
                         }
@@ -773,14 +773,14 @@ namespace ValsaVik
 
         /// <summary>
         /// Posts survey answers and returns the server's result, or 0 when the survey or answers
-        /// are missing. fileUrl must not be null.
+        /// are missing. A survey answered on its own has no file (fileUrl null) and no media URL.
         /// </summary>
         internal static int SendSurvey(ValsaVik.EventCloud.Survey survey, SurveyAnswers surveyAnswers, UserData userData, FileUrl fileUrl) {
             if (survey != null && surveyAnswers != null) {
                 SurveyResponse resp = new SurveyResponse();
                 resp.Started = surveyAnswers.Started;
                 resp.TimeSpent = surveyAnswers.TimeSpent;
-                resp.MediaUrl = fileUrl.Url;
+                resp.MediaUrl = fileUrl?.Url;
 
                 if (userData is FacebookUserData)
                     resp.Service = "facebook";

@@ -354,16 +354,16 @@ namespace ValsaVik.Surveys
 
         /// <summary>
         /// In cloud mode the answers go to the event service, and the response ID it returns is
-        /// stored on job.UserData before the capture handlers run, so they receive it. Cloud-mode
-        /// jobs therefore need UserData; a job queued without it fails here and goes to
-        /// JobProcessingError.
+        /// stored on job.UserData before the capture handlers run, so they receive it. A survey
+        /// answered on its own (a kiosk's survey POST) has no UserData and only goes to the service.
         /// </summary>
         protected override void ProcessJob(SurveyManagerJob job)
         {
             if (job.Mode == AppModes.EventCloudServer)
             {
                 int surveyResponseID = EventCloudHelper.SendSurvey(job.Survey, job.Answers, job.UserData, job.FileUrl);
-                job.UserData.SurveyResponseID = surveyResponseID;
+                if (job.UserData != null)
+                    job.UserData.SurveyResponseID = surveyResponseID;
 
                 if (job.PerformDataCapture)
                     CapturedUserData?.Invoke(job.UserData, Modes.SurveyResponse, job.ForceUserPrivacy, job.NoCloudStorage, job.LocalDataCapture);
