@@ -116,6 +116,17 @@ namespace ValsaVik.RestApi
             return response;
         }
 
+        /// <summary>
+        /// The request's JSON body, for records read by their JSON names (Nancy's binder matches
+        /// property names and ignores JsonProperty, e.g. time_spent). An empty body is an empty object.
+        /// </summary>
+        protected JObject JsonBody()
+        {
+            Request.Body.Position = 0;
+            string body = new System.IO.StreamReader(Request.Body).ReadToEnd();
+            return string.IsNullOrWhiteSpace(body) ? new JObject() : JObject.Parse(body);
+        }
+
         protected string UrlEncodeBase64(string base64)
         {
             return base64.TrimEnd('=').Replace('+', '-').Replace('/', '_');

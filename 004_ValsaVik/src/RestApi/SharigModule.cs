@@ -23,6 +23,7 @@ namespace ValsaVik.RestApi
                 return DefaultHandler(true, Privileges.FullTrust, () =>
                 {
                     var request = this.Bind<Request_Post_Sharing>();
+                    request.survey_answers = JsonBody()["survey_answers"]?.ToObject<SurveyAnswers>();
                     return Post_Sharing(request);
                 });
             };

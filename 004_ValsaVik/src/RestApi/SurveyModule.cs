@@ -28,7 +28,7 @@ namespace ValsaVik.RestApi
             {
                 return DefaultHandler(true, () =>
                 {
-                    var survey = this.Bind<Surveys.SurveyAnswers>();
+                    var survey = JsonBody().ToObject<Surveys.SurveyAnswers>();
                     return Post_Survey(survey);
                 });
             };
