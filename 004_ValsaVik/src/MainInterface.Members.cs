@@ -220,7 +220,9 @@ namespace ValsaVik
             queue.EventDate = ConfigManager.EventDate;
             queue.EventPublished = ConfigManager.EventPublished;
 
-            queue.EnableDataCapture = ConfigManager.dataCaptureSettingsManager.dataCapturingEnabled;
+            // Event Cloud mode has no Device Settings tab with the switch: its shares are tracked, as
+            // the kiosk socket tracks them in both modes.
+            queue.EnableDataCapture = ConfigManager.AppMode == AppModes.EventCloudServer || ConfigManager.dataCaptureSettingsManager.dataCapturingEnabled;
             queue.ForceUserPrivacy = ConfigManager.dataCaptureSettingsManager.ForceUserPrivacy;
             queue.NoCloudStorage = ConfigManager.dataCaptureSettingsManager.NoCloudStorage;
             queue.LocalDataCapture = ConfigManager.dataCaptureSettingsManager.LocalDataCapture;

@@ -286,7 +286,9 @@ namespace ValsaVik.Classes
         /// processors read: its sharing station's disclaimer, title, colours, sharing and add-on
         /// switches, the screens and overlays EventCloudHelper.LoadEventsFiles keeps in the event's
         /// customization folder (a file is named only when the event has its address), the event's
-        /// Twitter and Instagram hashtag sources and its microsite. Then SettingsLoaded is true.
+        /// Twitter and Instagram hashtag sources and its microsite. Its e-mail sender, subject and text
+        /// go to the E-Mail settings (this mode has no E-Mail tab) with the sending key of the config
+        /// that EventCloudHelper fetched at sign-in. Then SettingsLoaded is true.
         /// </summary>
         public static void ApplyEventSettings(EventSettings evnt)
         {
@@ -338,6 +340,12 @@ namespace ValsaVik.Classes
             InstagramManager.InstagramEnabled = station.InstagramSharing?.Enabled == true;
             InstagramManager.WallMessage = station.InstagramSharing?.Message ?? string.Empty;
             emailManager.emailEnabled = station.EmailSharing?.Enabled == true;
+            emailManager.SendgridFromEmail = station.EmailSharing?.FromEmail ?? string.Empty;
+            emailManager.SendgridFromName = station.EmailSharing?.FromName ?? string.Empty;
+            emailManager.SendgridSubject = station.EmailSharing?.Subject ?? string.Empty;
+            emailManager.SendgridBody = station.EmailSharing?.EmailText ?? string.Empty;
+            string config = EventCloudHelper.GlobalSettings?.Config;
+            emailManager.SendgridApiKey = string.IsNullOrEmpty(config) ? string.Empty : (string)JObject.Parse(config)["sendgrid_api_key"] ?? string.Empty;
             MmsEnabled = station.TextSharing?.Enabled == true;
             TwilioManager.TwilioEnabled = station.TextSharing?.CustomApp == true;
             TwilioManager.AccountSid = station.TextSharing?.CustomAppId ?? string.Empty;
