@@ -122,6 +122,81 @@ namespace ValsaVik.Tests
         }
 
         [Fact]
+        public void EmailJobSendsRecipientAndAttachmentThroughSmtp()
+        {
+            var smtp = new TcpListener(IPAddress.Loopback, 0);
+            smtp.Start();
+            var conversation = new StringBuilder();
+            new Thread(() => AnswerSmtp(smtp, conversation)) { IsBackground = true }.Start();
+            var queue = NewQueue();
+            queue.EmailService = EmailServices.SMTP;
+            queue.SMTPServer = "127.0.0.1";
+            queue.SMTPPort = ((IPEndPoint)smtp.LocalEndpoint).Port;
+            queue.SMTPFromEmail = "booth@example.com";
+            queue.SMTPSubject = "Your photo";
+            var photo = NewFile("photo.jpg");
+            try
+            {
+                queue.AddEmailJob(new[] { photo }, new List<EmailInfo> { new EmailInfo() { Email = "guest@example.com" } }, "<p>%eventname%</p>", "", false);
+                Run(queue);
+            }
+            finally
+            {
+                smtp.Stop();
+            }
+
+            string mail = conversation.ToString();
+            Assert.Contains("MAIL FROM:<booth@example.com>", mail);
+            Assert.Contains("RCPT TO:<guest@example.com>", mail);
+            Assert.Contains("Subject: Your photo", mail);
+            Assert.Contains("name=photo.jpg", mail.Replace("\"", ""));
+            Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(photo)), mail);
+        }
+
+        /// <summary>
+        /// An empty address is refused: the job fails with the reason and nothing is sent.
+        /// </summary>
+        [Fact]
+        public void EmailJobToAnEmptyAddressFailsWithoutSending()
+        {
+            var queue = NewQueue();
+            queue.EmailService = EmailServices.SMTP;
+            queue.SMTPServer = "127.0.0.1";
+            queue.SMTPPort = 9;
+
+            queue.AddEmailJob(new[] { NewFile("photo.jpg") }, new List<EmailInfo> { new EmailInfo() { Email = "" } }, "<p></p>", "", false);
+
+            var error = Assert.Throws<Xunit.Sdk.TrueException>(() => Run(queue));
+            Assert.Contains("empty string", error.Message);
+        }
+
+        /// <summary>
+        /// An SMTP server on 127.0.0.1 that accepts one message and records the conversation.
+        /// </summary>
+        private static void AnswerSmtp(TcpListener listener, StringBuilder conversation)
+        {
+            using (var client = listener.AcceptTcpClient())
+            using (var reader = new StreamReader(client.GetStream()))
+            using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+            {
+                writer.WriteLine("220 ready");
+                string line;
+                bool data = false;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    lock (conversation) conversation.AppendLine(line);
+                    if (data)
+                    {
+                        if (line == ".") { data = false; writer.WriteLine("250 queued"); }
+                    }
+                    else if (line.StartsWith("DATA")) { data = true; writer.WriteLine("354 go on"); }
+                    else if (line.StartsWith("QUIT")) { writer.WriteLine("221 bye"); break; }
+                    else writer.WriteLine("250 ok");
+                }
+            }
+        }
+
+        [Fact]
         public void TextJobSendsThePhotoFromEventStorageThroughTwilio()
         {
             var queue = NewQueue();

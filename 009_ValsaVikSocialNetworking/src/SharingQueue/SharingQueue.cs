@@ -19,6 +19,7 @@ using ValsaVik.SocialNetworking.Fish;
 using ValsaVik.SocialNetworking.Instagram;
 using ValsaVik.SocialNetworking.LinkedIn;
 using ValsaVik.SocialNetworking.Sendgrid;
+using ValsaVik.SocialNetworking.SMTP;
 using ValsaVik.SocialNetworking.Twilio;
 using ValsaVik.SocialNetworking.Twitter;
 using ValsaVik.SocialNetworking.Weibo;
@@ -223,6 +224,11 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                 job = new SendgridSharingQueueJob();
                 ((SendgridSharingQueueJob)job).ApplySettings(jobNode);
             }
+            else if (string.Equals(jobNode.Name, "SMTPEmailShare"))
+            {
+                job = new SMTPSharingQueueJob();
+                ((SMTPSharingQueueJob)job).ApplySettings(jobNode);
+            }
             else if (string.Equals(jobNode.Name, "FacebookShare"))
             {
                 job = new FacebookSharingQueueJob();
@@ -394,9 +400,8 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                     }
                 }                
 
-                // Only Sendgrid builds a job here; for any other EmailService value no email job
-                // is queued.
-                if (EmailService == EmailServices.Sendgrid)
+                // Sendgrid and SMTP both build the e-mail job; SMTP's carries the SMTP server, sender
+                // and subject.
                 {
                     job = new SendgridSharingQueueJob()
                     {
@@ -437,6 +442,9 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                     job.Files = new List<string>();
                     foreach (var file in filesResult)
                         job.Files.Add(file);
+                    if (EmailService == EmailServices.SMTP)
+                        job = new SMTPSharingQueueJob((SendgridSharingQueueJob)job) { Server = SMTPServer, Port = SMTPPort, SSL = SMTPSSL, Username = SMTPUsername, Password = SMTPPassword,
+                            ApiKey = null, FromEmail = SMTPFromEmail, FromName = SMTPFromName, Subject = SMTPSubject, BCC = SMTPBCC };
                 }
                 if (job != null)
                 {
@@ -1125,7 +1133,8 @@ namespace ValsaVik.SocialNetworking.SharingQueue
         /// <summary>
         /// Without a survey, captured data is raised once per recipient before sending, and the
         /// flag is cleared so a failed send does not raise it again. With a survey, data is raised
-        /// only after a successful send.
+        /// only after a successful send. An SMTP job is sent through its SMTP server, any other
+        /// through SendGrid.
         /// </summary>
         private void ProcessEmailSharingSendgrid(SendgridSharingQueueJob job)
         {
@@ -1137,8 +1146,11 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                 job.PerformDataCapture = false;
             }
 
-            SendgridManager2 manager = new SendgridManager2(job.ApiKey, job.Mode, UrlHandler);
-            manager.SendEmail(job.FromEmail, job.FromName, job.Subject, job.BCC, job.Body, job.Emails, job.Files, job.MicrositeToken, job.EventID, job.EventDate, job.EventStart, job.NoResize, job.MicrositeEmailAttachments, job.AttachVideos, job.EventName, job.EmailText, job.AditionalTrackedData);
+            var smtp = job as SMTPSharingQueueJob;
+            if (smtp != null)
+                new SMTPManager(smtp.Server, smtp.Port, smtp.SSL, smtp.Username, smtp.Password, job.Mode, UrlHandler).SendEmail(job.FromEmail, job.FromName, job.Subject, job.BCC, job.Body, job.Emails, job.Files, job.MicrositeToken, job.EventID, job.EventDate, job.EventStart, job.MicrositeEmailAttachments, job.AttachVideos, job.EventName, job.EmailText, job.AditionalTrackedData);
+            else
+                new SendgridManager2(job.ApiKey, job.Mode, UrlHandler).SendEmail(job.FromEmail, job.FromName, job.Subject, job.BCC, job.Body, job.Emails, job.Files, job.MicrositeToken, job.EventID, job.EventDate, job.EventStart, job.NoResize, job.MicrositeEmailAttachments, job.AttachVideos, job.EventName, job.EmailText, job.AditionalTrackedData);
 
             if (job.ProcessSurveyAnswers)
             {
