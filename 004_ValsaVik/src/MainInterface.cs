@@ -306,11 +306,14 @@ namespace ValsaVik
                             Invoke(new MethodInvoker(() => this.Enabled = true));
                         }
 
-                        // Only a DeviceServer pushes its sharing settings to the queue; an
-                        // EventCloudServer instead loads the upload and data-capture queues below.
+                        // A DeviceServer pushes its sharing settings to the queue and runs the
+                        // data-capture queue, which writes the captured guests to the workbook; an
+                        // EventCloudServer loads the upload and data-capture queues below.
                         if (ConfigManager.AppMode == AppModes.DeviceServer)
                         {
                             SyncSharingQueueSettings();
+                            DataCaptureManager.Instance.LoadSettings();
+                            DataCaptureManager.Instance.Start();
                         }
 
                         if (ConfigManager.AppMode == AppModes.EventCloudServer)
@@ -515,11 +518,11 @@ namespace ValsaVik
                     ValsaVik.SocialNetworking.Track.EventStopped(ConfigManager.SelectedEvent, ConfigManager.EventPublished, ConfigManager.GetSessionLength());
                 }
 
+                DataCaptureManager.Instance.PauseAndWait();
                 if (ConfigManager.AppMode == AppModes.EventCloudServer)
                 {
-                    // The data-capture and upload queues only run in EventCloudServer mode, so
-                    // they are only drained there.
-                    DataCaptureManager.Instance.PauseAndWait();
+                    // The upload queue only runs in EventCloudServer mode, so it is only drained
+                    // there.
                     EventCloudUploadHelper.Instance.PauseAndWait();
                 }
 
