@@ -779,7 +779,7 @@ namespace ValsaVik
 
         private void chkEnableSurveys_CheckedChanged(object sender, EventArgs e)
         {
-            grpSurveys.Enabled = chkEnableSurveys.Checked;
+            grpSurveys.Enabled = pnlSurveys.Enabled = chkEnableSurveys.Checked;
             if (isRefreshing) return;
             SurveyManager.Instance.Enabled = chkEnableSurveys.Checked;
             SurveyManager.Instance.SaveToRegistry();

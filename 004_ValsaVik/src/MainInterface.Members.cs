@@ -378,7 +378,7 @@ namespace ValsaVik
                 _selectedSurvey = survey;
                 lstQuestions.Items.Clear();
                 chkMandatory.Checked = survey != null && survey.Mandatory;
-                pnlQuestions.Enabled = survey != null;
+                pnlQuestions.Enabled = btnAddQuestion.Enabled = survey != null;
                 chkMandatory.Enabled = survey != null;
                 btnEditSurvey.Enabled = survey != null;
                 btnRemoveSurvey.Enabled = survey != null;

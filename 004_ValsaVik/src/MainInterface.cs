@@ -94,6 +94,9 @@ namespace ValsaVik
                 {
                     AddImageSource(source);
                 }
+                // The surveys made in the window, before the survey tab shows them and the survey
+                // queue starts.
+                Surveys.SurveyManager.Instance.LoadFromRegistry();
                 clbOverlayTarget.Visible = false;
                 label66.Visible = false;
             }
