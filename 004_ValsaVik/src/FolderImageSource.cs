@@ -10,8 +10,9 @@ namespace ValsaVik
     using ValsaVik.SocialNetworking;
 
     /// <summary>
-    /// Watches a folder (and, when set, its subfolders) and hands every new photo that matches the
-    /// filter to ImageProcessor, after the processing delay lets the camera finish writing it.
+    /// Watches a folder (and, when set, its subfolders) and hands every new photo or video that
+    /// matches the filter to its processor, after the processing delay lets the camera finish
+    /// writing it.
     /// </summary>
     public class FolderImageSource : IImageSource
     {
@@ -118,7 +119,7 @@ namespace ValsaVik
 
         /// <summary>
         /// The filter may list several patterns separated by ';', ',' or '|'; empty means all
-        /// files (ImageProcessor then takes only pictures).
+        /// files (the processors then take only pictures and videos).
         /// </summary>
         private IEnumerable<string> Filters()
         {
@@ -152,9 +153,15 @@ namespace ValsaVik
             });
         }
 
+        /// <summary>
+        /// Videos go to VideoProcessor, everything else to ImageProcessor.
+        /// </summary>
         private void Add(string path, bool isInitImage)
         {
-            ImageProcessor.Instance.AddFile(FileSource.Folder, path, isInitImage, settings.ApplyOverlay, true, false, postProcessing, settings.ImageRotation, settings.Create2x6);
+            if (ImageHelper.IsVideo(path) || ImageHelper.CanConvertVideo(path))
+                VideoProcessor.Instance.AddFile(path, isInitImage);
+            else
+                ImageProcessor.Instance.AddFile(FileSource.Folder, path, isInitImage, settings.ApplyOverlay, true, false, postProcessing, settings.ImageRotation, settings.Create2x6);
         }
     }
 }

@@ -111,6 +111,7 @@ namespace ValsaVik
             SyncSharingQueueSettings();
 
             ImageProcessor.Instance.Start();
+            VideoProcessor.Instance.Start();
             if (ConfigManager.AnimationCreate)
                 VideoCreator.Instance.Start();
 
@@ -166,6 +167,7 @@ namespace ValsaVik
             imageSources.Clear();
 
             ImageProcessor.Instance.Stop();
+            VideoProcessor.Instance.Stop();
             VideoCreator.Instance.Stop();
             CommandFileWatcher.Instance.Stop();
             StopServers();
