@@ -88,6 +88,23 @@ namespace ValsaVik.SocialNetworking.SharingQueue
         /// The UI view of the queue. The runner's own lists, not this one, decide what runs.
         /// </summary>
         public BindingList<AbstractSharingQueueJob> UploadQueue { get; private set; }
+
+        /// <summary>
+        /// Describes its jobs by the base job's members, so a grid bound to it reads the same
+        /// columns from every kind of job (without ITypedList Mono takes the first job's type).
+        /// </summary>
+        private class JobList : BindingList<AbstractSharingQueueJob>, ITypedList
+        {
+            public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors)
+            {
+                return TypeDescriptor.GetProperties(typeof(AbstractSharingQueueJob));
+            }
+
+            public string GetListName(PropertyDescriptor[] listAccessors)
+            {
+                return typeof(AbstractSharingQueueJob).Name;
+            }
+        }
         
         public static SharingQueue Instance
         {
@@ -201,7 +218,7 @@ namespace ValsaVik.SocialNetworking.SharingQueue
         private SharingQueue()
             : base("SharingQueue", 1, 3, TimeSpan.FromSeconds(60), 1000, 1000, false)
         {
-            UploadQueue = new BindingList<AbstractSharingQueueJob>();
+            UploadQueue = new JobList();
 
             internalTimer.Elapsed += internalTimer_Elapsed;
             internalTimer.Interval = 10000;
