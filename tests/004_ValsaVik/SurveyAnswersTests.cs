@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using Newtonsoft.Json;
 using OfficeOpenXml;
 using ValsaVik.Classes;
 using ValsaVik.EventCloud;
@@ -11,8 +12,9 @@ using Xunit;
 namespace ValsaVik.Tests
 {
     /// <summary>
-    /// A Classic server keeps the answers a kiosk sends for the active survey in the event's
-    /// workbook (SurveyManager to SurveyDbHelper).
+    /// A Classic server keeps the answers a kiosk sends for the active survey, stored as the
+    /// Surveys tab stores it and loaded by the window, in the event's workbook (SurveyManager to
+    /// SurveyDbHelper).
     /// </summary>
     [Collection("ConfigManager")]
     public class SurveyAnswersTests : IDisposable
@@ -28,9 +30,9 @@ namespace ValsaVik.Tests
         public void Dispose()
         {
             SurveyManager.Instance.JobProcessed -= Processed;
-            SurveyManager.Instance.StopAndWait();
-            SurveyManager.Instance.Surveys.RemoveAll(s => s.ID == 4712);
-            SurveyManager.Instance.ActiveSurvey = -1;
+            RegistryHelper.SaveToRegistry("Surveys", "[]");
+            RegistryHelper.SaveToRegistry("SurveyActiveId", -1);
+            SurveyManager.Instance.LoadFromRegistry();
             if (Directory.Exists(SurveyManager.EventSurveyLocation))
                 Directory.Delete(SurveyManager.EventSurveyLocation, true);
             ConfigManager.EventName = eventName;
@@ -42,26 +44,31 @@ namespace ValsaVik.Tests
         }
 
         [Fact]
-        public void AnswersOfTheActiveSurveyAreAddedToTheEventsWorkbook()
+        public void AnswersOfTheStoredActiveSurveyAreAddedToTheEventsWorkbook()
         {
-            var manager = SurveyManager.Instance;
-            manager.Surveys.Add(new Survey
+            RegistryHelper.SaveToRegistry("Surveys", JsonConvert.SerializeObject(new List<Survey>
             {
-                ID = 4712,
-                Title = "Guests",
-                Questions = new List<SurveyQuestion>
+                new Survey
                 {
-                    new SurveyQuestion { ID = 1, Kind = SurveyQuestonType.Radio, Description = "Again?", Options = { new SurveyQuestionOption { ID = 7, Value = "Yes" }, new SurveyQuestionOption { ID = 8, Value = "No" } } },
-                    new SurveyQuestion { ID = 2, Kind = SurveyQuestonType.Text, Description = "Comments" },
+                    ID = 4712,
+                    Title = "Guests",
+                    Questions = new List<SurveyQuestion>
+                    {
+                        new SurveyQuestion { ID = 1, Kind = SurveyQuestonType.Radio, Description = "Again?", Options = { new SurveyQuestionOption { ID = 7, Value = "Yes" }, new SurveyQuestionOption { ID = 8, Value = "No" } } },
+                        new SurveyQuestion { ID = 2, Kind = SurveyQuestonType.Text, Description = "Comments" },
+                    }
                 }
-            });
-            manager.ActiveSurvey = 4712;
-            manager.JobProcessed += Processed;
-            manager.Start();
+            }));
+            RegistryHelper.SaveToRegistry("SurveyActiveId", 4712);
 
-            manager.AddSurveyAnswers("{\"id\":4712,\"answers\":[{\"id\":1,\"value\":\"8\"},{\"id\":2,\"value\":\"Great party\"}]}");
-            manager.AddSurveyAnswers("{\"id\":4712,\"answers\":[{\"id\":2,\"value\":\"More music\"}]}");
-            Assert.True(processed.Wait(30000));
+            using (var classic = new ClassicWindow())
+            {
+                var manager = SurveyManager.Instance;
+                manager.JobProcessed += Processed;
+                manager.AddSurveyAnswers("{\"id\":4712,\"answers\":[{\"id\":1,\"value\":\"8\"},{\"id\":2,\"value\":\"Great party\"}]}");
+                manager.AddSurveyAnswers("{\"id\":4712,\"answers\":[{\"id\":2,\"value\":\"More music\"}]}");
+                classic.Wait(() => processed.IsSet);
+            }
 
             var workbook = Assert.Single(Directory.GetFiles(SurveyManager.EventSurveyLocation, "*.xlsx"));
             using (var package = new ExcelPackage(new FileInfo(workbook)))
