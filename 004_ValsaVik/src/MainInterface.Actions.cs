@@ -111,6 +111,7 @@ namespace ValsaVik
             SyncSharingQueueSettings();
 
             ImageProcessor.Instance.Start();
+            VideoProcessor.Instance.Start();
             if (ConfigManager.AnimationCreate)
                 VideoCreator.Instance.Start();
 
@@ -167,6 +168,7 @@ namespace ValsaVik
             imageSources.Clear();
 
             ImageProcessor.Instance.Stop();
+            VideoProcessor.Instance.Stop();
             VideoCreator.Instance.Stop();
             CommandFileWatcher.Instance.Stop();
             StopServers();
@@ -781,7 +783,7 @@ namespace ValsaVik
 
         private void chkEnableSurveys_CheckedChanged(object sender, EventArgs e)
         {
-            grpSurveys.Enabled = chkEnableSurveys.Checked;
+            grpSurveys.Enabled = pnlSurveys.Enabled = chkEnableSurveys.Checked;
             if (isRefreshing) return;
             SurveyManager.Instance.Enabled = chkEnableSurveys.Checked;
             SurveyManager.Instance.SaveToRegistry();
