@@ -419,6 +419,7 @@ namespace ValsaVik.SocialNetworking.SharingQueue
 
                 // Sendgrid and SMTP both build the e-mail job; SMTP's carries the SMTP server, sender
                 // and subject.
+                if (EmailService == EmailServices.Sendgrid || EmailService == EmailServices.SMTP)
                 {
                     job = new SendgridSharingQueueJob()
                     {
