@@ -217,12 +217,12 @@ namespace ValsaVik
         }
        
         /// <summary>
-        /// Refreshes the controls first, then restores the window whether it sat in the tray
-        /// (hidden, off the taskbar) or was only minimised.
+        /// Refreshes the controls first (at the first show with the stored printers' rows), then
+        /// restores the window whether it sat in the tray (hidden, off the taskbar) or was only minimised.
         /// </summary>
         private void ShowInterface()
         {
-            RefreshControls(false, false);
+            RefreshControls(firstShow, false);
 
             if (isMinimizedToTray)
             {
