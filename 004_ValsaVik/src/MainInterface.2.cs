@@ -65,12 +65,13 @@ namespace ValsaVik
 								ShowInterface();
 							}));
 						}
-
-						Thread.Sleep(500);
 					}
 					catch
 					{
 					}
+
+					// Also after a failure (another window of this process holds the pipe), so the loop never spins.
+					Thread.Sleep(500);
 				}
 			});
 
