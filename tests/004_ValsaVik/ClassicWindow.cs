@@ -24,6 +24,9 @@ namespace ValsaVik.Tests
             Crypto.Salt = Encoding.ASCII.GetBytes("YOUR_CRYPTO_SALT");
             Crypto.Secret = "YOUR_CRYPTO_SECRET";
             ConfigManager.AppMode = AppModes.DeviceServer;
+            // The first start keeps the sharing queue in "c:\cyrivik social" under the current directory:
+            // the build output's, not the test project's (whose file globs can't take that name).
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Window = new MainInterface();
             Window.Show();
             Wait(() => Window.Enabled && SharingQueue.Instance.IsRunning && SurveyManager.Instance.IsRunning && DataCaptureManager.Instance.IsRunning);
