@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -54,7 +53,7 @@ namespace ValsaVik.Tests
             events[0]["date"] = DateTime.Today.ToString("o");
             File.WriteAllText(Path.Combine(data, "events.json"), events.ToString());
 
-            cloud = new EventCloudStandIn.Server(data, "http://127.0.0.1:" + FreePort() + "/");
+            cloud = new EventCloudStandIn.Server(data, "http://127.0.0.1:" + RestApiServerTests.FreePort() + "/");
             cloud.Start();
             SetHelper("_apiClient", new ApiClient(cloud.Url));
             SetHelper("online", true);
@@ -85,15 +84,6 @@ namespace ValsaVik.Tests
         static void SetHelper(string field, object value)
         {
             typeof(EventCloudHelper).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
-        }
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         static string WaitForFile(string path)
@@ -129,7 +119,7 @@ namespace ValsaVik.Tests
 
             SurveyManager.Instance.LoadSurvey(evnt);
             SurveyManager.Instance.Start();
-            int port = FreePort();
+            int port = RestApiServerTests.FreePort();
             RestApiServer.Instance.Start(port);
             using (var kiosk = new WebClient())
             {

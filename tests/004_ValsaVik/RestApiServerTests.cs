@@ -320,7 +320,7 @@ namespace ValsaVik.Tests
             }
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
