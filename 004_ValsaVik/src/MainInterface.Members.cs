@@ -260,7 +260,7 @@ namespace ValsaVik
             queue.SMTPFromName = ConfigManager.emailManager.SMTPFromName;
             queue.SMTPSubject = ConfigManager.emailManager.SMTPSubject;
             queue.SMTPBCC = ConfigManager.emailManager.SMTPBCC;
-            queue.EmailText = ConfigManager.emailManager.EmailService == EmailManager.EmailServices.Sendgrid ? ConfigManager.emailManager.SendgridBody : ConfigManager.emailManager.SMTPBody;
+            queue.EmailText = ConfigManager.AppMode == AppModes.EventCloudServer ? ConfigManager.EventEmailText : ConfigManager.emailManager.EmailService == EmailManager.EmailServices.Sendgrid ? ConfigManager.emailManager.SendgridBody : ConfigManager.emailManager.SMTPBody;
 
             queue.TwilioCustomAccount = ConfigManager.TwilioManager.TwilioEnabled;
             queue.TwilioAccountSid = ConfigManager.TwilioManager.AccountSid;

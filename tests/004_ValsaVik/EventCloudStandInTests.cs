@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using Microsoft.Win32;
@@ -11,6 +12,7 @@ using ValsaVik.Classes;
 using ValsaVik.Common.Helpers;
 using ValsaVik.EventCloud;
 using ValsaVik.RestApi;
+using ValsaVik.SocialNetworking.SharingQueue;
 using ValsaVik.Surveys;
 using Xunit;
 
@@ -19,8 +21,8 @@ namespace ValsaVik.Tests
     /// <summary>
     /// Event Cloud mode against the stand-in of stubs/EventCloud (its example data) on a free
     /// 127.0.0.1 port, through the program's own classes: sign-in, the events with their settings and
-    /// artwork, a photo through the gallery upload queue and a kiosk's own survey posted to the REST
-    /// server. EventCloudHelper's client and online state are pointed at the stand-in.
+    /// artwork, a photo through the gallery upload queue, a kiosk's own survey and an e-mail share posted
+    /// to the REST server. EventCloudHelper's client and online state are pointed at the stand-in.
     /// </summary>
     [Collection("ConfigManager")]
     public class EventCloudStandInTests : IDisposable
@@ -115,7 +117,6 @@ namespace ValsaVik.Tests
             ConfigManager.EventStatus.AddFile(photo, false);
             ConfigManager.EventStatus.AddFile(photo, true);
             Assert.Equal(File.ReadAllText(photo), WaitForFile(Path.Combine(data, "uploads", "42", "1", name)));
-            File.Delete(photo);
 
             SurveyManager.Instance.LoadSurvey(evnt);
             SurveyManager.Instance.Start();
@@ -128,7 +129,24 @@ namespace ValsaVik.Tests
                 string token = (string)JObject.Parse(kiosk.UploadString(api + "tokens", new JObject(new JProperty("password", ConfigManager.password)).ToString()))["token"];
                 kiosk.Headers[HttpRequestHeader.ContentType] = "application/json";
                 kiosk.UploadString(api + "event/survey?token=" + token, "{\"id\":5,\"answers\":[{\"id\":1,\"value\":\"11\"},{\"id\":2,\"value\":\"Lovely\"}],\"started\":\"2024-05-01T18:00:00Z\",\"time_spent\":42}");
+
+                // An e-mail share's body is the event's template, with its text in place of %user_text%.
+                typeof(MainInterface).GetMethod("SyncSharingQueueSettings", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(FormatterServices.GetUninitializedObject(typeof(MainInterface)), null);
+                SharingQueue.Instance.WorkingFolder = Path.Combine(data, "SharingQueue");
+                AbstractSharingQueueJob email = null;
+                var added = new ManualResetEventSlim();
+                AbstractJobRunner<AbstractSharingQueueJob>.JobProcessedHandler handler = job => { if (job.Type == "Email") { email = job; added.Set(); } };
+                SharingQueue.Instance.JobAddedForProcessing += handler;
+                kiosk.Headers[HttpRequestHeader.ContentType] = "application/json";
+                kiosk.UploadString(api + "event/share?token=" + token, "{\"type\":\"email\",\"files\":[\"" + name + "\"],\"emails\":[{\"email\":\"guest@example.com\"}]}");
+                Assert.True(added.Wait(10000));
+                SharingQueue.Instance.JobAddedForProcessing -= handler;
+                SharingQueue.Instance.Clear();
+                Func<string, string> value = property => (string)email.GetType().GetProperty(property).GetValue(email);
+                Assert.Equal("<html><body><p>Thanks for coming!</p></body></html>", value("Body").Replace("%user_text%", value("EmailText")));
             }
+            File.Delete(photo);
 
             var response = JObject.Parse(WaitForFile(Path.Combine(data, "responses", "5", "1.json")))["response"];
             Assert.Equal(42, (int)response["time_spent"]);

@@ -262,20 +262,29 @@ namespace ValsaVik.Tests
             Assert.All(service.Requests, r => Assert.Contains("access_token=fb-token", r.Query));
         }
 
+        /// <summary>
+        /// A refused photo leaves the job in the queue, and the retry posts only what was not posted.
+        /// </summary>
         [Fact]
-        public void FacebookPhotoGoesIntoTheNamedAlbum()
+        public void FacebookJobPostsEachPhotoToTheAlbumOnceAndLikesThePage()
         {
+            var queue = NewQueue();
+            queue.FacebookAlbum = "Party";
+            queue.FacebookLikeWebpage = "https://example.com/page";
             service.Answers["/FacebookGraphUrl/me/albums"] = "{\"data\":[{\"id\":\"5\",\"name\":\"Other\"},{\"id\":\"7\",\"name\":\"Party\"}]}";
-            service.Answers["/FacebookGraphUrl/7/photos"] = "{\"id\":\"99\"}";
-            var photo = NewFile("photo.jpg");
+            var files = new[] { NewFile("first.jpg"), NewFile("second.jpg") };
+            var photos = files.Select(File.ReadAllText).ToArray();
+            int refused = 0;
+            service.Refuse = r => r.Body.Contains(photos[1]) && refused++ == 0;
 
-            new FacebookManager("fb-token").UploadImage("Party", "At the party", photo);
+            queue.AddFacebookJob(files, "fb-token", "At the party", true, "");
+            Assert.Equal(1, queue.GetSettings().DocumentElement.ChildNodes.Count);
+            Run(queue);
 
-            var upload = service.Requests.Single(r => r.Method == "POST");
-            Assert.Equal("/FacebookGraphUrl/7/photos", upload.Path);
-            Assert.Contains("filename=photo.jpg", upload.Body.Replace("\"", ""));
-            Assert.Contains(File.ReadAllText(photo), upload.Body);
-            Assert.Contains("At the party", upload.Body);
+            var posts = service.Requests.Where(r => r.Method == "POST" && r.Path == "/FacebookGraphUrl/7/photos").ToList();
+            Assert.Equal(new[] { photos[0], photos[1], photos[1] }, posts.Select(p => photos.Single(p.Body.Contains)));
+            Assert.All(posts, p => Assert.Contains("At the party", p.Body));
+            Assert.Single(service.Requests, r => r.Method == "POST" && r.Path == "/FacebookGraphUrl/me/og.likes");
         }
 
         [Fact]
@@ -356,6 +365,11 @@ namespace ValsaVik.Tests
 
             public Dictionary<string, string> Answers = new Dictionary<string, string>();
 
+            /// <summary>
+            /// A request it matches is answered with an error.
+            /// </summary>
+            public Func<Request, bool> Refuse = r => false;
+
             public string Url { get; }
 
             /// <summary>
@@ -424,10 +438,13 @@ namespace ValsaVik.Tests
                         requests.Add(request);
 
                     string answer;
-                    if (!Answers.TryGetValue(request.Path, out answer))
+                    bool refuse = Refuse(request);
+                    if (refuse)
+                        answer = "{\"error\":{\"message\":\"refused\"}}";
+                    else if (!Answers.TryGetValue(request.Path, out answer))
                         answer = "{}";
                     var bytes = Encoding.UTF8.GetBytes(answer);
-                    Write(stream, string.Format("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: {0}\r\nConnection: close\r\n\r\n", bytes.Length));
+                    Write(stream, string.Format("HTTP/1.1 {0}\r\nContent-Type: application/json\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n", refuse ? "500 Internal Server Error" : "200 OK", bytes.Length));
                     stream.Write(bytes, 0, bytes.Length);
                 }
             }

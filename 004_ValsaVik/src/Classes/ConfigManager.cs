@@ -146,6 +146,10 @@ namespace ValsaVik.Classes
 
         public static string EventName { get; set; } = string.Empty;
         public static string SelectedEvent { get; set; } = string.Empty;
+        /// <summary>
+        /// The selected Event Cloud event's e-mail text, which goes into its template.
+        /// </summary>
+        public static string EventEmailText { get; set; } = string.Empty;
         public static PhotoMode Mode { get; set; } = PhotoMode.PhotoModeEvent;
         public static bool ShareOriginalFile { get; set; }
 
@@ -285,8 +289,8 @@ namespace ValsaVik.Classes
         /// processors read: its sharing station's disclaimer, title, colours, sharing and add-on
         /// switches, the screens and overlays EventCloudHelper.LoadEventsFiles keeps in the event's
         /// customization folder (a file is named only when the event has its address), the event's
-        /// Twitter and Instagram hashtag sources and its microsite. Its e-mail sender, subject and text
-        /// go to the E-Mail settings (this mode has no E-Mail tab) with the sending key of the config
+        /// Twitter and Instagram hashtag sources and its microsite. Its e-mail sender, subject, template and
+        /// text go to the E-Mail settings (this mode has no E-Mail tab) with the sending key of the config
         /// that EventCloudHelper fetched at sign-in. Then SettingsLoaded is true.
         /// </summary>
         public static void ApplyEventSettings(EventSettings evnt)
@@ -342,7 +346,11 @@ namespace ValsaVik.Classes
             emailManager.SendgridFromEmail = station.EmailSharing?.FromEmail ?? string.Empty;
             emailManager.SendgridFromName = station.EmailSharing?.FromName ?? string.Empty;
             emailManager.SendgridSubject = station.EmailSharing?.Subject ?? string.Empty;
-            emailManager.SendgridBody = station.EmailSharing?.EmailText ?? string.Empty;
+            // The event's template, kept by EventCloudHelper, is the body and its text fills the
+            // template's %user_text%; an event without a template sends its text alone.
+            EventEmailText = station.EmailSharing?.EmailText ?? string.Empty;
+            string template = evnt.TemplateId == null ? string.Empty : RegistryHelper.GetFromRegistry("Templates", evnt.TemplateId.ToString(), string.Empty);
+            emailManager.SendgridBody = string.IsNullOrEmpty(template) ? EventEmailText : template;
             string config = EventCloudHelper.GlobalSettings?.Config;
             emailManager.SendgridApiKey = string.IsNullOrEmpty(config) ? string.Empty : (string)JObject.Parse(config)["sendgrid_api_key"] ?? string.Empty;
             MmsEnabled = station.TextSharing?.Enabled == true;

@@ -476,9 +476,8 @@ namespace ValsaVik.SocialNetworking.SharingQueue
         }
 
         /// <summary>
-        /// The job is shared right away under the lock and is not added to the queue. A failure
-        /// goes to JobProcessingError for logging, status and tracking; its repeatJob result is not
-        /// used here.
+        /// The job is shared right away under the lock. A failure goes to JobProcessingError for
+        /// logging, status and tracking, and the job is then added to the queue to be tried again.
         /// </summary>
         public void AddFacebookJob(IEnumerable<string> files, string token, string message, bool like, string metadata, string surveyAnswers = "")
         {
@@ -521,6 +520,8 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                 {
                     bool repeatJob;
                     JobProcessingError(ex, job, out repeatJob);
+                    if (repeatJob)
+                        AddJob(job);
                 }
             }
         }
@@ -1028,6 +1029,8 @@ namespace ValsaVik.SocialNetworking.SharingQueue
 
             if (job is SendgridSharingQueueJob)
                 ProcessEmailSharingSendgrid((SendgridSharingQueueJob)job);
+            else if (job is FacebookSharingQueueJob)
+                ProcessFacebookSharing((FacebookSharingQueueJob)job);
             else if (job is TwitterSharingQueueJob)
                 ProcessTwitterSharing((TwitterSharingQueueJob)job);
             else if (job is LinkedInQueueJob)
@@ -1185,12 +1188,15 @@ namespace ValsaVik.SocialNetworking.SharingQueue
         }
 
         /// <summary>
+        /// Posts the files to the guest's Facebook: in microsite mode their Event Cloud links, else
+        /// each file by its kind (a photo to the job's album), removed from job.Files as it goes so
+        /// that a retry resumes with the rest. The page is liked once when the guest chose to.
         /// Raises captured-data or survey events for the Facebook user; the survey event is raised
         /// once per file.
         /// </summary>
         private void ProcessFacebookSharing(FacebookSharingQueueJob job)
         {
-            List<string> sharedFiles = new List<string>(job.Files);
+            List<string> sharedFiles = new List<string>();
 
             FacebookManager facebook = new FacebookManager(job.Token);
             string message = string.IsNullOrEmpty(job.Message) ? string.Empty : job.Message.Trim();
@@ -1205,6 +1211,39 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                     OnCapturedUserData(userData, job.EventID, job.Mode, job.ForceUserPrivacy, job.NoCloudStorage, job.LocalDataCapture);
                     job.PerformDataCapture = false;
                 }
+            }
+
+            if (job.MicrositeUpload)
+            {
+                List<MediaUrl> urls = UploadToEC(job.MicrositeToken, job.EventID, job.EventDate, job.EventStart, job.Files);
+                foreach (MediaUrl url in urls)
+                    facebook.PostMessage(message, url.Url);
+
+                sharedFiles.AddRange(job.Files);
+            }
+            else
+            {
+                foreach (var file in job.Files.ToArray())
+                {
+                    if (ImagingTools.IsGif(file))
+                        facebook.UploadGif(message, file, job.EventID, job.EventDate, job.EventStart, job.ShareGifAsLink);
+                    else if (ImagingTools.IsImage(file))
+                        facebook.UploadImage(job.FacebookAlbum, message, file);
+                    else if (ImagingTools.IsVideo(file))
+                        facebook.UploadVideo(message, file);
+
+                    job.Files.Remove(file);
+                    sharedFiles.Add(file);
+
+                    // By removing the file from the list we attempt to invoke notification with the new files list
+                    job.OnPropertyChanged("FileNames");
+                }
+            }
+
+            if (job.Like && !job.LikePerformed && !string.IsNullOrEmpty(job.FacebookLikeWebpage))
+            {
+                facebook.LikePage(job.FacebookLikeWebpage);
+                job.LikePerformed = true;
             }
 
             if (job.ProcessSurveyAnswers)
