@@ -78,11 +78,7 @@ namespace ValsaVik.Tests
         {
             using (var client = Connect())
             {
-                var stream = client.GetStream();
-                byte[] login = Encoding.UTF8.GetBytes(ConfigManager.EncodeToMD5("ipad-pass"));
-                stream.WriteByte(0);
-                Write(stream, BitConverter.GetBytes(login.Length), login, BitConverter.GetBytes(4), Encoding.UTF8.GetBytes("iPad"));
-                Assert.Equal((byte)'1', Read(stream, 6)[5]);
+                var stream = LogIn(client);
 
                 client.Client.Shutdown(SocketShutdown.Send);
 
@@ -129,11 +125,7 @@ namespace ValsaVik.Tests
                 string photo = AddPhoto(ImageHelper.EventPath);
                 using (var client = Connect())
                 {
-                    var stream = client.GetStream();
-                    byte[] login = Encoding.UTF8.GetBytes(ConfigManager.EncodeToMD5("ipad-pass"));
-                    stream.WriteByte(0);
-                    Write(stream, BitConverter.GetBytes(login.Length), login, BitConverter.GetBytes(4), Encoding.UTF8.GetBytes("iPad"));
-                    Assert.Equal((byte)'1', Read(stream, 6)[5]);
+                    var stream = LogIn(client);
 
                     byte[] name = Encoding.UTF8.GetBytes("photo.jpg");
                     for (int i = 0; i < 2; i++)
@@ -185,6 +177,19 @@ namespace ValsaVik.Tests
             client.Connect(IPAddress.Loopback, port);
             client.ReceiveTimeout = 10000;
             return client;
+        }
+
+        /// <summary>
+        /// Logs in as an iPad with the clients' password, in one piece.
+        /// </summary>
+        static NetworkStream LogIn(TcpClient client)
+        {
+            var stream = client.GetStream();
+            byte[] login = Encoding.UTF8.GetBytes(ConfigManager.EncodeToMD5("ipad-pass"));
+            stream.WriteByte(0);
+            Write(stream, BitConverter.GetBytes(login.Length), login, BitConverter.GetBytes(4), Encoding.UTF8.GetBytes("iPad"));
+            Assert.Equal((byte)'1', Read(stream, 6)[5]);
+            return stream;
         }
 
         static byte[] Slice(byte[] data, int offset, int count)
