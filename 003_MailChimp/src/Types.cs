@@ -395,10 +395,10 @@ namespace MailChimp {
           [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
           internal MCList<Campaign.ReportData.EmailActivity> activityData;
           /// <summary>
-          /// This field has no DataMember attribute. The data contract never reads or writes it, so
-          /// after deserialization it keeps its default value. It still takes part in Equals and
+          /// The error items are read from the "errors" key. This field takes part in Equals and
           /// GetHashCode.
           /// </summary>
+          [System.Runtime.Serialization.DataMemberAttribute(Name="errors")]
           [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
           internal MCList<EmailError> errorItems;
           [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
@@ -420,8 +420,8 @@ namespace MailChimp {
             }
           }
           /// <summary>
-          /// ErrorsData is only filled through the constructor. Reading a report through the data
-          /// contract never sets it.
+          /// ErrorsData is filled through the constructor or when reading a report through the
+          /// data contract.
           /// </summary>
           [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 3)]
           public MCList<EmailError> ErrorsData {
