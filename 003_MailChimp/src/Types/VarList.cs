@@ -57,7 +57,7 @@ namespace MailChimp.Types{
             // An empty element (<x/>) maps to null and is never passed to the deserializer.
             XmlNodeType xmlNodeType = xr.MoveToContent();if (xr.IsEmptyElement)
             {
-                this.content = null;return;
+                this.content = null;xr.Read();return;
             }string a = xr.GetAttribute("type");string typeName;if (string.Equals(a, null))
             {
                 typeName = "";
@@ -111,7 +111,7 @@ namespace MailChimp.Types{
         }
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()][global::System.Diagnostics.DebuggerStepThroughAttribute()]void global::System.Xml.Serialization.IXmlSerializable.ReadXml(global::System.Xml.XmlReader xr){
             // Steps past the wrapper element's start tag to reach its children.
-            XmlNodeType xmlNodeType = xr.MoveToContent();bool flag = xr.Read();
+            XmlNodeType xmlNodeType = xr.MoveToContent();bool isEmpty = xr.IsEmptyElement;bool flag = xr.Read() && !isEmpty;
             while (flag)
             {
                 // The reader is not advanced here, because deserializeXml is relied on to consume
@@ -120,9 +120,11 @@ namespace MailChimp.Types{
                 if (xr.NodeType == XmlNodeType.Element)
                 {
                     this.Add(xr.LocalName, Common.deserializeXml<T>(xr));
+                }else if (xr.NodeType == XmlNodeType.EndElement) {
+                    // The wrapper's end tag ends the loop; content after it is left to the caller.
+                    xr.Read();flag = false;
                 }else {
-                    // Skips text, whitespace and end tags. The loop ends when the reader reaches
-                    // the end of the input, so any content after the wrapper is scanned too.
+                    // Skips text and whitespace.
                     flag = xr.Read();
                 }
             }
