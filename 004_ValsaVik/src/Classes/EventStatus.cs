@@ -253,10 +253,9 @@ namespace ValsaVik.Classes
 
                     if (_pendingFiles.Any())
                     {
-                        // Only pending files that name the new file are checked; the outer break
-                        // below stops after the first one that can be inserted, so at most one
-                        // pending file is placed per call.
-                        foreach (var p in _pendingFiles.Where(f => f.LinkedFiles.Any(x => string.Equals(x, file.Name, StringComparison.OrdinalIgnoreCase))))
+                        // Only pending files that name the new file are checked; every one whose
+                        // linked files are now all listed is placed.
+                        foreach (var p in _pendingFiles.Where(f => f.LinkedFiles.Any(x => string.Equals(x, file.Name, StringComparison.OrdinalIgnoreCase))).ToList())
                         {
                             if (p.LinkedFiles.All(f => _files.Any(x => string.Equals(x.Name, f, StringComparison.OrdinalIgnoreCase))))
                             {
@@ -271,9 +270,9 @@ namespace ValsaVik.Classes
                                     }
                                 }
 
-                                // Also needed because removing p changes _pendingFiles while the
-                                // Where query is still enumerating it.
-                                break;
+                                // The query is copied with ToList, so removing p from _pendingFiles
+                                // does not disturb the enumeration.
+                                continue;
                             }
                         }
                     }
