@@ -44,11 +44,12 @@ namespace ValsaVik.Classes
 
                 try
                 {
-                    ManagementObjectSearcher mos =
+                    using (ManagementObjectSearcher mos =
                      new ManagementObjectSearcher(string.Format("SELECT {0} FROM {1} {2}", wmiProperty, wmiClass, "")
-                    );
-
-                    foreach (ManagementObject mo in mos.Get())
+                    ))
+                    using (ManagementObjectCollection moc = mos.Get())
+                    foreach (ManagementObject mo in moc)
+                    using (mo)
                     {
                         // Non-string property values become null and add nothing, so they leave no
                         // trace in the fingerprint.
