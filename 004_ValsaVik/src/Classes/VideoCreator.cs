@@ -245,6 +245,7 @@ namespace ValsaVik.Classes
         {
             ImageHelper.CheckDirectory("c:\\cyrivik social");
             var frames = Path.Combine(ImageHelper.CacheFolder, Guid.NewGuid().ToString());
+            var keepCache = false;
             try
             {
                 Directory.CreateDirectory(frames);
@@ -257,13 +258,17 @@ namespace ValsaVik.Classes
 
                     if (ImageHelper.IsImage(image))
                     {
-                        Image tmp = ImageHelper.LoadImage(image);
-                        tmp.Save(path); //This to ensure it will never fail.
+                        using (Image tmp = ImageHelper.LoadImage(image))
+                        {
+                            tmp.Save(path); //This to ensure it will never fail.
+                        }
                     }
                     else if (ImageHelper.CanConvert(image))
                     {
-                        Bitmap img = new Bitmap(image);
-                        ImageHelper.SaveImage(img, path, 90);
+                        using (Bitmap img = new Bitmap(image))
+                        {
+                            ImageHelper.SaveImage(img, path, 90);
+                        }
                     }
                 }
 
@@ -281,13 +286,17 @@ namespace ValsaVik.Classes
 
                         if (ImageHelper.IsImage(image))
                         {
-                            Image tmp = ImageHelper.LoadImage(image);
-                            tmp.Save(path); //This to ensure it will never fail.
+                            using (Image tmp = ImageHelper.LoadImage(image))
+                            {
+                                tmp.Save(path); //This to ensure it will never fail.
+                            }
                         }
                         else if (ImageHelper.CanConvert(image))
                         {
-                            Bitmap img = new Bitmap(image);
-                            ImageHelper.SaveImage(img, path, 90);
+                            using (Bitmap img = new Bitmap(image))
+                            {
+                                ImageHelper.SaveImage(img, path, 90);
+                            }
                         }
                     }
                 }
@@ -364,11 +373,16 @@ namespace ValsaVik.Classes
                     Logger.Error(ex, "Client notification has failed for video {0}", job.ResultVideo);
                 }
             }
+            catch (WaitOnFileException)
+            {
+                keepCache = true;
+                throw;
+            }
             finally
             {
-                // Both temporary folders are cleared whether or not processing succeeded.
+                // The frames folder is always cleared; the job's cache folder is kept when the job will run again.
                 ImageHelper.ClearDirectory(frames, null);
-                ImageHelper.ClearDirectory(job.CacheFolder, null);
+                if (!keepCache) ImageHelper.ClearDirectory(job.CacheFolder, null);
             }
         }
 
