@@ -114,8 +114,8 @@ namespace ValsaVik.Classes
 
         //Get unqiue filename:
         string exportPath = ImageHelper.ConstructPath("c:\\cyrivik social", ImageHelper.EventFolder);
-        exportPath = Path.Combine(exportPath, Path.GetFileName(path));
-        // The name is made unique against the event folder, and the cache and thumbnail files
+        exportPath = Path.Combine(ImageHelper.ConstructPath(exportPath, "iPadCache"), Path.GetFileName(path));
+        // The name is made unique against the iPadCache folder, and the cache and thumbnail files
         // reuse that name.
         exportPath = FileHelper.GetUniqueName(exportPath);
 
