@@ -759,8 +759,9 @@ namespace ValsaVik
                         data.FileName = fileNames[fileCounter];
                     }
 
-                    if (emails != null && emails.Length > 0 && emails[emailCounter] != null) {
-                        // A non-null address overrides any e-mail taken from the captured data.
+                    if (!forceUserPrivacy && emails != null && emails.Length > 0 && emails[emailCounter] != null) {
+                        // Outside privacy mode, a non-null address overrides any e-mail taken from
+                        // the captured data.
                         data.Email = emails[emailCounter];
                     }
 
