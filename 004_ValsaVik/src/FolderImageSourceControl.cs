@@ -34,6 +34,8 @@ namespace ValsaVik
         {
             // The constructor always assigns FolderImageSourceSettings, so this cast holds.
             lblFolder.Text = ((FolderImageSourceSettings)Settings).Path;
+            picEnabled.Visible = ((FolderImageSourceSettings)Settings).Enabled;
+            picDisabled.Visible = !((FolderImageSourceSettings)Settings).Enabled;
         }
         /// <summary>
         /// Every child control subscribes here, so clicks on the icons and labels reach the base
