@@ -287,16 +287,18 @@ namespace ValsaVik
 				{
 					try
 					{
-						if (!EventCloudHelper.DoTimeCheck())
+						bool timeOk = false;
+						DialogResult timeCheckResult = DialogResult.Retry;
+						while (timeCheckResult == DialogResult.Retry && !(timeOk = EventCloudHelper.DoTimeCheck()))
 						{
 							Invoke(new MethodInvoker(delegate()
 							{
 								comboBoxEventName.Items.Clear();
 								labelECStatus.Text = "";
-								MessageBox.Show(Instance, "The date & time on your computer is incorrect. Please fix your date and time and try again.", "Incorrect date & time", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
+								timeCheckResult = MessageBox.Show(Instance, "The date & time on your computer is incorrect. Please fix your date and time and try again.", "Incorrect date & time", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
 							}));
 						}
-						else
+						if (timeOk)
 						{
 							Invoke(new MethodInvoker(delegate()
 							{
@@ -385,8 +387,11 @@ namespace ValsaVik
 					}
 					catch (Exception ex)
 					{
-						labelECStatus.Text = "";
-						labelLastUpdateTime.Text = "n/a";
+						Invoke(new MethodInvoker(delegate()
+						{
+							labelECStatus.Text = "";
+							labelLastUpdateTime.Text = "n/a";
+						}));
 
 						var webError = string.Empty;
 						try
@@ -396,14 +401,20 @@ namespace ValsaVik
 						catch { }
 
 						ValsaVik.Common.Logging.Logger.Error(ex, "Loading list of events has failed.");
-						MessageBox.Show(Instance, "Loading list of events has failed.\n" + webError, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						Invoke(new MethodInvoker(delegate()
+						{
+							MessageBox.Show(Instance, "Loading list of events has failed.\n" + webError, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						}));
 					}
 					finally
 					{
 						done = true;
 						if (updateUi)
 						{
-							buttonUpdate.Enabled = true;
+							Invoke(new MethodInvoker(delegate()
+							{
+								buttonUpdate.Enabled = true;
+							}));
 						}
 
 
