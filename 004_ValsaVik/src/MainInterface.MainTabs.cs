@@ -226,7 +226,10 @@ namespace ValsaVik
             // Otherwise every row is rebuilt from the print manager and subscribed again.
             if (refreshPrinters)
             {
+                var oldPrinterRows = this.flpPrinters.Controls.Cast<Control>().ToList();
                 this.flpPrinters.Controls.Clear();
+                foreach (var oldRow in oldPrinterRows)
+                    oldRow.Dispose();
                 foreach (PrinterSettings printer in ConfigManager.printManager.Printers)
                 {
                     var pr = new PrinterRow(printer);
