@@ -183,6 +183,12 @@ namespace ValsaVik
         /// </summary>
         void UploadQueue_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(() => UploadQueue_CollectionChanged(sender, e)));
+                return;
+            }
+
             if (e.NewItems != null)
             {
                 foreach (var item in e.NewItems)
@@ -294,8 +300,11 @@ namespace ValsaVik
                                 UrlCache.Instance.LoadSettings();
                             });
 
-                            dataGridViewSharingQueue.AutoGenerateColumns = false;
-                            dataGridViewSharingQueue.DataSource = SocialNetworking.SharingQueue.SharingQueue.Instance.UploadQueue;
+                            Invoke(new MethodInvoker(() =>
+                            {
+                                dataGridViewSharingQueue.AutoGenerateColumns = false;
+                                dataGridViewSharingQueue.DataSource = SocialNetworking.SharingQueue.SharingQueue.Instance.UploadQueue;
+                            }));
                         }
                         catch (Exception exc)
                         {
@@ -340,7 +349,7 @@ namespace ValsaVik
                             }
                             finally
                             {
-                                tmrECTimer.Enabled = true;
+                                Invoke(new MethodInvoker(() => tmrECTimer.Enabled = true));
 
                                 // firstShow is cleared only in EventCloudServer mode, so in
                                 // DeviceServer mode this startup block runs again on a later Shown
@@ -559,7 +568,7 @@ namespace ValsaVik
             Brush brush;
             TabPage tabPage = mainTabControl.TabPages[e.Index];
             Rectangle tabRect = mainTabControl.GetTabRect(e.Index);
-            if (e.State == DrawItemState.Selected)
+            if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
                 brush = new SolidBrush(Color.Red);
                 g.FillRectangle(SystemBrushes.Control, e.Bounds);
@@ -575,7 +584,11 @@ namespace ValsaVik
             stringFlags.Alignment = StringAlignment.Center;
             stringFlags.LineAlignment = StringAlignment.Center;
 
-            g.DrawString(tabPage.Text, tabFont, brush, tabRect, new StringFormat(stringFlags));
+            g.DrawString(tabPage.Text, tabFont, brush, tabRect, stringFlags);
+
+            stringFlags.Dispose();
+            tabFont.Dispose();
+            brush.Dispose();
 
         }
 
