@@ -314,11 +314,18 @@ namespace ValsaVik.Service
 
         public DeviceServiceSettings GetSettings()
         {
+            if (GetClientInfo(OperationContext.Current.SessionId) == null)
+                throw CreateDeviceServiceFault(new DeviceServiceException("Client is not logged in"));
             return GetCurrentSettings();
         }
 
         public void ShareRequest(ShareRequest shareRequest)
         {
+            if (GetClientInfo(OperationContext.Current.SessionId) == null)
+            {
+                Logger.Info("DeviceService: ShareRequest ignored, client is not logged in");
+                return;
+            }
             ThreadPool.QueueUserWorkItem(p =>
             {
                 try
@@ -549,17 +556,18 @@ namespace ValsaVik.Service
             ClientInfo info = GetClientInfo(sessionId);
             if (info != null)
             {
-                if (info.FileSyncRunning)
+                while (true)
                 {
-                    info.CancelFileSync = true;
-                    while (info.FileSyncRunning)
+                    lock (syncRoot)
                     {
-                        System.Threading.Thread.Sleep(1000);
+                        if (!info.FileSyncRunning)
+                        {
+                            info.FileSyncRunning = true;
+                            break;
+                        }
+                        info.CancelFileSync = true;
                     }
-                }
-                else
-                {
-                    info.FileSyncRunning = true;
+                    System.Threading.Thread.Sleep(1000);
                 }
             }
 
@@ -601,12 +609,15 @@ namespace ValsaVik.Service
             }
             finally
             {
-                info = GetClientInfo(sessionId);
-                if (info != null)
+                lock (syncRoot)
                 {
-                    info.InitFileSyncPerformed = true;
-                    info.CancelFileSync = false;
-                    info.FileSyncRunning = false;
+                    info = GetClientInfo(sessionId);
+                    if (info != null)
+                    {
+                        info.InitFileSyncPerformed = true;
+                        info.CancelFileSync = false;
+                        info.FileSyncRunning = false;
+                    }
                 }
             }
         }
