@@ -73,13 +73,13 @@ namespace ValsaVik.Surveys
                         if (question.Kind == SurveyQuestonType.ChoiceSingle)
                         {
                             int optionIndex = 0;
-                            // Only five letters exist, so a single-choice question with more than
-                            // five options throws IndexOutOfRange and no workbook is saved.
+                            // The first five letters come from this list, and further options get
+                            // letters from OptionLetter.
                             string[] optionValues = new string[] {"A","B","C","D","E" };
 
                             foreach (var option in question.Options)
                             {
-                                worksheet.Cells[rowcount, 3].Value = optionValues[optionIndex];
+                                worksheet.Cells[rowcount, 3].Value = optionIndex < optionValues.Length ? optionValues[optionIndex] : OptionLetter(optionIndex);
                                 worksheet.Cells[rowcount, 3].Style.Font.Bold = true;
                                 worksheet.Cells[rowcount, 4].Value = option.Value;
 
@@ -190,7 +190,16 @@ namespace ValsaVik.Surveys
             catch (Exception ex)
             {
                 Logger.Error(ex, "SurveyDbHelper: Adding answer to the DB has failed");
+                throw;
             }
+        }
+
+        private static string OptionLetter(int index)
+        {
+            string letters = "";
+            for (index++; index > 0; index = (index - 1) / 26)
+                letters = (char)('A' + (index - 1) % 26) + letters;
+            return letters;
         }
     }
 }
