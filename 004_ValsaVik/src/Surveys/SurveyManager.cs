@@ -370,10 +370,10 @@ namespace ValsaVik.Surveys
             }
             else
             {
-                // Outside cloud mode the survey active at processing time is passed to the
-                // spreadsheet writer, not the one carried by the job. With no active survey at
-                // that moment, the answers are not written.
-                Survey survey = GetActiveSurvey();
+                // Outside cloud mode the survey carried by the job is passed to the spreadsheet
+                // writer, falling back to the survey active at processing time. With neither,
+                // the answers are not written.
+                Survey survey = job.Survey ?? GetActiveSurvey();
                 if (survey != null)
                 {
                     // All answers for one event start time land in the same workbook under the
