@@ -42,7 +42,7 @@ namespace ValsaVik
                     result.RawFile = Path.Combine(ImageHelper.CacheFolder, fileName);
 
                     // A second GUID keeps the raw and rendered files from ever sharing a name.
-                    fileName = Guid.NewGuid().ToString() + fileExt;
+                    fileName = Guid.NewGuid().ToString() + ".jpg";
                     result.ResultFile = Path.Combine(ImageHelper.CacheFolder, fileName);
 
                     // Download Twitter image
