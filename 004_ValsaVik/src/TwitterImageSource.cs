@@ -605,18 +605,22 @@ namespace ValsaVik
                         // Each image is rendered in its own AppDomain. The layout crosses the
                         // domain boundary as an XML string.
                         AppDomain imageProcessorDomain = AppDomain.CreateDomain("TwitterimageProcessor domain");
+                        try
+                        {
+                            Type proxyType = typeof(TwitterImageProcessor);
 
-                        Type proxyType = typeof(TwitterImageProcessor);
+                            TwitterImageProcessor imageProcessor = (TwitterImageProcessor)imageProcessorDomain.CreateInstanceAndUnwrap(
+                                proxyType.Assembly.FullName, proxyType.FullName);
 
-                        TwitterImageProcessor imageProcessor = (TwitterImageProcessor)imageProcessorDomain.CreateInstanceAndUnwrap(
-                            proxyType.Assembly.FullName, proxyType.FullName);
+                            string inputJson = RegistryHelper.XmlSerializeToString(settings.Layout);
 
-                        string inputJson = RegistryHelper.XmlSerializeToString(settings.Layout);
-
-                        resultImage = imageProcessor.SaveImageToCache(image, inputJson);
-
-                        // we must unload appdomain because of garbage collector
-                        AppDomain.Unload(imageProcessorDomain);
+                            resultImage = imageProcessor.SaveImageToCache(image, inputJson);
+                        }
+                        finally
+                        {
+                            // we must unload appdomain because of garbage collector
+                            AppDomain.Unload(imageProcessorDomain);
+                        }
 
                         if (resultImage != null)
                         {
