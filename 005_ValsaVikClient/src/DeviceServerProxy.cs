@@ -198,7 +198,11 @@ namespace ValsaVik.Client
 				if (!this.stopRequested)
 				{
 					if (this.kioskServiceClient == null) this.kioskServiceClient = GetKioskServiceClient();
-                    if (!this.refreshEventStatusRunning) ThreadPool.QueueUserWorkItem(t => RefreshEventStatus());
+                    if (!this.refreshEventStatusRunning)
+                    {
+                        this.refreshEventStatusRunning = true;
+                        ThreadPool.QueueUserWorkItem(t => RefreshEventStatus());
+                    }
                 }
 			}
         }
@@ -209,7 +213,11 @@ namespace ValsaVik.Client
             {
                 if (!this.stopRequested)
                 {
-                    if (!this.downloadEventFilesRunning) ThreadPool.QueueUserWorkItem(t => DownloadEventFiles());
+                    if (!this.downloadEventFilesRunning)
+                    {
+                        this.downloadEventFilesRunning = true;
+                        ThreadPool.QueueUserWorkItem(t => DownloadEventFiles());
+                    }
                 }
             }
         }
@@ -248,6 +256,7 @@ namespace ValsaVik.Client
                     this.downloadEventFilesRunning = false;
                     this.LoggedIn = false;
                     this.kioskServiceClient = null;
+                    this.serverID = Guid.Empty;
                 }
             }
             finally
@@ -520,8 +529,8 @@ namespace ValsaVik.Client
                             // The first status pins the server ID. A later status with a different
                             // non-empty ID means another server is answering at this address, and
                             // it is handled as a disconnection.
-                            if (this.serverID == Guid.Empty) this.serverID = status.ServerID;
-                            if (this.serverID != status.ServerID && status.ServerID != Guid.Empty) throw new ServerDisconnectedException();
+                            if (status != null && this.serverID == Guid.Empty) this.serverID = status.ServerID;
+                            if (status != null && this.serverID != status.ServerID && status.ServerID != Guid.Empty) throw new ServerDisconnectedException();
                             // Any good status resets the count, so a new search needs two
                             // disconnections in a row.
                             serverDisconnectedExceptionCounter = 0;
@@ -653,6 +662,7 @@ namespace ValsaVik.Client
                                             if (passwordAvailable && this.serverID == this.ServerAddress.ServerID)
                                             {
                                                 this.kioskServiceClient.Login(EncodeToMD5(this.password));
+                                                this.LoggedIn = true;
                                             }
                                             else
                                             {
