@@ -68,7 +68,8 @@ namespace ValsaVik.Client
 
                 // The limit is 180000 ms, which is 3 minutes. A process still running after that
                 // is killed, and whatever output was captured so far is used.
-                p1.WaitForExit(180000);
+                if (p1.WaitForExit(180000))
+                    p1.WaitForExit();
 
                 try
                 {
@@ -88,6 +89,9 @@ namespace ValsaVik.Client
                     p2.StartInfo = info;
                     p2.Start();
 
+                    var errorTask = p2.StandardError.ReadToEndAsync();
+                    var outputTask = p2.StandardOutput.ReadToEndAsync();
+
                     p2.WaitForExit(180000);
 
                     try
@@ -97,8 +101,8 @@ namespace ValsaVik.Client
                     }
                     catch { }
 
-                    error = p2.StandardError.ReadToEnd();
-                    output = p2.StandardOutput.ReadToEnd();
+                    error = errorTask.Result;
+                    output = outputTask.Result;
                 }
 
                 if (string.IsNullOrEmpty(error) && string.IsNullOrEmpty(output))
