@@ -296,13 +296,13 @@ namespace ValsaVik.Common.Adorners
                             pX *= data.WidthChange;
                             pY *= data.HeightChange;
                             // Corner handles keep the aspect ratio: pY follows pX. Example:
-                            // 200x100 box, pX = 10 gives pY = 5. A zero Width gives a non-finite
+                            // 200x100 box, pX = 10 gives pY = 5. A zero Width keeps the unscaled
                             // pY.
                             if(data.WidthChange == -1 && data.HeightChange == -1 ||
                                 data.WidthChange == +1 && data.HeightChange == -1 ||
                                 data.WidthChange == -1 && data.HeightChange == +1 ||
                                 data.WidthChange == +1 && data.HeightChange == +1)
-                                pY = Height / Width * pX;
+                                pY = Width != 0 ? Height / Width * pX : pY;
                             // A step that would make a negative size is dropped entirely, but the
                             // mouse baseline is still updated below.
                             if (Width + pX < 0)
