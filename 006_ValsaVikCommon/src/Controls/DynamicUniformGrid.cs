@@ -85,6 +85,7 @@ namespace ValsaVik.Common.Controls
             accumHeight = 0;
             rowWidth = 0;
             rowHeight = 0;
+            int rowCount = 0;
 
 
             var internalCh = Inversed ? InternalChildren.OfType<UIElement>().Reverse() : InternalChildren.OfType<UIElement>();
@@ -109,16 +110,16 @@ namespace ValsaVik.Common.Controls
 
                 if (desiredSize.Height > rowHeight) rowHeight = desiredSize.Height;
 
-                if (rowWidth + desiredSize.Width >= constraint.Width)
+                rowWidth += desiredSize.Width;
+                rowCount++;
+
+                if (rowCount == _columns)
                 {
                     if (rowWidth > accumWidth) accumWidth = rowWidth;
                     accumHeight += rowHeight;
                     rowWidth = 0;
                     rowHeight = 0;
-                }
-                else
-                {
-                    rowWidth += desiredSize.Width;
+                    rowCount = 0;
                 }
             }
 
