@@ -28,7 +28,9 @@ namespace ValsaVik.Common.Controls
             }
             set
             {
-                // Needs the view model, so set this only outside design mode.
+                // Has no effect without the view model, as in design mode.
+                if (viewModel == null)
+                    return;
                 if (value)
                     viewModel.KeysVisibility = Visibility.Visible;
                 else
