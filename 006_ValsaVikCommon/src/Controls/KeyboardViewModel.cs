@@ -95,6 +95,7 @@ namespace ValsaVik.Common.Controls
             KeyboardHeight = 75;
             KeyboardWidth = 75;
             OnPropertyChanged("KeyboardHeight");
+            OnPropertyChanged("KeyboardWidth");
         }
 
         private bool CanExecuteHideKeyboardCommand()
@@ -164,12 +165,17 @@ namespace ValsaVik.Common.Controls
                     var h = ((FrameworkElement)Application.Current.MainWindow.Content).ActualHeight;
                     var w = ((FrameworkElement)Application.Current.MainWindow.Content).ActualWidth;
 
-                    if (w > h)
+                    if (w <= 0 || h <= 0)
+                    {
+                        KeyboardHeight = 846;
+                        KeyboardWidth = 769;
+                    }
+                    else if (w > h)
                     {
                         KeyboardHeight = (int)(h / 2);
                         KeyboardWidth = (int)(KeyboardHeight * 2.2741);
                     }
-                    else if (w < h)
+                    else
                     {
                         KeyboardWidth = (int)(w * 0.9);
                         KeyboardHeight = (int)(KeyboardWidth / 2.2741);
@@ -222,6 +228,8 @@ namespace ValsaVik.Common.Controls
         private void PressKey(char c)
         {
             short vkResult = VkKeyScan(c);
+            if (vkResult == -1)
+                return;
             System.Windows.Forms.Keys key = (System.Windows.Forms.Keys)(vkResult & 0xff);
             int shiftState = vkResult >> 8;
 
