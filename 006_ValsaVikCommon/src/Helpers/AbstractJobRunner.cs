@@ -326,6 +326,7 @@ namespace ValsaVik.Common.Helpers
         protected List<T> processingJobs = new List<T>();
         int totalProcessedJobsCount = 0;
         bool stop = false;
+        bool stopRequested = false;
         protected int maxParalellJobs = 1;
 
         bool repeatFailedJob = false;
@@ -351,8 +352,9 @@ namespace ValsaVik.Common.Helpers
 
         public void Stop(SimpleCallback callback)
         {
-            if (!stop)
+            if (!stopRequested)
             {
+                stopRequested = true;
                 stop = true;
 
                 ThreadPool.QueueUserWorkItem(p =>
@@ -495,6 +497,7 @@ namespace ValsaVik.Common.Helpers
                 {
                     IsRunning = true;
                     stop = false;
+                    stopRequested = false;
                     StartingInternal();
 
                     ThreadPool.QueueUserWorkItem(p => StartProcessing());
@@ -660,7 +663,9 @@ namespace ValsaVik.Common.Helpers
                                 AggregateException ae = ((AggregateException)ex).Flatten();
                                 for (int i = 0; i < ae.InnerExceptions.Count; i++)
                                 {
-                                    JobProcessingError(ae.InnerExceptions[i], job, out repeatJob);
+                                    bool repeatInner;
+                                    JobProcessingError(ae.InnerExceptions[i], job, out repeatInner);
+                                    repeatJob = repeatJob && repeatInner;
                                 }
                             }
                             else
