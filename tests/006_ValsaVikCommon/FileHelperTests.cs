@@ -18,7 +18,7 @@ namespace ValsaVik.Tests
 
         public void Dispose()
         {
-            FileHelper.ClearDirectory(folder);
+            FileHelper.ClearDirectory(folder, true);
         }
 
         [Fact]

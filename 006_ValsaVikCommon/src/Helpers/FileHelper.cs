@@ -47,6 +47,7 @@ namespace ValsaVik.Common.Helpers
                     {
                     }
                 }
+                if (delete)
                 try
                 {
                     // Non-recursive, so the folder is removed only if every child above was
