@@ -166,31 +166,31 @@ namespace ValsaVik.Common.Imaging
         public static MemoryStream GetImageThumbnail(string file, int size)
         {
             var result = new MemoryStream();
-            var original = LoadImage(file);
-
-            int width = original.Width;
-            int height = original.Height;
-
-            long quality = 84;
-
-            // The longer edge is scaled to size and the shorter one keeps the aspect ratio. For
-            // example, 4000x3000 with size 300 gives 300x225. Images that are already small keep
-            // their size.
-            if (width > size || height > size)
+            using (var original = LoadImage(file))
             {
-                double ratio = width < height ? height : width;
+                int width = original.Width;
+                int height = original.Height;
 
-                width = (int)((width / ratio) * size);
-                height = (int)((height / ratio) * size);
+                long quality = 84;
+
+                // The longer edge is scaled to size and the shorter one keeps the aspect ratio. For
+                // example, 4000x3000 with size 300 gives 300x225. Images that are already small keep
+                // their size.
+                if (width > size || height > size)
+                {
+                    double ratio = width < height ? height : width;
+
+                    width = (int)((width / ratio) * size);
+                    height = (int)((height / ratio) * size);
+                }
+
+                Bitmap resized = new Bitmap(original, width, height);
+                var encoderParameters = new EncoderParameters(1);
+                encoderParameters.Param[0] = new EncoderParameter(Encoder.Quality, quality);
+                resized.Save(result, JpegEncoder, encoderParameters);
+                result.Seek(0, SeekOrigin.Begin);
+                resized.Dispose();
             }
-
-            Bitmap resized = new Bitmap(original, width, height);
-            var encoderParameters = new EncoderParameters(1);
-            encoderParameters.Param[0] = new EncoderParameter(Encoder.Quality, quality);
-            resized.Save(result, JpegEncoder, encoderParameters);
-            result.Seek(0, SeekOrigin.Begin);
-            original.Dispose();
-            resized.Dispose();
 
             return result;
         }
@@ -202,36 +202,38 @@ namespace ValsaVik.Common.Imaging
         public static MemoryStream PrepareImageForUpload(string file, int quality)
         {
             var result = new MemoryStream();
-            var original = LoadImage(file);
-
-            int width = original.Width;
-            int height = original.Height;
-
-            // quality is mapped from 0..100 to JPEG quality 75..85 and to a longest edge of
-            // 900..1800 pixels. For example, 50 gives quality 80 and 1350 pixels.
-            long jpgQuality = (long)((((double)quality / 100) * 10) + 75);
-            int maxSize = (int)((((double)quality / 100) * 900) + 900);
-
-            if (width > maxSize || height > maxSize)
+            using (var original = LoadImage(file))
             {
-                double ratio = width < height ? height : width;
+                int width = original.Width;
+                int height = original.Height;
 
-                width = (int)((width / ratio) * maxSize);
-                height = (int)((height / ratio) * maxSize);
+                // quality is mapped from 0..100 to JPEG quality 75..85 and to a longest edge of
+                // 900..1800 pixels. For example, 50 gives quality 80 and 1350 pixels.
+                long jpgQuality = (long)((((double)quality / 100) * 10) + 75);
+                int maxSize = (int)((((double)quality / 100) * 900) + 900);
+
+                if (width > maxSize || height > maxSize)
+                {
+                    double ratio = width < height ? height : width;
+
+                    width = (int)((width / ratio) * maxSize);
+                    height = (int)((height / ratio) * maxSize);
+                }
+
+                Bitmap resized = new Bitmap(original, width, height);
+                var encoderParameters = new EncoderParameters(1);
+                encoderParameters.Param[0] = new EncoderParameter(Encoder.Quality, jpgQuality);
+                resized.Save(result, JpegEncoder, encoderParameters);
+                result.Flush();
+                result.Seek(0, SeekOrigin.Begin);
+                resized.Dispose();
             }
-
-            Bitmap resized = new Bitmap(original, width, height);
-            var encoderParameters = new EncoderParameters(1);
-            encoderParameters.Param[0] = new EncoderParameter(Encoder.Quality, jpgQuality);
-            resized.Save(result, JpegEncoder, encoderParameters);
-            result.Flush();
-            result.Seek(0, SeekOrigin.Begin);
-            original.Dispose();
-            resized.Dispose();
 
             // The System.Drawing re-encode drops the original metadata, so it is copied back here;
             // this call may replace result with a new stream.
             ImagingTools.CopyMetadata(file, ref result);
+            result.Seek(0, SeekOrigin.Begin);
+            ResetOrientation(ref result);
             result.Seek(0, SeekOrigin.Begin);
 
 
@@ -279,6 +281,32 @@ namespace ValsaVik.Common.Imaging
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// LoadImage has already turned the pixels upright, so the orientation tag that
+        /// CopyMetadata brought back is set to 1 (upright). A JPEG without the tag is left as it is.
+        /// </summary>
+        private static void ResetOrientation(ref MemoryStream stream)
+        {
+            var decoder = BitmapDecoder.Create(
+                stream,
+                BitmapCreateOptions.PreservePixelFormat | BitmapCreateOptions.IgnoreColorProfile,
+                BitmapCacheOption.None);
+
+            var frame = decoder.Frames[0];
+            var metadata = frame.Metadata == null ? null : frame.Metadata.Clone() as BitmapMetadata;
+            if (metadata == null || !metadata.ContainsQuery("/app1/ifd/{ushort=274}"))
+                return;
+
+            metadata.SetQuery("/app1/ifd/{ushort=274}", (ushort)1);
+            var ms = new MemoryStream();
+            var encoder = new JpegBitmapEncoder();
+            encoder.Frames.Add(BitmapFrame.Create(frame, frame.Thumbnail, metadata, frame.ColorContexts));
+            encoder.Save(ms);
+            stream.Dispose();
+            stream = ms;
+            stream.Seek(0, SeekOrigin.Begin);
         }
 
         public static void Clear360Cache()
@@ -413,12 +441,12 @@ namespace ValsaVik.Common.Imaging
 
         public static void WaitOnFile(string file)
         {
-            WaitOnFile(file, () => true, TimeSpan.FromSeconds(30));
+            WaitOnFile(file, () => false, TimeSpan.FromSeconds(30));
         }
 
         public static void WaitOnFile(string file,TimeSpan timeout)
         {
-            WaitOnFile(file, () => true, timeout);
+            WaitOnFile(file, () => false, timeout);
         }
 
         public static void WaitOnFile(string file, Func<bool> stopCondition)
@@ -428,8 +456,8 @@ namespace ValsaVik.Common.Imaging
 
         /// <summary>
         /// The timeout is measured from when the wait starts. stopCondition is checked before the
-        /// timeout on each pass, so the overloads that pass () =&gt; true return after a single
-        /// failed check.
+        /// timeout on each pass; the overloads without one pass () =&gt; false and wait until the
+        /// file is ready or the timeout passes.
         /// </summary>
         public static void WaitOnFile(string file, Func<bool> stopCondition,TimeSpan timeout)
         {
