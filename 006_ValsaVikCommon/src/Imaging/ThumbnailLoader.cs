@@ -314,6 +314,11 @@ namespace ValsaVik.Common.Imaging
 
                             thumb = img;
                         }
+                        else
+                        {
+                            thumb = new WriteableBitmap(thumb);
+                            thumb.Freeze();
+                        }
 
                         // The callback runs on the worker thread, which is why the thumbnails
                         // built here are frozen.
