@@ -110,7 +110,8 @@ namespace ValsaVik.EventCloud
                     {
                         { "page[size]", $"{pageSize}" },
                         { "page[number]", $"{pageNumber.ToString()}" }
-                    }
+                    },
+                    responseCodes: new[] { HttpStatusCode.OK }
                 );                
                 
                 list.AddRange(events);
