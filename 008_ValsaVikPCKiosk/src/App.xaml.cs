@@ -23,6 +23,7 @@ namespace ValsaVik.PCKiosk
     public partial class App : Application
     {
         Mutex mutex = new Mutex(false, "valsavik_kiosk_mutex");
+        bool mutexOwned;
 
         protected override void OnStartup(StartupEventArgs e)
         {
@@ -52,6 +53,7 @@ namespace ValsaVik.PCKiosk
 
             if (mutex.WaitOne(1000, false))
             {
+                mutexOwned = true;
                 //execute the rest of the method
                 StartupUri = new Uri("View/MainWindow.xaml", UriKind.Relative);
 
@@ -69,6 +71,11 @@ namespace ValsaVik.PCKiosk
             base.OnExit(e);
             if (mutex != null)
             {
+                if (mutexOwned)
+                {
+                    mutex.ReleaseMutex();
+                    mutexOwned = false;
+                }
                 mutex.Close();
                 mutex = null;
             }
