@@ -20,7 +20,15 @@ namespace ValsaVik.PCKiosk.View
                 using (Graphics graphics = Graphics.FromImage(background))
                 {
                     graphics.CopyFromScreen(0, 0, 0, 0, background.Size);
-                    this.layout.Background = new ImageBrush(System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(background.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                    IntPtr hBitmap = background.GetHbitmap();
+                    try
+                    {
+                        this.layout.Background = new ImageBrush(System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                    }
+                    finally
+                    {
+                        DeleteObject(hBitmap);
+                    }
                     this.layout.Background.Freeze();
                 }
             }
@@ -32,6 +40,9 @@ namespace ValsaVik.PCKiosk.View
         }        
 
         public FacebookSharingViewModel ViewModel { get; set; }
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
