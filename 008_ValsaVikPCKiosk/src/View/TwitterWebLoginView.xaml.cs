@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Media;
 using ValsaVik.PCKiosk.ViewModel;
@@ -13,6 +14,9 @@ namespace ValsaVik.PCKiosk.View
     {
         ExtendedWebBrowser extendedWebBrowser = null;
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         public TwitterWebLoginView()
         {
             InitializeComponent();
@@ -21,7 +25,15 @@ namespace ValsaVik.PCKiosk.View
                 using (Graphics graphics = Graphics.FromImage(background))
                 {
                     graphics.CopyFromScreen(0, 0, 0, 0, background.Size);
-                    this.layout.Background = new ImageBrush(System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(background.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                    IntPtr hBitmap = background.GetHbitmap();
+                    try
+                    {
+                        this.layout.Background = new ImageBrush(System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions()));
+                    }
+                    finally
+                    {
+                        DeleteObject(hBitmap);
+                    }
                     this.layout.Background.Freeze();
                 }
             }
