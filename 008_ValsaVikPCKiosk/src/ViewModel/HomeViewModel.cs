@@ -797,12 +797,14 @@ namespace ValsaVik.PCKiosk.ViewModel
                         Thread.Sleep(1000);
 
                     PictureViewModel pictureViewModel = null;
-                    lock (kioskModeSync)
                     {
                         if (Application.Current != null)
                             System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => {
-                                if (kioskModeQueue.Count > 0)
-                                    pictureViewModel = kioskModeQueue.Dequeue();
+                                lock (kioskModeSync)
+                                {
+                                    if (kioskModeQueue.Count > 0)
+                                        pictureViewModel = kioskModeQueue.Dequeue();
+                                }
                                 if (pictureViewModel != null)
                                 {
                                     // Selecting the item makes it selectedPictureViewModel, which
@@ -1040,9 +1042,10 @@ namespace ValsaVik.PCKiosk.ViewModel
 		private void LoadSelectedPicture(string file)
 		{
 			System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => {
+                FileStream fs = null;
                 try
                 {
-                    FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
+                    fs = new FileStream(file, FileMode.Open, FileAccess.Read);
                     BitmapDecoder bd = BitmapDecoder.Create(fs, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.None);
                     BitmapFrame frame = bd.Frames[0];
                     frame.Freeze();
@@ -1079,6 +1082,11 @@ namespace ValsaVik.PCKiosk.ViewModel
                 catch (Exception e)
                 {
 				    Logger.Error(e, "Loading image '{0}' has failed.", file);
+                    if (fs != null)
+                    {
+                        try { fs.Close(); }
+                        catch { }
+                    }
                 }
     		}));
         }
@@ -1104,7 +1112,7 @@ namespace ValsaVik.PCKiosk.ViewModel
             updateTimer.Stop();
 
             UpdatePictures();
-            ClearUnused();
+            System.Windows.Application.Current.Dispatcher.Invoke(new Action(ClearUnused));
 
             updateTimer.Start();
         }
