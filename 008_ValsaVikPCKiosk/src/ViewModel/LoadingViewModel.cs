@@ -43,6 +43,7 @@ namespace ValsaVik.PCKiosk.ViewModel
                 catch (System.Exception ex)
                 {
                     Logger.Error(ex, "Connecting to the server has failed.");
+                    timer.Start();
                 }
             }
             else
