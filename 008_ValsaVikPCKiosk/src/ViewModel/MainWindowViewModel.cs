@@ -172,7 +172,10 @@ namespace ValsaVik.PCKiosk.ViewModel
 
                                 // In kiosk mode, leaving home hooks connection changes again.
                                 if (Content == homeViewModel && ServiceProvider.KioskMode)
+                                {
+                                    ServiceProvider.DeviceServer.ConnectionToServerChanged -= Instance_ConnectionToServerChanged;
                                     ServiceProvider.DeviceServer.ConnectionToServerChanged += Instance_ConnectionToServerChanged;
+                                }
 
                                 // The home view model is never disposed here. Any other outgoing
                                 // screen is published as OldContent before it is disposed.
@@ -644,6 +647,14 @@ namespace ValsaVik.PCKiosk.ViewModel
             {
                 DoEvents();
             };
+
+            if (messageResult == MessageBoxResult.None)
+            {
+                this.Message = string.Empty;
+                this.MessageVisibility = Visibility.Collapsed;
+                this.OkButtonVisibility = Visibility.Collapsed;
+                this.CancelButtonVisibility = Visibility.Collapsed;
+            }
 
             this.BlurredContent = false;
 
