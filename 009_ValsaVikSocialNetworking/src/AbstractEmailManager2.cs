@@ -74,6 +74,9 @@ namespace ValsaVik.SocialNetworking
 
                 foreach (var path in files)
                 {
+                    if (!ImagingTools.IsImage(path) && !ImagingTools.IsGif(path) && !ImagingTools.IsVideo(path))
+                        continue;
+
                     // Create the message and add a message body.
                     initialize(fromEmail, fromName, subject);
 
