@@ -331,7 +331,7 @@ namespace ValsaVik.SocialNetworking.SharingQueue
         /// <summary>
         /// Replaces characters that are invalid in file names with '#' and appends the start time.
         /// For example, "A/B" becomes "A#B_" followed by the start formatted as
-        /// yyyy.MM.dd.hh.mm.ss.
+        /// yyyy.MM.dd.HH.mm.ss.
         /// </summary>
         private string GetEventName(string eventName, DateTime eventStart)
         {
@@ -339,7 +339,7 @@ namespace ValsaVik.SocialNetworking.SharingQueue
             {
                 eventName = eventName.Replace(invalidChar, '#');
             }
-            return eventName + eventStart.ToString("_yyyy.MM.dd.hh.mm.ss");
+            return eventName + eventStart.ToString("_yyyy.MM.dd.HH.mm.ss");
         }
 
         /// <summary>
@@ -1528,7 +1528,7 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                 foreach (string file in sharedFiles)
                     OnSurveyDataReady(userData, job.Survey, job.SurveyAnswers, GetFileUrl(job, file), "instagram", job.PerformDataCapture, job.Mode, job.ForceUserPrivacy, job.NoCloudStorage, job.LocalDataCapture);
 
-                if (sharedFiles.Count == 0)
+                if (job.Files.Count == 0)
                 {
                     job.ProcessSurveyAnswers = false;
                     job.PerformDataCapture = false;
@@ -1609,7 +1609,7 @@ namespace ValsaVik.SocialNetworking.SharingQueue
                 // for the retry.
                 processedFiles.ForEach(a => job.Files.Remove(a));
 
-                sharedFiles.AddRange(otherFiles);
+                sharedFiles.AddRange(processedFiles);
             }
 
             if (job.ProcessSurveyAnswers)
