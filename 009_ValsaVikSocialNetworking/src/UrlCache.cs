@@ -19,6 +19,7 @@ namespace ValsaVik.SocialNetworking
     public class UrlCache
     {
         private static UrlCache instance;
+        private static readonly Object instanceLock = new Object();
         private Dictionary<String, Dictionary<String, Dictionary<String, Dictionary<FileStorage, String>>>> cache = null;
         private MD5 md5 = null;
 
@@ -36,9 +37,12 @@ namespace ValsaVik.SocialNetworking
         {
             get
             {
-                if (instance == null)
-                    instance = new UrlCache();
-                return instance;
+                lock (instanceLock)
+                {
+                    if (instance == null)
+                        instance = new UrlCache();
+                    return instance;
+                }
             }
         }
 
@@ -156,7 +160,9 @@ namespace ValsaVik.SocialNetworking
         public String GetHash(Stream stream)
         {
             stream.Seek(0, SeekOrigin.Begin);
-            String hashString = BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "").ToLower();
+            String hashString;
+            lock (syncRoot)
+                hashString = BitConverter.ToString(md5.ComputeHash(stream)).Replace("-", "").ToLower();
             stream.Seek(0, SeekOrigin.Begin);
 
             return hashString;
@@ -167,7 +173,8 @@ namespace ValsaVik.SocialNetworking
         /// </summary>
         public String GetHash(String text)
         {
-            return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLower();
+            lock (syncRoot)
+                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLower();
         }
 
         /// <summary>
