@@ -14,6 +14,8 @@ namespace ValsaVik.SocialNetworking
     [KnownType(typeof(FacebookUserData))]
     [KnownType(typeof(TwitterUserData))]
     [KnownType(typeof(InstagramUserData))]
+    [KnownType(typeof(WeiboUserData))]
+    [KnownType(typeof(PrintUserData))]
     public abstract class UserData
     {
         [DataMember]
