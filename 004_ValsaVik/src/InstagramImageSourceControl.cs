@@ -28,6 +28,8 @@ namespace ValsaVik
         {
             // The constructor always assigns InstagramImageSourceSettings, so this cast holds.
             lblHashtag.Text = ((InstagramImageSourceSettings)Settings).Hashtag;
+            picEnabled.Visible = ((InstagramImageSourceSettings)Settings).Enabled;
+            picDisabled.Visible = !((InstagramImageSourceSettings)Settings).Enabled;
         }
         protected void MouseUpHandler(object sender, MouseEventArgs e)
         {

@@ -28,6 +28,8 @@ namespace ValsaVik
         {
             // The constructor always assigns TwitterImageSourceSettings, so this cast holds.
             lblHashtag.Text = ((TwitterImageSourceSettings)Settings).Hashtag;
+            picEnabled.Visible = ((TwitterImageSourceSettings)Settings).Enabled;
+            picDisabled.Visible = !((TwitterImageSourceSettings)Settings).Enabled;
         }
         protected void MouseUpHandler(object sender, MouseEventArgs e)
         {
