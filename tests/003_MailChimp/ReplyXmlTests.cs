@@ -30,5 +30,27 @@ namespace ValsaVik.Tests
             Assert.Equal("c1", action.CampaignId);
             Assert.True(reader.EOF);
         }
+
+        /// <summary>
+        /// A per-address dictionary ends at its own end tag, so the members after it are read too,
+        /// and a report's error items are read with it.
+        /// </summary>
+        [Fact]
+        public void StatsReportsReadTheMembersAfterADictionaryAndTheErrorItems()
+        {
+            const string all = "<MCAPI type=\"array\"><data type=\"array\"><guest type=\"array\"><struct key=\"0\" type=\"array\">"
+                + "<action>open</action><timestamp>2013-01-16 15:30:20</timestamp><url/><ip/></struct></guest></data>"
+                + "<total type=\"integer\">2</total></MCAPI>";
+            var stats = global::MailChimp.Types.Common.deserializeXml<Campaign.ReportData.EmailStatsAIMAll>(XmlReader.Create(new StringReader(all)));
+
+            Assert.Equal(2, stats.Total);
+            Assert.Equal(Campaign.ReportData.ActionType.Open, Assert.Single(stats.Data["guest"]).Action);
+
+            const string aim = "<MCAPI type=\"array\"><success type=\"integer\">0</success><error type=\"integer\">1</error><data type=\"array\"/>"
+                + "<errors type=\"array\"><struct key=\"0\" type=\"array\"><email>x@example.com</email><error>Unknown</error></struct></errors></MCAPI>";
+            var report = global::MailChimp.Types.Common.deserializeXml<Campaign.ReportData.EmailStatsAIM>(XmlReader.Create(new StringReader(aim)));
+
+            Assert.Equal("x@example.com", Assert.Single(report.ErrorsData).Email);
+        }
     }
 }

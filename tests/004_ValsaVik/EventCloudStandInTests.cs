@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -151,6 +152,20 @@ namespace ValsaVik.Tests
             var response = JObject.Parse(WaitForFile(Path.Combine(data, "responses", "5", "1.json")))["response"];
             Assert.Equal(42, (int)response["time_spent"]);
             Assert.Equal(new[] { "Yes", "Lovely" }, response["answers_attributes"].Select(a => (string)a["value"]).ToArray());
+        }
+
+        [Fact]
+        public void InPrivacyModeTheGuestsAddressIsNotSentWithTheDataCapture()
+        {
+            Assert.True(EventCloudHelper.SignIn("host@example.com", "booth"));
+
+            EventCloudHelper.SendDataCapture("42", CaptureType.Email, true,
+                new Dictionary<CaptureData, string> { { CaptureData.Email, "guest@example.com" }, { CaptureData.FullName, "Guest" } },
+                new[] { "photo.jpg" }, new[] { "guest@example.com" });
+
+            string track = WaitForFile(Path.Combine(data, "tracks", "42", "1.json"));
+            Assert.DoesNotContain("guest@example.com", track);
+            Assert.Contains("anon@anon.com", track);
         }
     }
 }

@@ -79,5 +79,37 @@ namespace ValsaVik.Tests
                 Assert.Equal(new object[] { 2d, null, "More music" }, new[] { answers[6, 2].Value, answers[6, 3].Value, answers[6, 4].Value });
             }
         }
+
+        [Fact]
+        public void AnswersToTheSurveyAShareCarriesAreWrittenWhenNoSurveyIsActiveAndForASixthOption()
+        {
+            var question = new SurveyQuestion { ID = 1, Kind = SurveyQuestonType.Radio, Description = "Drink?" };
+            for (int option = 1; option <= 6; option++)
+                question.Options.Add(new SurveyQuestionOption { ID = option, Value = "Drink " + option });
+            string survey = JsonConvert.SerializeObject(new Survey { ID = 4713, Title = "Bar", Questions = new List<SurveyQuestion> { question } });
+
+            var manager = SurveyManager.Instance;
+            manager.JobProcessed += Processed;
+            manager.Start();
+            try
+            {
+                manager.AddSurveyAnswers(survey, "{\"id\":4713,\"answers\":[{\"id\":1,\"value\":\"6\"}]}", null, null, AppModes.DeviceServer);
+                manager.AddSurveyAnswers(survey, "{\"id\":4713,\"answers\":[{\"id\":1,\"value\":\"2\"}]}", null, null, AppModes.DeviceServer);
+                Assert.True(processed.Wait(TimeSpan.FromSeconds(30)));
+            }
+            finally
+            {
+                manager.StopAndWait();
+            }
+
+            var workbook = Assert.Single(Directory.GetFiles(SurveyManager.EventSurveyLocation, "*.xlsx"));
+            using (var package = new ExcelPackage(new FileInfo(workbook)))
+            {
+                var questions = package.Workbook.Worksheets["Survey"].Cells;
+                Assert.Equal(new object[] { "F", "Drink 6" }, new[] { questions[12, 3].Value, questions[12, 4].Value });
+                var answers = package.Workbook.Worksheets["Answers"].Cells;
+                Assert.Equal(new object[] { "Drink 6", "Drink 2" }, new[] { answers[5, 3].Value, answers[6, 3].Value });
+            }
+        }
     }
 }

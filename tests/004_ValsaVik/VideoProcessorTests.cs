@@ -68,5 +68,25 @@ namespace ValsaVik.Tests
             Assert.Equal(EventFileType.Video, ConfigManager.EventStatus.GetFileByName("other.mp4")?.Type);
             Assert.True(File.Exists(Path.Combine(ImageHelper.IPadCache, "other.mp4")));
         }
+
+        [Fact]
+        public void ASecondVideoOfTheSameNameIsKeptBesideTheFirst()
+        {
+            VideoProcessor.Instance.Start();
+            foreach (string name in new[] { "first", "second" })
+            {
+                string clip = Path.Combine(folder, name, "clip.mp4");
+                Directory.CreateDirectory(Path.GetDirectoryName(clip));
+                Clip(clip);
+                VideoProcessor.Instance.AddFile(clip, false);
+            }
+
+            var watch = Stopwatch.StartNew();
+            while ((ConfigManager.EventStatus.GetFileByName("clip.mp4") == null || ConfigManager.EventStatus.GetFileByName("clip_(1).mp4") == null) && watch.Elapsed < TimeSpan.FromSeconds(60))
+                Thread.Sleep(200);
+
+            Assert.True(File.Exists(Path.Combine(ImageHelper.IPadCache, "clip.mp4")));
+            Assert.True(File.Exists(Path.Combine(ImageHelper.IPadCache, "clip_(1).mp4")));
+        }
     }
 }
