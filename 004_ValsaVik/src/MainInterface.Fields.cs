@@ -2,7 +2,7 @@ namespace ValsaVik
 {
     /// <summary>
     /// Field declarations of the controls and components that InitializeComponent and its parts
-    /// (MainInterface.3.cs, .4.cs, .5.cs, .Designer.cs, .2.Designer.cs) create.
+    /// (MainInterface.InitializeComponent.cs, the .Layout files and .Designer.cs) create.
     /// </summary>
     public partial class MainInterface
     {
