@@ -37,8 +37,8 @@ namespace MailChimp.Types{
         public override string ToString(){
             MCSeq<T> obj = this.Value;if (obj!=null)
             {global::System.IFormattable _IFormattable;if ((_IFormattable=(obj as global::System.IFormattable))!=null)
-            { System.IFormattable b = (System.IFormattable)(_IFormattable);return b.ToString(null, global::System.Globalization.CultureInfo.InvariantCulture);}else {
-                    object c = obj;return c.ToString();
+            { return _IFormattable.ToString(null, global::System.Globalization.CultureInfo.InvariantCulture);}else {
+                    return obj.ToString();
                 }
             }return "";
         }
@@ -55,14 +55,14 @@ namespace MailChimp.Types{
         }
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()][global::System.Diagnostics.DebuggerStepThroughAttribute()]void global::System.Xml.Serialization.IXmlSerializable.ReadXml(global::System.Xml.XmlReader xr){
             // An empty element (<x/>) maps to null and is never passed to the deserializer.
-            XmlNodeType xmlNodeType = xr.MoveToContent();if (xr.IsEmptyElement)
+            xr.MoveToContent();if (xr.IsEmptyElement)
             {
                 this.content = null;xr.Read();return;
-            }string a = xr.GetAttribute("type");string typeName;if (string.Equals(a, null))
+            }string typeAttribute = xr.GetAttribute("type");string typeName;if (string.Equals(typeAttribute, null))
             {
                 typeName = "";
             }else {
-                typeName = a;
+                typeName = typeAttribute;
             }
             // The attribute is lowercased before the comparison, so "Array" and "ARRAY" also count
             // as a list.
@@ -111,8 +111,8 @@ namespace MailChimp.Types{
         }
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()][global::System.Diagnostics.DebuggerStepThroughAttribute()]void global::System.Xml.Serialization.IXmlSerializable.ReadXml(global::System.Xml.XmlReader xr){
             // Steps past the wrapper element's start tag to reach its children.
-            XmlNodeType xmlNodeType = xr.MoveToContent();bool isEmpty = xr.IsEmptyElement;bool flag = xr.Read() && !isEmpty;
-            while (flag)
+            xr.MoveToContent();bool isEmpty = xr.IsEmptyElement;bool reading = xr.Read() && !isEmpty;
+            while (reading)
             {
                 // The reader is not advanced here, because deserializeXml is relied on to consume
                 // the child element. Otherwise this loop would not end. Adding a duplicate key
@@ -122,10 +122,10 @@ namespace MailChimp.Types{
                     this.Add(xr.LocalName, Common.deserializeXml<T>(xr));
                 }else if (xr.NodeType == XmlNodeType.EndElement) {
                     // The wrapper's end tag ends the loop; content after it is left to the caller.
-                    xr.Read();flag = false;
+                    xr.Read();reading = false;
                 }else {
                     // Skips text and whitespace.
-                    flag = xr.Read();
+                    reading = xr.Read();
                 }
             }
         }
