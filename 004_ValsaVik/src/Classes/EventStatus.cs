@@ -254,7 +254,8 @@ namespace ValsaVik.Classes
                     if (_pendingFiles.Any())
                     {
                         // Only pending files that name the new file are checked; every one whose
-                        // linked files are now all listed is placed.
+                        // linked files are now all listed is placed. The query is copied with
+                        // ToList, because placing a file removes it from _pendingFiles.
                         foreach (var p in _pendingFiles.Where(f => f.LinkedFiles.Any(x => string.Equals(x, file.Name, StringComparison.OrdinalIgnoreCase))).ToList())
                         {
                             if (p.LinkedFiles.All(f => _files.Any(x => string.Equals(x.Name, f, StringComparison.OrdinalIgnoreCase))))
@@ -269,10 +270,6 @@ namespace ValsaVik.Classes
                                         break;
                                     }
                                 }
-
-                                // The query is copied with ToList, so removing p from _pendingFiles
-                                // does not disturb the enumeration.
-                                continue;
                             }
                         }
                     }
