@@ -229,11 +229,10 @@ namespace ValsaVik.Common.Imaging
                 resized.Dispose();
             }
 
-            // The System.Drawing re-encode drops the original metadata, so it is copied back here;
+            // The System.Drawing re-encode drops the original metadata, so it is copied back here,
+            // with the orientation reset because LoadImage has already turned the pixels upright;
             // this call may replace result with a new stream.
-            ImagingTools.CopyMetadata(file, ref result);
-            result.Seek(0, SeekOrigin.Begin);
-            ResetOrientation(ref result);
+            ImagingTools.CopyMetadata(file, ref result, true);
             result.Seek(0, SeekOrigin.Begin);
 
 
@@ -243,9 +242,10 @@ namespace ValsaVik.Common.Imaging
         /// <summary>
         /// Re-encodes the JPEG held in destinationStream with the first frame's metadata from
         /// sourceFile. On success the old stream is disposed and the reference points to a new one
-        /// rewound to the start; if either frame has no metadata, the stream is left as it was.
+        /// rewound to the start; if either frame has no metadata, the stream is left as it was. With
+        /// resetOrientation, a copied orientation tag is set to 1 (upright).
         /// </summary>
-        public static void CopyMetadata(string sourceFile, ref MemoryStream destinationStream)
+        public static void CopyMetadata(string sourceFile, ref MemoryStream destinationStream, bool resetOrientation = false)
         {
             using (var fi = File.Open(sourceFile, FileMode.Open, FileAccess.Read))
             {
@@ -257,6 +257,8 @@ namespace ValsaVik.Common.Imaging
                 if (decoderSource.Frames[0] != null && decoderSource.Frames[0].Metadata != null)
                 {
                     var metadata = decoderSource.Frames[0].Metadata.Clone() as BitmapMetadata;
+                    if (resetOrientation && metadata != null && metadata.ContainsQuery("/app1/ifd/{ushort=274}"))
+                        metadata.SetQuery("/app1/ifd/{ushort=274}", (ushort)1);
 
                     var decoderDestination = BitmapDecoder.Create(
                         destinationStream,
@@ -281,32 +283,6 @@ namespace ValsaVik.Common.Imaging
                     }
                 }
             }
-        }
-
-        /// <summary>
-        /// LoadImage has already turned the pixels upright, so the orientation tag that
-        /// CopyMetadata brought back is set to 1 (upright). A JPEG without the tag is left as it is.
-        /// </summary>
-        private static void ResetOrientation(ref MemoryStream stream)
-        {
-            var decoder = BitmapDecoder.Create(
-                stream,
-                BitmapCreateOptions.PreservePixelFormat | BitmapCreateOptions.IgnoreColorProfile,
-                BitmapCacheOption.None);
-
-            var frame = decoder.Frames[0];
-            var metadata = frame.Metadata == null ? null : frame.Metadata.Clone() as BitmapMetadata;
-            if (metadata == null || !metadata.ContainsQuery("/app1/ifd/{ushort=274}"))
-                return;
-
-            metadata.SetQuery("/app1/ifd/{ushort=274}", (ushort)1);
-            var ms = new MemoryStream();
-            var encoder = new JpegBitmapEncoder();
-            encoder.Frames.Add(BitmapFrame.Create(frame, frame.Thumbnail, metadata, frame.ColorContexts));
-            encoder.Save(ms);
-            stream.Dispose();
-            stream = ms;
-            stream.Seek(0, SeekOrigin.Begin);
         }
 
         public static void Clear360Cache()
