@@ -152,10 +152,33 @@ namespace ValsaVik.Tests
             }
         }
 
-        static string AddPhoto(string folder)
+        [Fact]
+        public void ClientsListingAtOnceEachGetEveryPhoto()
+        {
+            for (int i = 0; i < 300; i++)
+                AddPhoto(ImageHelper.IPadCache, "photo" + i + ".jpg");
+            var clients = new[] { Connect() }.ToList();
+            int port = ((IPEndPoint)clients[0].Client.RemoteEndPoint).Port;
+            for (int i = 0; i < 3; i++)
+                clients.Add(new TcpClient("127.0.0.1", port) { ReceiveTimeout = 10000 });
+            try
+            {
+                var streams = clients.Select(LogIn).ToList();
+                streams.ForEach(s => s.WriteByte(2));
+
+                foreach (var stream in streams)
+                    Assert.Equal(300, Encoding.UTF8.GetString(ReadMessage(stream, 3)).Split('\n').Count(line => line.Length > 0));
+            }
+            finally
+            {
+                clients.ForEach(c => c.Close());
+            }
+        }
+
+        static string AddPhoto(string folder, string fileName = "photo.jpg")
         {
             Directory.CreateDirectory(folder);
-            string photo = Path.Combine(folder, "photo.jpg");
+            string photo = Path.Combine(folder, fileName);
             using (var bitmap = new Bitmap(8, 8))
                 bitmap.Save(photo, ImageFormat.Jpeg);
             ConfigManager.EventStatus.AddFile(photo, false);

@@ -181,7 +181,7 @@ namespace ValsaVik.Classes
                 {
                     if (socket.Poll(PollTimeout, SelectMode.SelectWrite))
                     {
-                        sent += socket.Send(buffer, (length - sent), SocketFlags.None);
+                        sent += socket.Send(buffer, sent, (length - sent), SocketFlags.None);
                         Thread.Sleep(10);
                     }
                 }
@@ -294,7 +294,8 @@ namespace ValsaVik.Classes
 
         internal static void ClearCache()
         {
-            files.Clear();
+            lock (files)
+                files.Clear();
         }
 
         private bool SendFileList()
@@ -311,24 +312,28 @@ namespace ValsaVik.Classes
 
                         try
                         {
-                            if (ClientSocket.files.ContainsKey(filePath))
+                            // Each client lists on its own thread; the cache is shared by all of them.
+                            lock (ClientSocket.files)
                             {
-                                reply += ClientSocket.files[filePath];
-                            }
-                            else
-                            {
-                                bool is360 = fileInfo.Is360;
-                                string file = ConfigManager.EncodeTo64((is360 ? "_360____" : string.Empty) + fileInfo.Name) + " "
-                                + ConfigManager.EncodeTo64("") + " "
-                                + fileInfo.Length + " "
-                                + ConvertToUnixTimestamp(fileInfo.LastWriteTime) + " "
-                                + ConvertToUnixTimestamp(fileInfo.LastWriteTime) + "\n";
+                                if (ClientSocket.files.ContainsKey(filePath))
+                                {
+                                    reply += ClientSocket.files[filePath];
+                                }
+                                else
+                                {
+                                    bool is360 = fileInfo.Is360;
+                                    string file = ConfigManager.EncodeTo64((is360 ? "_360____" : string.Empty) + fileInfo.Name) + " "
+                                    + ConfigManager.EncodeTo64("") + " "
+                                    + fileInfo.Length + " "
+                                    + ConvertToUnixTimestamp(fileInfo.LastWriteTime) + " "
+                                    + ConvertToUnixTimestamp(fileInfo.LastWriteTime) + "\n";
 
-                                ClientSocket.files.Add(filePath, file);
+                                    ClientSocket.files.Add(filePath, file);
 
-                                System.Console.WriteLine(filePath + " " + ClientSocket.files.Count);
+                                    System.Console.WriteLine(filePath + " " + ClientSocket.files.Count);
 
-                                reply += file;
+                                    reply += file;
+                                }
                             }
                         }
                         catch (Exception x)
