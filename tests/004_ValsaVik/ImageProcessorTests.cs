@@ -123,5 +123,32 @@ namespace ValsaVik.Tests
             using (var thumbnail = new Bitmap(Path.Combine(ImageHelper.Thumbnails, "strip.jpg")))
                 Assert.Equal(new Size(200, 600), thumbnail.Size);
         }
+
+        [Fact]
+        public void ASecondGifOfTheSameNameIsKeptBesideTheFirst()
+        {
+            ImageProcessor.Instance.Start();
+            foreach (var color in new[] { Color.Red, Color.Blue })
+            {
+                string gif = Path.Combine(folder, color.Name, "a.gif");
+                Directory.CreateDirectory(Path.GetDirectoryName(gif));
+                using (var bitmap = new Bitmap(40, 30))
+                {
+                    using (var g = Graphics.FromImage(bitmap)) g.Clear(color);
+                    bitmap.Save(gif, System.Drawing.Imaging.ImageFormat.Gif);
+                }
+                ImageProcessor.Instance.AddFile(SocialNetworking.FileSource.Folder, gif);
+            }
+
+            string second = Path.Combine(ImageHelper.IPadCache, "a_(1).gif");
+            var watch = Stopwatch.StartNew();
+            while (!File.Exists(second) && watch.Elapsed < TimeSpan.FromSeconds(30))
+                Thread.Sleep(200);
+
+            using (var first = new Bitmap(Path.Combine(ImageHelper.IPadCache, "a.gif")))
+                Assert.True(first.GetPixel(1, 1).R > 200);
+            using (var kept = new Bitmap(second))
+                Assert.True(kept.GetPixel(1, 1).B > 200);
+        }
     }
 }

@@ -196,11 +196,11 @@ namespace ValsaVik.Classes
             string targetPath = ImageHelper.ConstructPath(@"c:\cyrivik social", ImageHelper.EventFolder);
 
             // Images and convertible files are always written as .jpg; GIFs keep their own name
-            // and extension.
+            // and extension and are only written to iPadCache, so their name is checked there.
             if (ImageHelper.IsImage(job.SourcePath) || ImageHelper.CanConvert(job.SourcePath))
                 targetPath = Path.Combine(targetPath, Path.GetFileNameWithoutExtension(job.SourcePath) + ".jpg");
             else
-                targetPath = Path.Combine(targetPath, Path.GetFileName(job.SourcePath));
+                targetPath = Path.Combine(ImageHelper.ConstructPath(targetPath, @"iPadCache"), Path.GetFileName(job.SourcePath));
 
             // A unique name keeps an earlier output of the same source from being overwritten.
             targetPath = FileHelper.GetUniqueName(targetPath);
@@ -389,13 +389,13 @@ namespace ValsaVik.Classes
                             if (overlay == Overlay.Pending)
                             {
                                 Graphics imgGraphics = Graphics.FromImage(fullImage);
-                                imgGraphics.DrawImage(Resources.pending, 0, 0, width, height);
+                                imgGraphics.DrawImage(Resources.pending, 0, 0, fullImage.Width, height);
                                 imgGraphics.Dispose();
                             }
                             else
                             {
                                 Graphics imgGraphics = Graphics.FromImage(fullImage);
-                                imgGraphics.DrawImage(Resources.draft, 0, 0, width, height);
+                                imgGraphics.DrawImage(Resources.draft, 0, 0, fullImage.Width, height);
                                 imgGraphics.Dispose();
                             }
                         }
