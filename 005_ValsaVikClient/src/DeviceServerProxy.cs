@@ -494,7 +494,14 @@ namespace ValsaVik.Client
                             if (entry == null)
                                 Logger.Error(ex, "Downloading event file has failed");
                             else
+                            {
                                 Logger.Error(ex, "Downloading event file '" + entry.ID + "' has failed.");
+                                // lastFileId has moved past the entry, so it goes back to the queue to
+                                // be tried again. A name outside the folder, or a file the server no
+                                // longer has (no bytes to save), never succeeds and is dropped.
+                                if (!(ex is InvalidOperationException || ex is ArgumentNullException))
+                                    lock (syncRoot) downloadQueue.Enqueue(entry);
+                            }
                         }
                     }
                 }

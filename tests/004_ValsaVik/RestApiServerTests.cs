@@ -155,6 +155,44 @@ namespace ValsaVik.Tests
             Assert.Equal(File.ReadAllBytes(server.PhotoPath), bytes);
         }
 
+        /// <summary>
+        /// The server can't read the photo while it is held open, so the kiosk's first transfer
+        /// fails; the photo still arrives once it is released.
+        /// </summary>
+        [Fact]
+        public void KioskDownloadsAPhotoWhoseFirstTransferFailed()
+        {
+            ConfigManager.EventStatus.IsStarted = true;
+            var proxy = new DeviceServerProxy(Path.Combine(Path.GetTempPath(), "vv_kiosk_" + Guid.NewGuid()), false);
+            typeof(DeviceServerProxy).GetProperty("ServerAddress").SetValue(proxy, new SearchServerResult { Ip = "127.0.0.1", Port = server.Port });
+            var started = new ManualResetEventSlim();
+            var failed = new ManualResetEventSlim();
+            var downloaded = new ManualResetEventSlim();
+            proxy.Started += (s, e) => started.Set();
+            proxy.NewImage += (path, image, url) => downloaded.Set();
+            ValsaVik.Common.Logging.LogEntryAddedHandler logged = entry => { if (entry.Message.Contains("Downloading event file '" + server.PhotoID)) failed.Set(); };
+            ValsaVik.Common.Logging.Logger.LogEntryAdded += logged;
+            try
+            {
+                using (new FileStream(server.PhotoPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                    proxy.ConnectToServer();
+                    Assert.True(started.Wait(15000));
+                    proxy.Login(Password);
+                    proxy.StartDownload();
+                    Assert.True(failed.Wait(15000));
+                }
+
+                Assert.True(downloaded.Wait(15000));
+            }
+            finally
+            {
+                ValsaVik.Common.Logging.Logger.LogEntryAdded -= logged;
+                proxy.DisconnectFromServer();
+                ConfigManager.EventStatus.IsStarted = false;
+            }
+        }
+
         [Fact]
         public void KioskShareRequestQueuesAnEmailJob()
         {
