@@ -31,10 +31,11 @@ namespace ValsaVik.Common.Controls
                 // Has no effect without the view model, as in design mode.
                 if (viewModel == null)
                     return;
+                // The commands also size the keyboard for the new state.
                 if (value)
-                    viewModel.KeysVisibility = Visibility.Visible;
+                    viewModel.ShowKeyboard.Execute(null);
                 else
-                    viewModel.KeysVisibility = Visibility.Collapsed;
+                    viewModel.HideKeyboard.Execute(null);
             }
         }
     }
