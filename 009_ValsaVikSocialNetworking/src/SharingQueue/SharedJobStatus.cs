@@ -90,17 +90,17 @@ namespace ValsaVik.SocialNetworking.SharingQueue
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
-        /// WorkStatusChanged fires only when PropertyChanged has at least one handler.
+        /// WorkStatusChanged fires whether or not PropertyChanged has a handler.
         /// </summary>
         public void OnPropertyChanged([CallerMemberName] string propertyName = "")
         {
             if (PropertyChanged != null)
             {
                 PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
-
-                // Notify the queue that there is at least one job that had been changed
-                notifyWorkChanged();
             }
+
+            // Notify the queue that there is at least one job that had been changed
+            notifyWorkChanged();
         }
 
         #endregion
